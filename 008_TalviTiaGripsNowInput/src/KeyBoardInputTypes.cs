@@ -1,0 +1,11 @@
+namespace TalviTia.GripsNow.Input {
+    
+    /// <summary>
+    /// Identifies which keyboard-wedge device produced the input, which decides how it is parsed.
+    /// </summary>
+    public enum KeyBoardInputTypes {
+        BarCode,
+        Card,
+        MSR,
+    }
+}

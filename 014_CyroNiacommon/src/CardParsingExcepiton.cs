@@ -1,0 +1,1 @@
+using System;using System.Collections.Generic;using System.Linq;using System.Text;using System.Threading.Tasks;namespace CyroNia.common.card{	public class CardParsingExcepiton : Exception	{		public CardParsingExcepiton(string s) : base(s) { }		public CardParsingExcepiton(string s, Exception e) : base(s,e) { }	}}

@@ -1,0 +1,9 @@
+namespace CyroNia.common.token
+{
+    /// <summary>
+    /// TokenTypes Enumeration
+    /// </summary>
+    class NamespaceDoc 
+    {
+    }
+}
