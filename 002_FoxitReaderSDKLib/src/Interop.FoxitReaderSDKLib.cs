@@ -57,6 +57,12 @@ namespace FoxitReaderSDKLib
     [InterfaceType(2)]
     public interface IPDFPrinter
     {
+        [DispId(1)]
+        string printerName { [return: MarshalAs(UnmanagedType.BStr)] [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)] get; [param: MarshalAs(UnmanagedType.BStr)] [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)] set; }
+        [DispId(2)]
+        int numOfCopies { [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)] get; [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)] set; }
+        [DispId(3)]
+        bool AutoCenter { [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)] get; [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)] set; }
         [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
         [DispId(14)]
         void PrintWithDialog();
@@ -69,6 +75,20 @@ namespace FoxitReaderSDKLib
         [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
         [DispId(17)]
         bool InputPrintInfo();
+    }
+
+    [ComImport]
+    [Guid("12975445-3119-44F3-864E-DC7BBA78B6A0")]
+    [CoClass(typeof(PDFOutlineClass))]
+    public interface PDFOutline : IPDFOutline
+    {
+    }
+
+    [ComImport]
+    [Guid("C109DE9B-C193-499B-A3EE-AB4A75D1C548")]
+    [CoClass(typeof(PDFPrinterClass))]
+    public interface PDFPrinter : IPDFPrinter
+    {
     }
 
     [Guid("60DA8B9E-788C-44C7-A059-FD81D35C0E69")]
@@ -121,6 +141,12 @@ namespace FoxitReaderSDKLib
     [TypeLibType((short)2)]
     public class PDFPrinterClass : IPDFPrinter, PDFPrinter
     {
+        [DispId(1)]
+        public virtual extern string printerName { [return: MarshalAs(UnmanagedType.BStr)] [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)] get; [param: MarshalAs(UnmanagedType.BStr)] [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)] set; }
+        [DispId(2)]
+        public virtual extern int numOfCopies { [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)] get; [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)] set; }
+        [DispId(3)]
+        public virtual extern bool AutoCenter { [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)] get; [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)] set; }
         [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
         [DispId(14)]
         public virtual extern void PrintWithDialog();

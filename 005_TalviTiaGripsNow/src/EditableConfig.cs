@@ -12,15 +12,10 @@ using System.Text.RegularExpressions;
 
 using log4net;
 
-using GripsData;
-using Refund.Base;
 using TalviTia.GripsNow.Interfaces;
 using TalviTia.GripsNow.Interfaces.Data;
 
 using TalviTia.GripsNow.Log;
-using TalviTia.GripsNow.Device;
-using TalviTia.GripsNow.Device.Printer;
-using TalviTia.GripsNow.Hardware.Magellan;
 
 namespace TalviTia.GripsNow
 {

@@ -10,7 +10,6 @@ using TalviTia.GripsNow.Interfaces.Data;
 using TalviTia.GripsNow.Log;
 using TalviTia.GripsNow.Print;
 using TalviTia.GripsNow.UserDefinedExceptions;
-using TalviTia.GripsNow.UserInterface.Views;
 using TalviTia.GripsNow.localization;
 using TalviTia.GripsNow.Printer.Star;
 using System.IO;

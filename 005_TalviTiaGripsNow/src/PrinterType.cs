@@ -3,27 +3,33 @@ namespace TalviTia.GripsNow
     /// <summary>
     /// Printer type
     /// </summary>
-    public enum PrinterType
+    public static class PrinterType
     {
 		/// <summary>
 		/// Epson printer type
 		/// </summary>
-		EpsonType=0,
+		public const int Epson = 0;
 
 		/// <summary>
 		/// Star printer type
 		/// </summary>
-		StarType,
+		public const int Star = 1;
 
 		/// <summary>
 		/// GDI printer type
 		/// </summary>
-		GDIType,
+		public const int GDI = 2;
 
 		/// <summary>
 		/// PCL printer type
 		/// </summary>
-		PCLType,
+		public const int PCL = 3;
+
+		/// <summary>
+		/// Thermal printer types (Epson, Star)
+		/// </summary>
+		public const int THERMALEPSON = Epson;
+		public const int THERMALSTAR = Star;
 
     }
 

@@ -78,7 +78,7 @@ namespace TalviTia.GripsNow
 
                 if (settings != null)
                 {
-                    List<SettingElement> settingList = settings.SettingProperties;
+                    SettingCollection settingList = settings.SettingProperties;
 
                     foreach (SettingElement setting in settingList)
                     {

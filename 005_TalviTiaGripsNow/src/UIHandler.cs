@@ -17,7 +17,6 @@ using TalviTia.GripsNow.Interfaces;
 using TalviTia.GripsNow.Interfaces.Data;
 using TalviTia.GripsNow.localization;
 using TalviTia.GripsNow.Log;
-using TalviTia.GripsNow.POSServerInterface;
 using TalviTia.GripsNow.Print;
 using TalviTia.GripsNow.SocketClient;
 using TalviTia.GripsNow.SocketClient.Utils;
@@ -708,9 +707,9 @@ namespace TalviTia.GripsNow
         }
         // Rounding happens once, on the sums, to MaxDigitsAfterDecimalPoint. Lines are not rounded
         // individually. _uiOptions must already be loaded.
-        retVal.Refund.TotalGrossAmount = (decimal)CalculationUtil.roundAmount((double)retVal.Refund.TotalGrossAmount, this._uiOptions.MaxDigitsAfterDecimalPoint, CalculationUtil.RoundingMethod.Normally);
-        retVal.Refund.TotalNetAmount = (decimal)CalculationUtil.roundAmount((double)retVal.Refund.TotalNetAmount, this._uiOptions.MaxDigitsAfterDecimalPoint, CalculationUtil.RoundingMethod.Normally);
-        retVal.Refund.TotalVATAmount = (decimal)CalculationUtil.roundAmount((double)retVal.Refund.TotalVATAmount, this._uiOptions.MaxDigitsAfterDecimalPoint, CalculationUtil.RoundingMethod.Normally);
+        retVal.Refund.TotalGrossAmount = (decimal)CalculationUtil.roundAmount((double)retVal.Refund.TotalGrossAmount, this._uiOptions.MaxDigitsAfterDecimalPoint, CalculationUtil.RoundingMethod.Math);
+        retVal.Refund.TotalNetAmount = (decimal)CalculationUtil.roundAmount((double)retVal.Refund.TotalNetAmount, this._uiOptions.MaxDigitsAfterDecimalPoint, CalculationUtil.RoundingMethod.Math);
+        retVal.Refund.TotalVATAmount = (decimal)CalculationUtil.roundAmount((double)retVal.Refund.TotalVATAmount, this._uiOptions.MaxDigitsAfterDecimalPoint, CalculationUtil.RoundingMethod.Math);
       }
       else //Japan
       {
@@ -718,9 +717,9 @@ namespace TalviTia.GripsNow
           // receipt. Totals therefore come from the engine, not from a plain sum of lines.
           RoundingRuleSet rules = new RoundingRuleSet();
           rules.DefaultRoundingRule = new GripsNowRounding.RoundingRule();
-          rules.DefaultRoundingRule.BaseAmount = GripsNowRounding.BaseAmountType.Net;
-          rules.DefaultRoundingRule.RoundingLevel = GripsNowRounding.RoundingLevel.EachReceipt;
-          rules.DefaultRoundingRule.RoundingMethod = GripsNowRounding.RoundingMethod.Normally;
+          rules.DefaultRoundingRule.BaseAmount = GripsNowRounding.BaseAmountType.NetAmount;
+          rules.DefaultRoundingRule.RoundingLevel = GripsNowRounding.RoundingLevel.Receipt;
+          rules.DefaultRoundingRule.RoundingMethod = GripsNowRounding.RoundingMethod.Math;
 
           GripsNowRounding.RoundingRuleEngineFactory roundingEngineFactory = new GripsNowRoundingEngineFactory();
           GripsNowRounding.IRoundingEngine engine = roundingEngineFactory.CreateEngine(rules);

@@ -1,7 +1,4 @@
-using TalviTia.GripsNow.Interfaces.Cash;
 using TalviTia.GripsNow.Interfaces.Data;
-using TalviTia.GripsNow.Library;
-using TalviTia.GripsNow.Utility;
 using System;
 using System.Runtime.Serialization;
 using System.Xml.Serialization;

@@ -2,7 +2,6 @@ using System.Xml.Schema;
 using System.Xml.Serialization;
 using System.Resources;
 
-using TalviTia.GripsNow.DataInterface;
 
 namespace TalviTia.GripsNow.UserInterface
 {

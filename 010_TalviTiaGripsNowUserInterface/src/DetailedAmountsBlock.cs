@@ -2506,8 +2506,8 @@ namespace TalviTia.GripsNow.UserInterface
                     // the even neighbour at the precision the engine applies.
                     RoundingRuleSet ruleSet = new RoundingRuleSet();
                     ruleSet.DefaultRoundingRule = new RoundingRule();
-                    ruleSet.DefaultRoundingRule.BaseAmount = BaseAmountType.gross;
-                    ruleSet.DefaultRoundingRule.RoundingLevel = RoundingLevel.Taxform;
+                    ruleSet.DefaultRoundingRule.BaseAmount = BaseAmountType.GrossAmount;
+                    ruleSet.DefaultRoundingRule.RoundingLevel = RoundingLevel.Form;
                     ruleSet.DefaultRoundingRule.RoundingMethod = RoundingMethod.bankers;
 
                     RoundingRuleEngineFactory factory = new RoundingRuleEngineFactory();

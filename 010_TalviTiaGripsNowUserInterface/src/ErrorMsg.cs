@@ -3,9 +3,6 @@ using System.Text;
 using System.Resources;
 using System.Windows.Forms;
 
-using TalviTia.GripsNow.InputInterface;
-using TalviTia.GripsNow.DataInterface;
-using TalviTia.GripsNow.DataInterface.Enums;
 using log4net;
 
 namespace TalviTia.GripsNow.UserInterface

@@ -181,13 +181,13 @@ namespace TalviTia.GripsNow.UserInterface
             this.tableLayoutPanel1.ColumnCount = 2;
             this.tableLayoutPanel1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle());
             this.tableLayoutPanel1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle());
-            this.tableLayoutPanel1.Controls.Add(this.tbEDandIssuingCrossAmountVAT3, 1, 3);
+            this.tableLayoutPanel1.Controls.Add(tbEDandIssuingCrossAmountVAT3, 1, 3);
             this.tableLayoutPanel1.Controls.Add(this.lblEDandIssuingVat3, 0, 3);
             this.tableLayoutPanel1.Controls.Add(this.lblEDandIssuingVat2, 0, 2);
-            this.tableLayoutPanel1.Controls.Add(this.tbEDandIssuingCrossAmountVAT2, 1, 2);
-            this.tableLayoutPanel1.Controls.Add(this.tbEDandIssuingCrossAmountVAT0, 1, 0);
+            this.tableLayoutPanel1.Controls.Add(tbEDandIssuingCrossAmountVAT2, 1, 2);
+            this.tableLayoutPanel1.Controls.Add(tbEDandIssuingCrossAmountVAT0, 1, 0);
             this.tableLayoutPanel1.Controls.Add(this.lblEDandIssuingVat1, 0, 1);
-            this.tableLayoutPanel1.Controls.Add(this.tbEDandIssuingCrossAmountVAT1, 1, 1);
+            this.tableLayoutPanel1.Controls.Add(tbEDandIssuingCrossAmountVAT1, 1, 1);
             this.tableLayoutPanel1.Controls.Add(this.lblEDandIssuingVat0, 0, 0);
             this.tableLayoutPanel1.Dock = System.Windows.Forms.DockStyle.Fill;
             this.tableLayoutPanel1.Location = new System.Drawing.Point(5, 18);
@@ -202,95 +202,95 @@ namespace TalviTia.GripsNow.UserInterface
             // 
             // tbEDandIssuingCrossAmountVAT3
             // 
-            this.tbEDandIssuingCrossAmountVAT3.DecimalValue = new decimal(new int[] {
+            tbEDandIssuingCrossAmountVAT3.DecimalValue = new decimal(new int[] {
             0,
             0,
             0,
             0});
-            this.tbEDandIssuingCrossAmountVAT3.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.tbEDandIssuingCrossAmountVAT3.DoubleValue = 0D;
-            this.tbEDandIssuingCrossAmountVAT3.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
-            this.tbEDandIssuingCrossAmountVAT3.IntValue = 0;
-            this.tbEDandIssuingCrossAmountVAT3.Location = new System.Drawing.Point(98, 81);
-            this.tbEDandIssuingCrossAmountVAT3.Name = "tbEDandIssuingCrossAmountVAT3";
-            this.tbEDandIssuingCrossAmountVAT3.Size = new System.Drawing.Size(92, 20);
-            this.tbEDandIssuingCrossAmountVAT3.TabIndex = 13;
-            this.tbEDandIssuingCrossAmountVAT3.Text = "0";
-            this.tbEDandIssuingCrossAmountVAT3.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
-            this.tbEDandIssuingCrossAmountVAT3.TextFormat = "";
-            this.tbEDandIssuingCrossAmountVAT3.KeyDown += new System.Windows.Forms.KeyEventHandler(this.tbEDandIssuingCrossAmountVAT3_KeyDown);
-            this.tbEDandIssuingCrossAmountVAT3.Leave += new System.EventHandler(this.tbEDandIssuingCrossAmountVAT0_Leave);
-            this.tbEDandIssuingCrossAmountVAT3.Enter += new System.EventHandler(this.ValidationControl_Enter);
-            this.tbEDandIssuingCrossAmountVAT3.Click += new System.EventHandler(this.tbEDandIssuingCrossAmountVAT3_Click);
+            tbEDandIssuingCrossAmountVAT3.Dock = System.Windows.Forms.DockStyle.Fill;
+            tbEDandIssuingCrossAmountVAT3.DoubleValue = 0D;
+            tbEDandIssuingCrossAmountVAT3.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
+            tbEDandIssuingCrossAmountVAT3.IntValue = 0;
+            tbEDandIssuingCrossAmountVAT3.Location = new System.Drawing.Point(98, 81);
+            tbEDandIssuingCrossAmountVAT3.Name = "tbEDandIssuingCrossAmountVAT3";
+            tbEDandIssuingCrossAmountVAT3.Size = new System.Drawing.Size(92, 20);
+            tbEDandIssuingCrossAmountVAT3.TabIndex = 13;
+            tbEDandIssuingCrossAmountVAT3.Text = "0";
+            tbEDandIssuingCrossAmountVAT3.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
+            tbEDandIssuingCrossAmountVAT3.TextFormat = "";
+            tbEDandIssuingCrossAmountVAT3.KeyDown += new System.Windows.Forms.KeyEventHandler(this.tbEDandIssuingCrossAmountVAT3_KeyDown);
+            tbEDandIssuingCrossAmountVAT3.Leave += new System.EventHandler(this.tbEDandIssuingCrossAmountVAT0_Leave);
+            tbEDandIssuingCrossAmountVAT3.Enter += new System.EventHandler(this.ValidationControl_Enter);
+            tbEDandIssuingCrossAmountVAT3.Click += new System.EventHandler(this.tbEDandIssuingCrossAmountVAT3_Click);
             // 
             // tbEDandIssuingCrossAmountVAT2
             // 
-            this.tbEDandIssuingCrossAmountVAT2.DecimalValue = new decimal(new int[] {
+            tbEDandIssuingCrossAmountVAT2.DecimalValue = new decimal(new int[] {
             0,
             0,
             0,
             0});
-            this.tbEDandIssuingCrossAmountVAT2.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.tbEDandIssuingCrossAmountVAT2.DoubleValue = 0D;
-            this.tbEDandIssuingCrossAmountVAT2.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
-            this.tbEDandIssuingCrossAmountVAT2.IntValue = 0;
-            this.tbEDandIssuingCrossAmountVAT2.Location = new System.Drawing.Point(98, 55);
-            this.tbEDandIssuingCrossAmountVAT2.Name = "tbEDandIssuingCrossAmountVAT2";
-            this.tbEDandIssuingCrossAmountVAT2.Size = new System.Drawing.Size(92, 20);
-            this.tbEDandIssuingCrossAmountVAT2.TabIndex = 12;
-            this.tbEDandIssuingCrossAmountVAT2.Text = "0";
-            this.tbEDandIssuingCrossAmountVAT2.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
-            this.tbEDandIssuingCrossAmountVAT2.TextFormat = "";
-            this.tbEDandIssuingCrossAmountVAT2.KeyDown += new System.Windows.Forms.KeyEventHandler(this.tbEDandIssuingCrossAmountVAT2_KeyDown);
-            this.tbEDandIssuingCrossAmountVAT2.Leave += new System.EventHandler(this.tbEDandIssuingCrossAmountVAT0_Leave);
-            this.tbEDandIssuingCrossAmountVAT2.Enter += new System.EventHandler(this.ValidationControl_Enter);
-            this.tbEDandIssuingCrossAmountVAT2.Click += new System.EventHandler(this.tbEDandIssuingCrossAmountVAT2_Click);
+            tbEDandIssuingCrossAmountVAT2.Dock = System.Windows.Forms.DockStyle.Fill;
+            tbEDandIssuingCrossAmountVAT2.DoubleValue = 0D;
+            tbEDandIssuingCrossAmountVAT2.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
+            tbEDandIssuingCrossAmountVAT2.IntValue = 0;
+            tbEDandIssuingCrossAmountVAT2.Location = new System.Drawing.Point(98, 55);
+            tbEDandIssuingCrossAmountVAT2.Name = "tbEDandIssuingCrossAmountVAT2";
+            tbEDandIssuingCrossAmountVAT2.Size = new System.Drawing.Size(92, 20);
+            tbEDandIssuingCrossAmountVAT2.TabIndex = 12;
+            tbEDandIssuingCrossAmountVAT2.Text = "0";
+            tbEDandIssuingCrossAmountVAT2.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
+            tbEDandIssuingCrossAmountVAT2.TextFormat = "";
+            tbEDandIssuingCrossAmountVAT2.KeyDown += new System.Windows.Forms.KeyEventHandler(this.tbEDandIssuingCrossAmountVAT2_KeyDown);
+            tbEDandIssuingCrossAmountVAT2.Leave += new System.EventHandler(this.tbEDandIssuingCrossAmountVAT0_Leave);
+            tbEDandIssuingCrossAmountVAT2.Enter += new System.EventHandler(this.ValidationControl_Enter);
+            tbEDandIssuingCrossAmountVAT2.Click += new System.EventHandler(this.tbEDandIssuingCrossAmountVAT2_Click);
             // 
             // tbEDandIssuingCrossAmountVAT0
             // 
-            this.tbEDandIssuingCrossAmountVAT0.DecimalValue = new decimal(new int[] {
+            tbEDandIssuingCrossAmountVAT0.DecimalValue = new decimal(new int[] {
             0,
             0,
             0,
             0});
-            this.tbEDandIssuingCrossAmountVAT0.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.tbEDandIssuingCrossAmountVAT0.DoubleValue = 0D;
-            this.tbEDandIssuingCrossAmountVAT0.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
-            this.tbEDandIssuingCrossAmountVAT0.IntValue = 0;
-            this.tbEDandIssuingCrossAmountVAT0.Location = new System.Drawing.Point(98, 3);
-            this.tbEDandIssuingCrossAmountVAT0.Name = "tbEDandIssuingCrossAmountVAT0";
-            this.tbEDandIssuingCrossAmountVAT0.Size = new System.Drawing.Size(92, 20);
-            this.tbEDandIssuingCrossAmountVAT0.TabIndex = 10;
-            this.tbEDandIssuingCrossAmountVAT0.Text = "0";
-            this.tbEDandIssuingCrossAmountVAT0.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
-            this.tbEDandIssuingCrossAmountVAT0.TextFormat = "";
-            this.tbEDandIssuingCrossAmountVAT0.KeyDown += new System.Windows.Forms.KeyEventHandler(this.tbEDandIssuingCrossAmountVAT0_KeyDown);
-            this.tbEDandIssuingCrossAmountVAT0.Leave += new System.EventHandler(this.tbEDandIssuingCrossAmountVAT0_Leave);
-            this.tbEDandIssuingCrossAmountVAT0.Enter += new System.EventHandler(this.ValidationControl_Enter);
-            this.tbEDandIssuingCrossAmountVAT0.Click += new System.EventHandler(this.tbEDandIssuingCrossAmountVAT0_Click);
+            tbEDandIssuingCrossAmountVAT0.Dock = System.Windows.Forms.DockStyle.Fill;
+            tbEDandIssuingCrossAmountVAT0.DoubleValue = 0D;
+            tbEDandIssuingCrossAmountVAT0.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
+            tbEDandIssuingCrossAmountVAT0.IntValue = 0;
+            tbEDandIssuingCrossAmountVAT0.Location = new System.Drawing.Point(98, 3);
+            tbEDandIssuingCrossAmountVAT0.Name = "tbEDandIssuingCrossAmountVAT0";
+            tbEDandIssuingCrossAmountVAT0.Size = new System.Drawing.Size(92, 20);
+            tbEDandIssuingCrossAmountVAT0.TabIndex = 10;
+            tbEDandIssuingCrossAmountVAT0.Text = "0";
+            tbEDandIssuingCrossAmountVAT0.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
+            tbEDandIssuingCrossAmountVAT0.TextFormat = "";
+            tbEDandIssuingCrossAmountVAT0.KeyDown += new System.Windows.Forms.KeyEventHandler(this.tbEDandIssuingCrossAmountVAT0_KeyDown);
+            tbEDandIssuingCrossAmountVAT0.Leave += new System.EventHandler(this.tbEDandIssuingCrossAmountVAT0_Leave);
+            tbEDandIssuingCrossAmountVAT0.Enter += new System.EventHandler(this.ValidationControl_Enter);
+            tbEDandIssuingCrossAmountVAT0.Click += new System.EventHandler(this.tbEDandIssuingCrossAmountVAT0_Click);
             // 
             // tbEDandIssuingCrossAmountVAT1
             // 
-            this.tbEDandIssuingCrossAmountVAT1.DecimalValue = new decimal(new int[] {
+            tbEDandIssuingCrossAmountVAT1.DecimalValue = new decimal(new int[] {
             0,
             0,
             0,
             0});
-            this.tbEDandIssuingCrossAmountVAT1.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.tbEDandIssuingCrossAmountVAT1.DoubleValue = 0D;
-            this.tbEDandIssuingCrossAmountVAT1.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
-            this.tbEDandIssuingCrossAmountVAT1.IntValue = 0;
-            this.tbEDandIssuingCrossAmountVAT1.Location = new System.Drawing.Point(98, 29);
-            this.tbEDandIssuingCrossAmountVAT1.Name = "tbEDandIssuingCrossAmountVAT1";
-            this.tbEDandIssuingCrossAmountVAT1.Size = new System.Drawing.Size(92, 20);
-            this.tbEDandIssuingCrossAmountVAT1.TabIndex = 11;
-            this.tbEDandIssuingCrossAmountVAT1.Text = "0";
-            this.tbEDandIssuingCrossAmountVAT1.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
-            this.tbEDandIssuingCrossAmountVAT1.TextFormat = "";
-            this.tbEDandIssuingCrossAmountVAT1.KeyDown += new System.Windows.Forms.KeyEventHandler(this.tbEDandIssuingCrossAmountVAT1_KeyDown);
-            this.tbEDandIssuingCrossAmountVAT1.Leave += new System.EventHandler(this.tbEDandIssuingCrossAmountVAT0_Leave);
-            this.tbEDandIssuingCrossAmountVAT1.Enter += new System.EventHandler(this.ValidationControl_Enter);
-            this.tbEDandIssuingCrossAmountVAT1.Click += new System.EventHandler(this.tbEDandIssuingCrossAmountVAT1_Click);
+            tbEDandIssuingCrossAmountVAT1.Dock = System.Windows.Forms.DockStyle.Fill;
+            tbEDandIssuingCrossAmountVAT1.DoubleValue = 0D;
+            tbEDandIssuingCrossAmountVAT1.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
+            tbEDandIssuingCrossAmountVAT1.IntValue = 0;
+            tbEDandIssuingCrossAmountVAT1.Location = new System.Drawing.Point(98, 29);
+            tbEDandIssuingCrossAmountVAT1.Name = "tbEDandIssuingCrossAmountVAT1";
+            tbEDandIssuingCrossAmountVAT1.Size = new System.Drawing.Size(92, 20);
+            tbEDandIssuingCrossAmountVAT1.TabIndex = 11;
+            tbEDandIssuingCrossAmountVAT1.Text = "0";
+            tbEDandIssuingCrossAmountVAT1.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
+            tbEDandIssuingCrossAmountVAT1.TextFormat = "";
+            tbEDandIssuingCrossAmountVAT1.KeyDown += new System.Windows.Forms.KeyEventHandler(this.tbEDandIssuingCrossAmountVAT1_KeyDown);
+            tbEDandIssuingCrossAmountVAT1.Leave += new System.EventHandler(this.tbEDandIssuingCrossAmountVAT0_Leave);
+            tbEDandIssuingCrossAmountVAT1.Enter += new System.EventHandler(this.ValidationControl_Enter);
+            tbEDandIssuingCrossAmountVAT1.Click += new System.EventHandler(this.tbEDandIssuingCrossAmountVAT1_Click);
             // 
             // tblLayoutPanelNordicGrid
             // 
@@ -1880,9 +1880,9 @@ namespace TalviTia.GripsNow.UserInterface
 					// the base amount.
 					RoundingRuleSet ruleSet1 = new RoundingRuleSet();
 					ruleSet1.DefaultRoundingRule = new RoundingRule();
-					ruleSet1.DefaultRoundingRule.BaseAmount = BaseAmountType.Gross;
-					ruleSet1.DefaultRoundingRule.RoundingLevel = RoundingLevel.Invoice;
-					ruleSet1.DefaultRoundingRule.RoundingMethod = RoundingMethod.Common;
+					ruleSet1.DefaultRoundingRule.BaseAmount = BaseAmountType.GrossAmount;
+					ruleSet1.DefaultRoundingRule.RoundingLevel = RoundingLevel.Form;
+					ruleSet1.DefaultRoundingRule.RoundingMethod = RoundingMethod.Math;
 					RoundingRuleEngineFactory factory = new RoundingRuleEngineFactory();
 					IRoundingEngine engine1 = factory.CreateEngine(ruleSet1);
 

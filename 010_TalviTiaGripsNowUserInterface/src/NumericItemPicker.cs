@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.ComponentModel;
 using TalviTia.GripsNow.UserInterface.DisplayOptions;
-using TalviTia.GripsNow.UserInterface.Customize;
 
 
 using TalviTia.GripsNow.UserInterface.Controls;

@@ -13,7 +13,6 @@ using TalviTia.GripsNow.Interfaces.Data;
 using TalviTia.GripsNow.UserInterface.Controls;
 using TalviTia.GripsNow.Input;
 using TalviTia.GripsNow.UserInterface.DisplayOptions;
-using TalviTia.GripsNow.Common.CustomiserInterface;
 
 namespace TalviTia.GripsNow.UserInterface
 {
@@ -715,9 +714,9 @@ namespace TalviTia.GripsNow.UserInterface
 		public ITransactionResultItem OnSearchTransaktion1205(ITransactionSearchItem parameters)
 		{
 			// Each host call returns null when no handler is attached. Callers must handle null.
-			if (!Object.Equals(cs, null))
+			if (!Object.Equals(SearchTransaktion1205, null))
 			{
-				return cs(this, new SearchTransaktionEventArgs(parameters));
+				return SearchTransaktion1205(this, new SearchTransaktionEventArgs(parameters));
 			}
 
 			return null;
@@ -730,9 +729,9 @@ namespace TalviTia.GripsNow.UserInterface
 		/// <returns></returns>
 		public ITouristDetails OnGetTourist(ITravellerRequest request)
 		{
-			if (!Object.Equals(db, null))
+			if (!Object.Equals(GetTourist, null))
 			{
-				return db(this, new TokenRequestEventArgs(request));
+				return GetTourist(this, new TokenRequestEventArgs(request));
 			}
 
 			return null;
@@ -745,9 +744,9 @@ namespace TalviTia.GripsNow.UserInterface
 		/// <returns></returns>
 		public IDeskConfiguration OnGetDeskConfiguration(ShopInformation shopInfo)
 		{
-			if (!Object.Equals(dd, null))
+			if (!Object.Equals(GetDeskConfiguration, null))
 			{
-				return dd(this, new GetDeskConfigurationEventArgs(shopInfo));
+				return GetDeskConfiguration(this, new GetDeskConfigurationEventArgs(shopInfo));
 			}
 
 			return null;
@@ -760,9 +759,9 @@ namespace TalviTia.GripsNow.UserInterface
 		/// <returns></returns>
 		public ITFSTransaction OnGetTransaktion(long request)
 		{
-			if (!Object.Equals(ct, null))
+			if (!Object.Equals(GetTransaktion, null))
 			{
-				return ct(this, new GetTransaktionEventArgs(request));
+				return GetTransaktion(this, new GetTransaktionEventArgs(request));
 			}
 
 			return null;
@@ -775,9 +774,9 @@ namespace TalviTia.GripsNow.UserInterface
 		/// <returns></returns>
 		public ICheque OnGetTotals(IChequeRequest request)
 		{
-			if (!Object.Equals(cu, null))
+			if (!Object.Equals(GetTotals, null))
 			{
-				return cu(this, new ChequeRequestEventArgs(request));
+				return GetTotals(this, new ChequeRequestEventArgs(request));
 			}
 
 			return null;
@@ -790,9 +789,9 @@ namespace TalviTia.GripsNow.UserInterface
 		/// <returns></returns>
 		public ICheque OnGetClientAmounts(IChequeRequest request)
 		{
-			if (!Object.Equals(cv, null))
+			if (!Object.Equals(GetClientAmounts, null))
 			{
-				return cv(this, new ChequeRequestEventArgs(request));
+				return GetClientAmounts(this, new ChequeRequestEventArgs(request));
 			}
 
 			return null;
@@ -800,9 +799,9 @@ namespace TalviTia.GripsNow.UserInterface
 
 		public DetailedAmounts[] OnGetReceiptSearchResult(POSServerInvokeEventArgs e)
 		{
-			if (!Object.Equals(dg, null))
+			if (!Object.Equals(GetReceiptSearchResult, null))
 			{
-				return dg(this, e);
+				return GetReceiptSearchResult(this, e);
 			}
 
 			return null;
@@ -1034,9 +1033,9 @@ namespace TalviTia.GripsNow.UserInterface
 				if (Object.Equals(blockedCountries, null))
 				{
 					// The blocked list is fetched from the host only once and then cached. If no
-					// handler is attached, this call throws, and it needs the cx event. A null
+					// handler is attached, this call throws, and it needs the GetBlockedCountries event. A null
 					// result makes the loop below throw.
-					blockedCountries = cx(this, new ChequeRequestEventArgs(request));
+					blockedCountries = GetBlockedCountries(this, new ChequeRequestEventArgs(request));
 				}
 
 				// check if tourist country is blocked

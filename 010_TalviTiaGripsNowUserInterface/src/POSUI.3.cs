@@ -83,7 +83,7 @@ namespace TalviTia.GripsNow.UserInterface
                     Splasher.Show(typeof(LoadingForm), this);
                     // Voiding only updates the splash text here. Amend, consolidate and reissue
                     // each call their own handler. Every other behaviour goes to the issue handler
-                    // cl.
+                    // IssueRenderedChequeRequest.
                     switch (printBehavior)
                     {
                         case PrintBehaviors.Voiding:
@@ -104,7 +104,7 @@ namespace TalviTia.GripsNow.UserInterface
                             {
                                 var ncea = new ConfirmationEventArgs(
                                     lastNumericDocIdentifier, serviceBlock.SelectedShop.GetShopInfo());
-                                ck(this, ncea);
+                                ConfirmationRequest(this, ncea);
                             }
 
                             break;
@@ -118,7 +118,7 @@ namespace TalviTia.GripsNow.UserInterface
                             {
                                 var cncea = new ConfirmationEventArgs(
                                     lastNumericDocIdentifier, serviceBlock.SelectedShop.GetShopInfo());
-                                ck(this, cncea);
+                                ConfirmationRequest(this, cncea);
                             }
 
                             break;
@@ -127,14 +127,14 @@ namespace TalviTia.GripsNow.UserInterface
                             // TouristBlock flag set above.
                             ServiceBlock.PrintBehaviorIsReIssue = printBehavior;
 
-                            // If no handler is subscribed to cm, a reissue does nothing. The flow
+                            // If no handler is subscribed to ReissueRenderedChequeRequest, a reissue does nothing. The flow
                             // still continues to the result dialog and the form reset.
-                            if (!Equals(cm, null))
+                            if (!Equals(ReissueRenderedChequeRequest, null))
                             {
                                 WaitState(UILocals.StatePrint);
 
                                 var reir = new ReissueRequestEventArgs(GetReIssueRequest());
-                                cm(this, reir);
+                                ReissueRenderedChequeRequest(this, reir);
 
                                 // The reissue handler can change the request's document number.
                                 // The reissued number becomes the new last document number used
@@ -147,13 +147,13 @@ namespace TalviTia.GripsNow.UserInterface
                                 {
                                     var cncea = new ConfirmationEventArgs(
                                         reir.ReissuedDIC, serviceBlock.SelectedShop.GetShopInfo());
-                                    ck(this, cncea);
+                                    ConfirmationRequest(this, cncea);
                                 }
                             }
 
                             break;
                         default:
-                            if (!Equals(cl, null))
+                            if (!Equals(IssueRenderedChequeRequest, null))
                             {
                                 WaitState(UILocals.StatePrint);
 
@@ -162,10 +162,10 @@ namespace TalviTia.GripsNow.UserInterface
                                 // is set after a successful issue, it stays Nothing.
                                 lastRequest.Status = States.Nothing;
 
-                                cl(this, cr);
+                                IssueRenderedChequeRequest(this, cr);
 
                                 // The document number and printed flag are read back from the
-                                // event args, which the cl handler fills in.
+                                // event args, which the IssueRenderedChequeRequest handler fills in.
                                 lastRequest.NumericDocIdentifier = cr.NumericDocIdentifier;
                                 lastNumericDocIdentifier = cr.NumericDocIdentifier;
                                 lastChequePrinted = cr.Printed;
@@ -174,7 +174,7 @@ namespace TalviTia.GripsNow.UserInterface
                                 {
                                     var ncea = new ConfirmationEventArgs(
                                         cr.NumericDocIdentifier, serviceBlock.SelectedShop.GetShopInfo());
-                                    ck(this, ncea);
+                                    ConfirmationRequest(this, ncea);
                                 }
                             }
 
@@ -182,13 +182,13 @@ namespace TalviTia.GripsNow.UserInterface
                     }
 
                     // The invoice number is not incremented after a reissue or after an edit. When
-                    // it is incremented, dc is raised so the changed configuration is stored.
+                    // it is incremented, SaveConfiguration is raised so the changed configuration is stored.
                     if (!btnEditPressed && serviceBlock.InvoiceNumberVisible() &&
                         printBehavior != PrintBehaviors.ReIssue)
                     {
                         serviceBlock.IncrementInvoiceNumber();
 
-                        dc(this, new ChangeConfigurationEventArgs());
+                        SaveConfiguration(this, new ChangeConfigurationEventArgs());
                     }
 
                     // The result dialog can start a reprint or a void, and both rely on
@@ -418,9 +418,9 @@ namespace TalviTia.GripsNow.UserInterface
 
                     // If no reprint handler is subscribed, the form is still reset and the result
                     // dialog is not shown.
-                    if (!Equals(cq, null))
+                    if (!Equals(ReprintCheque, null))
                     {
-                        cq(this, new System.EventArgs());
+                        ReprintCheque(this, new System.EventArgs());
 
                         Splasher.Close();
 
@@ -455,9 +455,9 @@ namespace TalviTia.GripsNow.UserInterface
 
                 Splasher.Status = UILocals.ResourceManager.GetString("loadReprint");
 
-                if (!Equals(cq, null))
+                if (!Equals(ReprintCheque, null))
                 {
-                    cq(this, new System.EventArgs());
+                    ReprintCheque(this, new System.EventArgs());
                 }
 
                 resetForm();
@@ -480,7 +480,7 @@ namespace TalviTia.GripsNow.UserInterface
             {
                 // These early returns still reach State() below, because they are inside the try
                 // block and not the method body.
-                if (Equals(cp, null))
+                if (Equals(VoidRequest, null))
                 {
                     return;
                 }
@@ -505,7 +505,7 @@ namespace TalviTia.GripsNow.UserInterface
                     printBehavior = PrintBehaviors.Voiding;
                     Splasher.Status = UILocals.ResourceManager.GetString(string.Format("load{0}", printBehavior));
 
-                    var vr = cp(this, new VoidRequestEventArgs(GetVoidRequest()));
+                    var vr = VoidRequest(this, new VoidRequestEventArgs(GetVoidRequest()));
                     Splasher.Close();
                     // A result code of 0 means success. Any other code shows the handler's
                     // message, and the code appears in the caption.
@@ -551,7 +551,7 @@ namespace TalviTia.GripsNow.UserInterface
             WaitState(UILocals.StateCheck);
             try
             {
-                if (Equals(cp, null))
+                if (Equals(VoidRequest, null))
                 {
                     return;
                 }
@@ -577,7 +577,7 @@ namespace TalviTia.GripsNow.UserInterface
                     Splasher.Status = UILocals.ResourceManager.GetString(
                         string.Format("load{0}", printBehavior));
 
-                    var vr = cp(this, new VoidRequestEventArgs(GetVoidLastIssuedRequest()));
+                    var vr = VoidRequest(this, new VoidRequestEventArgs(GetVoidLastIssuedRequest()));
                     Splasher.Close();
                     if (vr.ResultCode == 0)
                     {

@@ -9,17 +9,14 @@ namespace TalviTia.GripsNow.UserInterface
   using System.Threading;
   using System.Windows.Forms;
 
-  using CyroNia.Common;
 
   using TalviTia.GripsNow.Input;
   using TalviTia.GripsNow.Interfaces;
   using TalviTia.GripsNow.Interfaces.Data;
-  using TalviTia.GripsNow.UserInterface.Commands;
   using TalviTia.GripsNow.UserInterface.Controls;
   using TalviTia.GripsNow.UserInterface.DisplayOptions;
   using TalviTia.GripsNow.UserInterface.Utils;
 
-  using Utils = TalviTia.GripsNow.UserInterface.Utils.Utils;
   using Res = UILocals;
 
   using log4net;
@@ -232,10 +229,10 @@ namespace TalviTia.GripsNow.UserInterface
         /// </summary>
         public void OnAmendCheque(IAmendRequest amendRequest)
         {
-            if (!object.Equals(this.amendCheque, null))
+            if (!object.Equals(this.AmendChequeRenderedRequest, null))
             {
                 AmendChequeRenderedRequestEventArgs args = new AmendChequeRenderedRequestEventArgs(amendRequest);
-                this.amendCheque(this, args);
+                this.AmendChequeRenderedRequest(this, args);
                 // The handler runs synchronously, so the server identifier in args is only read
                 // after it has been filled in.
                 this.lastRequest.NumericDocIdentifier = args.NumericDocIdentifierFromServer;
@@ -245,22 +242,22 @@ namespace TalviTia.GripsNow.UserInterface
 
         public void OnConsolidate(IConsolidationRequest consolidateRequest)
         {
-            if (!object.Equals(this.consolidateCheque, null))
+            if (!object.Equals(this.ConsolidateChequeRequest, null))
             {
                 ConsolidateChequeRequestEventArgs args = new ConsolidateChequeRequestEventArgs(consolidateRequest);
-                this.consolidateCheque(this, args);
+                this.ConsolidateChequeRequest(this, args);
                 this.lastRequest.NumericDocIdentifier = args.NumericDocIdentifierFromServer;
                 lastNumericDocIdentifier = args.NumericDocIdentifierFromServer;
             }
         }
         /// <summary>
-        /// Nothing happens unless a changeConfiguration handler is attached; the card reader is
+        /// Nothing happens unless a ChangeConfiguration handler is attached; the card reader is
         /// created on first use and disconnected before the passport reader and data sources are
         /// rebuilt.
         /// </summary>
         public void OnChangeConfiguration()
         {
-            if (!object.Equals(this.changeConfiguration, null))
+            if (!object.Equals(this.ChangeConfiguration, null))
             {
                 if (object.Equals(this.ccreader, null))
                 {
@@ -291,7 +288,7 @@ namespace TalviTia.GripsNow.UserInterface
                 // validation; every other shop country leaves both off.
                 bool activateValidationCountryDepature = (SelectedShop.ShopInformation.ShopCountryCode == 392 ? true : false);
                 bool activateValidationTouristAddress = (SelectedShop.ShopInformation.ShopCountryCode == 702 ? true : false);
-                this.changeConfiguration(this,
+                this.ChangeConfiguration(this,
                                           new ChangeConfigurationEventArgs(SelectedShop.ShopInformation.ShopID,
                                                                             this.serviceBlock.InvoiceNumberVisible(),
                                                                                 displayLuxuryGoods,

@@ -5,14 +5,10 @@ using System.Reflection;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
-using CyroNia.common.configuration;
-using CyroNia.common.net;
 using TalviTia.GripsNow.Input;
 using TalviTia.GripsNow.Interfaces;
 using TalviTia.GripsNow.Interfaces.Data;
 using System.Globalization;
-using ExceptionHandling;
-using TalviTia.GripsNow.BusinessLogic;
 using TalviTia.GripsNow.UserInterface.Controls;
 
 namespace TalviTia.GripsNow.UserInterface
@@ -635,17 +631,17 @@ namespace TalviTia.GripsNow.UserInterface
                 UserInterface.Controls.DocIdItem docId = new DocIdItem(docID, GetShopList());
                 if (!docId.IsValid)
                 {
-                    throw new DocumentIdException(this, this.UILocals.MsgDocIdInvalid);
+                    throw new DocumentIdException(this, UILocals.MsgDocIdInvalid);
                 }
                 if (docId.ShopData == null)
                 {
-                    throw new DocumentIdException(this, this.UILocals.MsgChequeWrongShop);
+                    throw new DocumentIdException(this, UILocals.MsgChequeWrongShop);
                 }
 
                 // Outside an issuing center, a cheque from another shop is rejected.
                 if (!this.IsIssuingCenter && SelectedShop.ShopCode != docId.ShopData.ShopCode)
                 {
-                    throw new DocumentIdException(this, this.UILocals.MsgChequeWrongShop);
+                    throw new DocumentIdException(this, UILocals.MsgChequeWrongShop);
                 }
 
                 item.NumericDocIdentifier = docID;
@@ -706,18 +702,18 @@ namespace TalviTia.GripsNow.UserInterface
         /// </summary>
         private void exitToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            if (this.YNQuestion(UILocals.MsgQuestionCloseApplication))
+            if (YNQuestion(UILocals.MsgQuestionCloseApplication))
                 this.Close();
         }
 
         private void UpdateMenuItems()
         {
             //set menu items
-            this.fileToolStripMenuItem.Text = this.UILocals.MenuFile;
-            this.editToolStripMenuItem.Text = this.UILocals.MenuEdit;
-            this.searchToolStripMenuItem.Text = this.UILocals.MenuSearch;
-            this.helpToolStripMenuItem.Text = this.UILocals.MenuHelp;
-            this.wizardToolStripMenuItem.Text = this.UILocals.MenuWizard;
+            this.fileToolStripMenuItem.Text = UILocals.MenuFile;
+            this.editToolStripMenuItem.Text = UILocals.MenuEdit;
+            this.searchToolStripMenuItem.Text = UILocals.MenuSearch;
+            this.helpToolStripMenuItem.Text = UILocals.MenuHelp;
+            this.wizardToolStripMenuItem.Text = UILocals.MenuWizard;
             this.cmdVoidLastIssuedChequeToolStripMenuItem.Text = UILocals.MenuVoidLastIssuedCheque;
             this.cmdExit.Text = UILocals.cmdExit;
             this.cmdAbout.Text = UILocals.cmdAbout;

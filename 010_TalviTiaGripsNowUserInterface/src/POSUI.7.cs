@@ -213,7 +213,7 @@ namespace TalviTia.GripsNow.UserInterface
             Splasher.Show(typeof(LoadingForm), this);
             Splasher.Status = UILocals.StateDownloadGlobalConfig;
             this.State(UILocals.StateDownloadGlobalConfig);
-            this.df(sender, new GenericEventArgs());
+            this.GetGlobalConfiguration(sender, new GenericEventArgs());
             this.resetForm();
             this.serviceBlock.TriggerShopChanged();
             this.State(UILocals.StateReady);
@@ -226,7 +226,7 @@ namespace TalviTia.GripsNow.UserInterface
             Splasher.Status = UILocals.StateDownloadTredConfig;
             this.State(UILocals.StateDownloadTredConfig);
             // Unlike the desk and global downloads, no shop change is raised afterwards.
-            this.de(sender, new GenericEventArgs());
+            this.GetTredConfiguration(sender, new GenericEventArgs());
             this.resetForm();
             this.State(UILocals.StateReady);
             Splasher.Close();
@@ -250,7 +250,7 @@ namespace TalviTia.GripsNow.UserInterface
                 }
             };
             // The downloaded list replaces the stored blocked countries.
-            this.blockedCountries = this.cy(sender, e2);
+            this.blockedCountries = this.GetBlockedCountriesManual(sender, e2);
             this.resetForm();
             this.State(UILocals.StateReady);
             Splasher.Close();

@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 using TalviTia.GripsNow.Input;
 using Microsoft.Win32.SafeHandles;
-using CyroNia.Common.Utility;
 
 namespace TalviTia.GripsNow.UserInterface
 {

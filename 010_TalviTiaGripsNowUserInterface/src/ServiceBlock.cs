@@ -9,29 +9,17 @@ using System.Windows.Forms;
 using System.Globalization;
 using System.Threading;
 
-using TalviTia.common;
-using TalviTia.Library.Rounding;
 
 using TalviTia.GripsNow.UserInterface.Controls;
 using TalviTia.GripsNow.UserInterface.DisplayOptions;
-using TalviTia.GripsNow.DataInterface;
-using TalviTia.GripsNow.DataInterface.Data.Customer;
-using TalviTia.GripsNow.DataInterface.Data.Container;
-using TalviTia.GripsNow.DataInterface.Data.Database;
-using TalviTia.GripsNow.DataInterface.Data.AppSetting;
-using TalviTia.GripsNow.DataInterface.Data.Shop;
 
-using TalviTia.GripsNow.Implementation.WebService;
 using TalviTia.GripsNow.Interfaces;
 using TalviTia.GripsNow.Interfaces.Data;
-using TalviTia.GripsNow.Input.Common;
 using TalviTia.GripsNow.Input;
-using TalviTia.GripsNow.Implementation;
 
 using log4net;
 using log4net.Appender;
 
-using LuaInterface;
 
 namespace TalviTia.GripsNow.UserInterface
 {

@@ -237,7 +237,7 @@ namespace TalviTia.GripsNow.UserInterface
             {
                 // Only these vendors are accepted. Any other vendor gets the red field plus
                 // whatever NotSupportedCardBehaviour configures.
-                CyroNia.common.card.IsoCard.Vendor[] visaCardSubType = { CyroNia.common.card.IsoCard.Vendor.AmericanExpress, CyroNia.common.card.IsoCard.Vendor.MasterCard, CyroNia.common.card.IsoCard.Vendor.VISA };
+                CyroNia.common.card.IsoCard.Vendor[] visaCardSubType = { CyroNia.common.card.IsoCard.Vendor.AMEX, CyroNia.common.card.IsoCard.Vendor.MASTER, CyroNia.common.card.IsoCard.Vendor.VISA };
 
                 if (!visaCardSubType.Contains<CyroNia.common.card.IsoCard.Vendor>(token.CcVendor))
                 {

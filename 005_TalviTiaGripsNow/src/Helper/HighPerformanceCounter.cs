@@ -55,7 +55,7 @@ namespace TalviTia.GripsNow.Helper
         /// </summary>
         internal void StartMeasure(string startMessage)
         {
-            if (Models.GripsNowProperties.HighPerformanceMeasurement)
+            if (GripsNowProperties.HighPerformanceMeasurement)
             {
                 // The message is replaced even when the stopwatch is already running, so the stop
                 // line reports the latest label while the duration counts from the first start.

@@ -279,7 +279,7 @@ namespace TalviTia.GripsNow.Log
                 }
 
                 // Initialize Logger
-                FileInfo fileInfo = new FileInfo(Models.GripsNowProperties.DllConfigFolder + Models.GripsNowProperties.DllConfigName);
+                FileInfo fileInfo = new FileInfo(GripsNowProperties.DllConfigFolder + GripsNowProperties.DllConfigName);
                 // Configuration comes from the file named by DllConfigFolder plus DllConfigName,
                 // which is simply concatenated, so the folder must end in a separator.
                 XmlConfigurator.Configure(fileInfo); // log4net.config

@@ -3,7 +3,6 @@ using System.Reflection;
 using System.Resources;
 using System.Configuration;
 using log4net;
-using TalviTia.GripsNow.Database;
 using TalviTia.GripsNow.localization;
 using TalviTia.GripsNow.Log;
 using TalviTia.GripsNow.UserDefinedExceptions;

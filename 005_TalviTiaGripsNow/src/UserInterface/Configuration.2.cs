@@ -6,7 +6,6 @@ using System.Xml;
 
 
 using TalviTia.GripsNow.Interfaces.Data;
-using TalviTia.GripsNow.DSFacade;
 using TalviTia.GripsNow.Interfaces;
 
 
@@ -85,8 +84,8 @@ namespace TalviTia.GripsNow.UserInterface
                     localGoodsGV.AllowUserToDeleteRows = true;
                     localGoodsGV.DataError += localGoodsGV_DataError;
                     DataGridViewColumn gdCol = new DataGridViewColumn();
-                    gdCol.Name = DisplayOptions.ColumnName.EAN.ToString();
-                    gdCol.DataPropertyName = DisplayOptions.ColumnName.EAN.ToString();
+                    gdCol.Name = DisplayOptions.ColumnName.GoodID.ToString();
+                    gdCol.DataPropertyName = DisplayOptions.ColumnName.GoodID.ToString();
                     gdCol.CellTemplate = new DataGridViewTextBoxCell();
                     ((DataGridViewTextBoxCell)gdCol.CellTemplate).MaxInputLength = 50;
                     localGoodsGV.Columns.Add(gdCol);
@@ -112,7 +111,7 @@ namespace TalviTia.GripsNow.UserInterface
                     }
                     comboVatCol.DisplayMember = "VatRate";
                     comboVatCol.ValueMember = "VatEnumID";
-                    comboVatCol.Name = DisplayOptions.ColumnName.Vat.ToString();
+                    comboVatCol.Name = "VatEnumID";
                     comboVatCol.DataPropertyName = "VatEnumID";
 
                     localGoodsGV.Columns.Add(comboVatCol);
@@ -123,8 +122,8 @@ namespace TalviTia.GripsNow.UserInterface
                 if (showLuxury)
                 {
                     DataGridViewColumn luxuryCol = new DataGridViewColumn();
-                    luxuryCol.Name = DisplayOptions.ColumnName.Luxury.ToString();
-                    luxuryCol.DataPropertyName = DisplayOptions.ColumnName.Luxury.ToString();
+                    luxuryCol.Name = DisplayOptions.ColumnName.IsLuxury.ToString();
+                    luxuryCol.DataPropertyName = DisplayOptions.ColumnName.IsLuxury.ToString();
                     luxuryCol.CellTemplate = new DataGridViewCheckBoxCell();
                     luxuryCol.DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
                     luxuryCol.HeaderText = UILocals.colIsLuxury;

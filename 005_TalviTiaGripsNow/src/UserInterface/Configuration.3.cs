@@ -614,7 +614,7 @@ namespace TalviTia.GripsNow.UserInterface
 
             ((BindingSource)localGoodsGV.DataSource).AddNew();
             //set combobox value to be the first item on VAT combo box items
-            DataGridViewComboBoxCell dcbc = localGoodsGV[DisplayOptions.ColumnName.VatEnumID.ToString(), localGoodsGV.Rows.Count - 1] as DataGridViewComboBoxCell;
+            DataGridViewComboBoxCell dcbc = localGoodsGV["VatEnumID", localGoodsGV.Rows.Count - 1] as DataGridViewComboBoxCell;
             // The new row's VAT defaults to the first entry of vatRates. This assumes the combo
             // items and vatRates have the same count, because vatRates[0] is read when the combo
             // has any items.

@@ -5,10 +5,8 @@ using System.Linq;
 using TalviTia.GripsNow.ConfigurationHandle;
 using TalviTia.GripsNow.Interfaces;
 using TalviTia.GripsNow.Interfaces.Data;
-using TalviTia.GripsNow.POSServer;
 using System.Windows.Forms;
 using TalviTia.GripsNow.localization;
-using TalviTia.GripsNow.MasterConfigServer.Models;
 
 namespace TalviTia.GripsNow.UserInterface
 {

@@ -99,7 +99,7 @@ namespace TalviTia.GripsNow.UserInterface.Controls
             // caller.
             try
             {
-                DIC dic = new DIC(_documentId, DIC.Type.GBLUE);
+                DIC dic = new DIC(_documentId, DIC.Type.CYRONIA);
                 // This is set before the getters run, but the catch sets it back to false if
                 // either of them throws.
                 _isValid = true;

@@ -2,14 +2,11 @@ using System;
 using System.Windows.Forms;
 using System.Text.RegularExpressions;
 
-using CyroNia.Library.Extensions;
 
-using CyroNia.Library.GuiItems;
 using System.Globalization;
 
 using TalviTia.GripsNow.UserInterface.Controls;
 using log4net;
-using TalviTia.GripsNow.DataInterface;
 
 namespace TalviTia.GripsNow.UserInterface.Controls
 {

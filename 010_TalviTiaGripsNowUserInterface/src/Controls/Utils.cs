@@ -2,7 +2,6 @@ namespace TalviTia.GripsNow.UserInterface.Controls
 {
     using System.Windows.Forms;
 
-    using global::Aduana.UserInterface.Globals;
 
     public class Utils
     {

@@ -2,7 +2,6 @@ using System;
 using System.Xml;
 using System.Xml.Serialization;
 using System.ComponentModel;
-using TalviTia.GripsNow.DataInterface;
 
 namespace TalviTia.GripsNow.UserInterface.DisplayOptions
 {

@@ -5,8 +5,6 @@ using log4net;
 using System.Windows.Forms;
 using System.Xml.Serialization;
 
-using gripsnow_Input;
-using gripsnow_DataInterface;
 using CyroNia.common;
 
 namespace TalviTia.GripsNow.UserInterface.DisplayOptions

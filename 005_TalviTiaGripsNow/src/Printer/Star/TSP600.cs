@@ -199,7 +199,7 @@ namespace TalviTia.GripsNow.Printer.Star
         public static int SetBaudrate(BaudRate baudRate)
         {
             int retVal = Convert.ToInt32(BaudRate.BR9600);
-            if (baudRate != BaudRate.None)
+            if (baudRate != BaudRate.BRNone)
                 retVal = Convert.ToInt32(baudRate);
             return retVal;
 
@@ -211,7 +211,7 @@ namespace TalviTia.GripsNow.Printer.Star
         public static int SetDataBits(DataBits dataBits)
         {
             int retVal = Convert.ToInt32(DataBits.DB7);
-            if (dataBits != DataBits.None)
+            if (dataBits != DataBits.DBNone)
                 retVal = Convert.ToInt32(dataBits);
             return retVal;
         }

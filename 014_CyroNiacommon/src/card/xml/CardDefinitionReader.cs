@@ -278,7 +278,7 @@ namespace CyroNia.common.card.xml
 			if (countryCode.HasValue)
 			{
 
-				Iso3166.CountryProperties CountryProperties = Iso3166.getProperties(countryCode);
+				CyroNia.common.util.Iso3166.CountryProperties CountryProperties = CyroNia.common.util.Iso3166.getProperties(countryCode);
 				if (CountryProperties != null)
 				{
 
