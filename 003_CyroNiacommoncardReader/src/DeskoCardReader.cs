@@ -190,6 +190,8 @@ namespace CyroNia.common.cardReader
                 {
                     if ((trackBits & trackMask) == trackMask)
                     {
+                        // len comes back as the length read, so each track starts with the full buffer again.
+                        bufferLength = response.Capacity;
                         CheckErrorCode(DeskoNativeMethods.getTrackData(trackID, ref bufferLength, response));
                         data.Add(response.ToString());
                     }

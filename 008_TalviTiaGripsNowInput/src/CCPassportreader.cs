@@ -51,9 +51,7 @@ namespace TalviTia.GripsNow.Input
                 }
                 else if (e.IsoCardData != null)
                 {
-                    // The first name is taken from PassportData, which can be null on this branch;
-                    // the catch below then swallows the exception and no event is raised.
-                    log.DebugFormat("IsoCardData received: [{0}, {1}]", e.IsoCardData.lastName, e.PassportData.firstname);
+                    log.DebugFormat("IsoCardData received: [{0}, {1}]", e.IsoCardData.lastName, e.IsoCardData.firstName);
                     arg = new CreditCardInsertedEventArgs(new TokenDisplayType(e.IsoCardData) { IsFromPassportReader = true }, true);
                 }
                 else if (e.PassportData != null)

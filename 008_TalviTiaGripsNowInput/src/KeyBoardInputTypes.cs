@@ -4,8 +4,8 @@ namespace TalviTia.GripsNow.Input {
     /// Identifies which keyboard-wedge device produced the input, which decides how it is parsed.
     /// </summary>
     public enum KeyBoardInputTypes {
-        BarCode,
-        Card,
+        ChequeNo,
+        Token,
         MSR,
     }
 }

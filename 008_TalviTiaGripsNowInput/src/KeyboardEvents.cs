@@ -206,7 +206,7 @@ namespace TalviTia.GripsNow.Input
                 // input has length 20, most likely to be Barcode
                 if (input.Length.Equals(20))
                 {
-                    KeyBoartEntryTriggered(this, new KeyBoardTriggerEventArgs(input, KeyBoardInputTypes.BarCode));
+                    KeyBoartEntryTriggered(this, new KeyBoardTriggerEventArgs(input, KeyBoardInputTypes.ChequeNo));
                 }
                 else // must be a card, or at least input claims it to be
                 {
@@ -215,7 +215,7 @@ namespace TalviTia.GripsNow.Input
                     // check the true validity of the card
                     if (tokenDisplayType.IsValidToken)
                     {
-                        KeyBoartEntryTriggered(this, new KeyBoardTriggerEventArgs(tokenDisplayType, KeyBoardInputTypes.Card));
+                        KeyBoartEntryTriggered(this, new KeyBoardTriggerEventArgs(tokenDisplayType, KeyBoardInputTypes.Token));
                     }
                     else
                     {

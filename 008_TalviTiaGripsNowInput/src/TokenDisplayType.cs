@@ -10,6 +10,7 @@ namespace TalviTia.GripsNow.Input
     using System.Reflection;
     using System.Text.RegularExpressions;
     using TalviTia.GripsNow.Interfaces;
+    using Token = CyroNia.common.token.Token;
 
     /// <summary>
     /// Wraps one traveller identifier as a lookup token plus display flags. Each constructor fills
@@ -471,37 +472,37 @@ namespace TalviTia.GripsNow.Input
         {
             if (object.Equals(type, null))
             {
-                return TokenTypes.Creditcard;
+                return TokenTypes.CreditCard;
             }
             switch (type.Value)
             {
-                case TokenType.cyronia:
+                case TokenType.CARD_CYRONIA:
                     {
                         return TokenTypes.CyroNia;
                     }
-                case TokenType.passport:
+                case TokenType.PASSPORT:
                     {
                         return TokenTypes.Passport;
                     }
-                case TokenType.credit_card:
+                case TokenType.CREDITCARD:
                     {
-                        return TokenTypes.Creditcard;
+                        return TokenTypes.CreditCard;
                     }
-                case TokenType.debit_card:
+                case TokenType.DEBITCARD:
                     {
                         return TokenTypes.Debitcard;
                     }
-                case TokenType.ISO:
+                case TokenType.CARD_OTHER:
                     {
                         return TokenTypes.IsoCompliant;
                     }
-                case TokenType.mobile_phone:
+                case TokenType.MOBILE_PHONE:
                     {
                         return TokenTypes.PhoneNumber;
                     }
                 default:
                     {
-                        return TokenTypes.Creditcard;
+                        return TokenTypes.CreditCard;
                     }
             }
         }
@@ -528,7 +529,7 @@ namespace TalviTia.GripsNow.Input
                     return TokenTypes.CyroNia;
 
                 case "C":
-                    return TokenTypes.Creditcard;
+                    return TokenTypes.CreditCard;
 
                 case "I":
                     return TokenTypes.Passport;

@@ -6,12 +6,20 @@ namespace TalviTia.GripsNow.Input
     /// </summary>
     public enum TokenTypes
     {
-        Creditcard,
+        CreditCard,
         CyroNia,
         Passport,
         IsoCompliant,
         Debitcard,
         PhoneNumber,
-        ContingencyId
+        ContingencyId,
+        IDCard,
+        Payment,
+        GiftVoucher,
+        MilesAndMore,
+        MileageCard,
+        Ticket,
+        Unknown,
+        UNKNOWN
     }
 }

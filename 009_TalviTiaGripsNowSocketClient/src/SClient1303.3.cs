@@ -1,4 +1,3 @@
-using TalviTia.GripsNow.Classes;
 using TalviTia.GripsNow.Interfaces;
 using TalviTia.GripsNow.Interfaces.Data;
 using TalviTia.GripsNow.SocketClient.GMX.V1303;

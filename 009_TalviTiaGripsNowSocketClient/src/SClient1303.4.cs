@@ -8,9 +8,6 @@ using GMX1303 = TalviTia.GripsNow.SocketClient.GMX.V1303;
 
 using TalviTia.GripsNow.Interfaces;
 using TalviTia.GripsNow.Interfaces.Data;
-using TalviTia.GripsNow.Common.Enums;
-using TalviTia.GripsNow.Common.Logging;
-using TalviTia.GripsNow.Common.Stream;
 
 namespace TalviTia.GripsNow.SocketClient
 {

@@ -370,9 +370,8 @@ namespace TalviTia.GripsNow.SocketClient {
             TalviTia.GripsNow.SocketClient.GMX.V1303.GRIPSMXRequestType lrgrcRequest = this.BuildRequestMessage(TalviTia.GripsNow.SocketClient.GMX.V1303.OperationType.Search);
             lrgrcRequest.Message.ItemElementName = TalviTia.GripsNow.SocketClient.GMX.V1303.ItemChoiceType1.SearchReq;
             TalviTia.GripsNow.SocketClient.GMX.V1303.SearchRequestType surequest = new TalviTia.GripsNow.SocketClient.GMX.V1303.SearchRequestType();
-            // Only the first response group is used. An empty ResponseGroups throws. The cast
-            // requires the value to map onto TransactionResponseGroupType.
-            surequest.ResponseObject = (TalviTia.GripsNow.SocketClient.GMX.V1303.TransactionResponseGroupType)request.ResponseGroups[0];
+            // Only the first response group is used. An empty ResponseGroups throws.
+            surequest.ResponseObject = TalviTia.GripsNow.SocketClient.Utils.Util.ToResponseGroupType(request.ResponseGroups[0]);
             surequest.ResponseObjectSpecified = true;
 
 

@@ -6,7 +6,6 @@ using TalviTia.GripsNow.Interfaces;
 using TalviTia.GripsNow.Interfaces.Data;
 using TalviTia.GripsNow.SocketClient.GMX.V1303;
 using TalviTia.GripsNow.SocketClient.Utils;
-using TalviTia.GripsNow.Interfaces.UTIL;
 
 namespace TalviTia.GripsNow.SocketClient
 {
@@ -45,7 +44,7 @@ namespace TalviTia.GripsNow.SocketClient
             SearchRequestType modelRequest = new SearchRequestType();
 
             // Check response groups.
-            modelRequest.ResponseObject = (TransactionResponseGroupType)request.ResponseGroups[0];
+            modelRequest.ResponseObject = Util.ToResponseGroupType(request.ResponseGroups[0]);
             // The Specified flags tell the XML serializer to emit value-type elements. Without
             // them the element is left out even when it is set.
             modelRequest.ResponseObjectSpecified = true;

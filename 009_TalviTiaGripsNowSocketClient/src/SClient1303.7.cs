@@ -37,10 +37,10 @@ namespace TalviTia.GripsNow.SocketClient
                     {
                         switch (request.ResponseGroups[0])
                         {
-                            case TransactionResponseGroup.FULL_CHEQUE:
-                            case TransactionResponseGroup.OVERVIEW:
-                            case TransactionResponseGroup.TOURIST:
-                            case TransactionResponseGroup.TRAVELLERS:
+                            case TransactionResponseGroup.Full:
+                            case TransactionResponseGroup.Overview:
+                            case TransactionResponseGroup.Tourist:
+                            case TransactionResponseGroup.DailyJournal:
                                 // One slot is the size the full-cheque and tourist mappers write
                                 // into.
                                 respItem.ChequeI = new Cheque[1];
@@ -410,7 +410,7 @@ namespace TalviTia.GripsNow.SocketClient
         }
 
         /// <summary>
-        /// Handles only the TRAVELLERS and OVERVIEW groups; any other single group throws. Like
+        /// Handles only the DailyJournal (travellers) and Overview groups; any other single group throws. Like
         /// Search1205, a missing or mismatched payload gives null.
         /// </summary>
         public ITransactionResultItem Search(ITransactionSearchItem request) 
@@ -422,7 +422,7 @@ namespace TalviTia.GripsNow.SocketClient
                 GRIPSMXRequestType requestType = BuildSearchTravellerRequest(request);
                 this.connectSocket.RequestString = this.GetRequestString(requestType);
                 string response = this.connectSocket.SendMessage(currentMethod);
-                GRIPSMXResponseType responseType = this.GRIPSMXReponseV1205(response);
+                GRIPSMXResponseType responseType = GRIPSMXReponseV1205(response);
                 #region Check for Null
                 if (responseType != null && responseType.Message != null && responseType.Message.Item != null
                     && responseType.Message.Item is SearchResponseType)
@@ -434,7 +434,7 @@ namespace TalviTia.GripsNow.SocketClient
                     {
                         switch (request.ResponseGroups[0])
                         {
-                            case TransactionResponseGroup.TRAVELLERS:
+                            case TransactionResponseGroup.DailyJournal:
                                 respItem.ChequeI = new Cheque[1];
                                 var traveller = ((SearchResponseType)responseType.Message.Item).Item as TxTravellerListType;
                                 if (!object.Equals(traveller, null))
@@ -446,7 +446,7 @@ namespace TalviTia.GripsNow.SocketClient
                                     respItem = null;
                                 }
                                 break;
-                            case TransactionResponseGroup.OVERVIEW:
+                            case TransactionResponseGroup.Overview:
                                 respItem.ChequeI = new Cheque[1];
                                 var overview = ((SearchResponseType)responseType.Message.Item).Item as ChequeOverviewsType;
                                 if (!object.Equals(overview, null))
@@ -493,7 +493,7 @@ namespace TalviTia.GripsNow.SocketClient
             {
                 this.connectSocket.RequestString = GetRequestString(requestType);
                 string response = this.connectSocket.SendMessage(currentMethod);
-                GRIPSMXResponseType responseType = this.GRIPSMXReponseV1205(response);
+                GRIPSMXResponseType responseType = GRIPSMXReponseV1205(response);
 
                 #region Check for Null
                 if (responseType != null && responseType.Message != null && responseType.Message.Item != null

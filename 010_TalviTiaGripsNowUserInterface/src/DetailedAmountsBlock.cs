@@ -2508,7 +2508,7 @@ namespace TalviTia.GripsNow.UserInterface
                     ruleSet.DefaultRoundingRule = new RoundingRule();
                     ruleSet.DefaultRoundingRule.BaseAmount = BaseAmountType.GrossAmount;
                     ruleSet.DefaultRoundingRule.RoundingLevel = RoundingLevel.Form;
-                    ruleSet.DefaultRoundingRule.RoundingMethod = RoundingMethod.bankers;
+                    ruleSet.DefaultRoundingRule.RoundingMethod = RoundingMethod.Math;
 
                     RoundingRuleEngineFactory factory = new RoundingRuleEngineFactory();
                     IRoundingEngine engine = factory.CreateEngine(ruleSet);

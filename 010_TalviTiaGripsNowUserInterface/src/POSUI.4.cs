@@ -57,7 +57,7 @@ namespace TalviTia.GripsNow.UserInterface
                     {
                         if (!object.Equals(sr.Cheques, null))
                         {
-                            touristBlock.TouristDetails = (TouristInformation)sr.Cheques.TouristI;
+                            touristBlock.TouristDetails = (TouristDetails)sr.Cheques.TouristI;
                             serviceBlock.SetTouristDetails(sr.Cheques.TouristI);
                             serviceBlock.SetPaymentInfo(sr.Cheques.PaymentInfo);
                             serviceBlock.SetChequeDetails(sr.Cheques);
@@ -575,7 +575,7 @@ namespace TalviTia.GripsNow.UserInterface
             {
                 if (transData.ChequeI.Length.Equals(1))
                 {
-                    touristBlock.TouristDetails = (TouristInformation)transData.ChequeI[0].TouristI;
+                    touristBlock.TouristDetails = (TouristDetails)transData.ChequeI[0].TouristI;
                     State(Res.StateReady);
                 }
                 else if (transData.ChequeI.Length > 1)

@@ -70,8 +70,12 @@ namespace TalviTia.GripsNow.UserInterface
             bool tmpTopMost = form.TopMost;
             form.TopMost = true;
             form.Focus();
+            // User32 exists only on Windows; elsewhere WinForms activates the form itself.
             // ToInt32 truncates the handle on a 64-bit process.
-            ForceForegroundWindow(form.Handle.ToInt32());
+            if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+                ForceForegroundWindow(form.Handle.ToInt32());
+            else
+                form.Activate();
             if (tmpTopMost == false)
                 form.TopMost = false;
         }

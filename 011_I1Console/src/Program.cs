@@ -9,7 +9,6 @@ using GBI1COM;
 using System.Text;
 using System.Xml;
 using System.Xml.Xsl;
-using OGPS_Interfacce_Lib;
 
 
 namespace I1Console

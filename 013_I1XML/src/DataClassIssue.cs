@@ -204,22 +204,22 @@ namespace I1XML
                 throw new Exception("Not valid configuration");
             }
 
-            ComplexCase.sit = new I1UserInterface.SITouristDetails();
-            ComplexCase.sit.Address = dataTouristInfo.Address1;
-            ComplexCase.sit.ArrivalDate = dataTouristInfo.ArrivalDate1;
-            ComplexCase.sit.City = dataTouristInfo.City1;
-            ComplexCase.sit.CountryCode = dataTouristInfo.CountryCode1;
-            ComplexCase.sit.CountryName = dataTouristInfo.CountryName1;
-            ComplexCase.sit.DepartureDate = dataTouristInfo.DepartureDate1;
-            ComplexCase.sit.EmailAddress = dataTouristInfo.EmailAddress1;
-            ComplexCase.sit.FinalDestinationCountryCode = dataTouristInfo.FinalDestinationCountryCode1;
-            ComplexCase.sit.FirstName = dataTouristInfo.FirstName1;
-            ComplexCase.sit.LastName = dataTouristInfo.LastName1;
-            ComplexCase.sit.PassportIssuedBy = dataTouristInfo.PassportIssuedBy1;
-            ComplexCase.sit.PassportNumber = dataTouristInfo.PassportNumber1;
-            ComplexCase.sit.PassportNumISOCode = dataTouristInfo.PassportNumISOCode1;
-            ComplexCase.sit.Zip = dataTouristInfo.Zip1;
-            ComplexCase.sit.identifier = dataTouristInfo.Identifier1;
+            ComplexCase.TouristDetails = new I1UserInterface.SITouristDetails();
+            ComplexCase.TouristDetails.Address = dataTouristInfo.Address1;
+            ComplexCase.TouristDetails.ArrivalDate = dataTouristInfo.ArrivalDate1;
+            ComplexCase.TouristDetails.City = dataTouristInfo.City1;
+            ComplexCase.TouristDetails.CountryCode = dataTouristInfo.CountryCode1;
+            ComplexCase.TouristDetails.CountryName = dataTouristInfo.CountryName1;
+            ComplexCase.TouristDetails.DepartureDate = dataTouristInfo.DepartureDate1;
+            ComplexCase.TouristDetails.EmailAddress = dataTouristInfo.EmailAddress1;
+            ComplexCase.TouristDetails.FinalDestinationCountryCode = dataTouristInfo.FinalDestinationCountryCode1;
+            ComplexCase.TouristDetails.FirstName = dataTouristInfo.FirstName1;
+            ComplexCase.TouristDetails.LastName = dataTouristInfo.LastName1;
+            ComplexCase.TouristDetails.PassportIssuedBy = dataTouristInfo.PassportIssuedBy1;
+            ComplexCase.TouristDetails.PassportNumber = dataTouristInfo.PassportNumber1;
+            ComplexCase.TouristDetails.PassportNumISOCode = dataTouristInfo.PassportNumISOCode1;
+            ComplexCase.TouristDetails.Zip = dataTouristInfo.Zip1;
+            ComplexCase.TouristDetails.identifier = dataTouristInfo.Identifier1;
 
             ComplexCase.InvoiceNumber = dc.ShopInvoiceNumber1;
 
@@ -252,7 +252,7 @@ namespace I1XML
 
             // The field SaveCheque and the property SaveCheque1 hold the same value, so either can
             // be passed here.
-            retval = I1UserInterface.SimpleInterface.issueCheque(dc.SaveCheque, dc.ConfigFolder1, ComplexCase.Detail, ComplexCase.sit, ComplexCase.InvoiceNumber, dc.IsContingency1, dc.ContingencyDocID1, dc.FreeText1, dc.PurchaseDate1, dc.SalesAssistantCode1);
+            retval = I1UserInterface.SimpleInterface.issueCheque(dc.SaveCheque, dc.ConfigFolder1, ComplexCase.Detail, ComplexCase.TouristDetails, ComplexCase.InvoiceNumber, dc.IsContingency1, dc.ContingencyDocID1, dc.FreeText1, dc.PurchaseDate1, dc.SalesAssistantCode1);
             // Released once the call has returned, because only retval is needed for the reply.
             ComplexCase.Dispose();
             using (StringWriterWithEncoding sw = new StringWriterWithEncoding(System.Text.Encoding.UTF8))

@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using System.Management;
+using WMI;
 
 namespace TalviTia.GripsNow.Print
 {

@@ -7,7 +7,7 @@ using System.Configuration;
 using System.Drawing;
 using System.Drawing.Printing;
 using System.IO.Ports;
-using System.Management;
+using WMI;
 using System.Net.NetworkInformation;
 using System.Net.Sockets;
 using System.Threading;

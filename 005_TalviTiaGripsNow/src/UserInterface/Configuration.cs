@@ -7,7 +7,7 @@ using System.Collections.ObjectModel;
 using System.Configuration;
 using System.IO.Ports;
 using System.Linq;
-using System.Management;
+using WMI;
 using System.Windows.Forms;
 using System.Xml;
 

@@ -7,7 +7,6 @@ using System.Net.Security;
 using System.Net.Cache;
 using System.Security.Cryptography.X509Certificates;
 using System.Xml.Serialization;
-using TalviTia.GripsNow.Core.Localization;    
 
 using TalviTia.GripsNow.Interfaces;
 
@@ -25,7 +24,7 @@ namespace gripsnow_HttpClient
         private GRIPSMXRequestType BuildChequeRequest(IChequeRequest request, OperationType opType)
         {
             GRIPSMXRequestType commRequest = BuildRequestMessage(opType);
-            commRequest.Message.ItemElementName = ItemChoiceType1.ChequeRequest;
+            commRequest.Message.ItemElementName = ItemChoiceType1.CreateTFSFormReq;
 
            ChequeRequestType req = new ChequeRequestType();
 
@@ -358,7 +357,7 @@ namespace gripsnow_HttpClient
         private GRIPSMXRequestType BuildGetTraveller(ITravellerRequest request)
         {
             GRIPSMXRequestType commRequest = BuildRequestMessage(OperationType.GetTraveller);
-            commRequest.Message.ItemElementName = ItemChoiceType1.TravellerIdentificationRequest;
+            commRequest.Message.ItemElementName = ItemChoiceType1.TravellerReq;
 
             TravellerIdentificationRequestType travreq = new TravellerIdentificationRequestType();
 
@@ -394,8 +393,8 @@ namespace gripsnow_HttpClient
         /// </summary>
         private GRIPSMXRequestType BuildGetTotalsRequest(IChequeRequest request)
         {
-            GRIPSMXRequestType commRequest = BuildRequestMessage(OperationType.GetTotals);
-            commRequest.Message.ItemElementName = ItemChoiceType1.GetTotalsRequest;
+            GRIPSMXRequestType commRequest = BuildRequestMessage(OperationType.CalculateRefund);
+            commRequest.Message.ItemElementName = ItemChoiceType1.CalculateRefundReq;
 
             GetTotalsRequestType totReq = new GetTotalsRequestType();
             
@@ -475,7 +474,7 @@ namespace gripsnow_HttpClient
         private GRIPSMXRequestType BuildShopRequest(IShopInformation request)
         {
             GRIPSMXRequestType commRequest = BuildRequestMessage(OperationType.GetShops);
-            commRequest.Message.ItemElementName = ItemChoiceType1.GetShopsRequest;
+            commRequest.Message.ItemElementName = ItemChoiceType1.GetChildshopsReq;
 
             GetShopsRequestType shopReq = new GetShopsRequestType();
             
@@ -505,8 +504,8 @@ namespace gripsnow_HttpClient
         /// </summary>
         private GRIPSMXRequestType BuildCondensedTredRequest(int isoCountryCode)
         {
-            GRIPSMXRequestType commRequest = BuildRequestMessage(OperationType.GetCondensedTREDH);
-            commRequest.Message.ItemElementName = ItemChoiceType1.TredRequest;
+            GRIPSMXRequestType commRequest = BuildRequestMessage(OperationType.GetCondensedTred);
+            commRequest.Message.ItemElementName = ItemChoiceType1.GetCondensedTredReq;
             
             TredRequestType tredReq = new TredRequestType();
             
@@ -519,7 +518,7 @@ namespace gripsnow_HttpClient
         private GRIPSMXRequestType BuildGetGlobalConfiguration(IShopInformation request)
         {
             GRIPSMXRequestType commRequest = BuildRequestMessage(OperationType.GetGlobalConfiguration);
-            commRequest.Message.ItemElementName = ItemChoiceType1.ClientInformation;
+            commRequest.Message.ItemElementName = ItemChoiceType1.GlobalConfigurationReq;
 
             ClientIdentificationType clientinfo = new ClientIdentificationType();
             clientinfo.ShopCountryCode = request.ShopCountryCode.ToString();
@@ -536,7 +535,7 @@ namespace gripsnow_HttpClient
         private GRIPSMXRequestType BuildGetBlockedCountries(int isoCountryCode, long shopid, long deskid)
         {
             GRIPSMXRequestType commRequest = BuildRequestMessage(OperationType.GetBlockedCountries);
-            commRequest.Message.ItemElementName = ItemChoiceType1.BlockedCountriesRequest;
+            commRequest.Message.ItemElementName = ItemChoiceType1.BlockedCountriesReq;
             BlockedCountriesReqType blocked = new BlockedCountriesReqType();
 
             blocked.ShopInfo = new ClientIdentificationType();

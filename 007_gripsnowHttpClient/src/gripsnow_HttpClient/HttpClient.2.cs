@@ -8,7 +8,6 @@ namespace gripsnow_HttpClient {
     using TalviTia.GripsNow.SocketClient.GMX.V1303;
     using TalviTia.GripsNow.Interfaces;
     using TalviTia.GripsNow.Interfaces.Data;
-    using TalviTia.GripsNow.Utils;
 
     public partial class HttpClient : IGripsNow {
 
@@ -145,9 +144,9 @@ namespace gripsnow_HttpClient {
                 currentMethod = "GetCondensedTred";
 
                 GRIPSMXRequestType requestType = BuildCondensedTredRequest(isoCountryCode);
-                // The operation is set to GET_TRED after the request is built, so it wins over
+                // The operation is set to GetCondensedTred after the request is built, so it wins over
                 // whatever BuildCondensedTredRequest put in the header.
-                requestType.Header.Operation = OperationType.GET_TRED;
+                requestType.Header.Operation = OperationType.GetCondensedTred;
                 // This TredRequest is filled but never sent; the country code reaches the service
                 // through BuildCondensedTredRequest.
                 TredRequest request = new TredRequest();
@@ -188,7 +187,7 @@ namespace gripsnow_HttpClient {
                 // the reply is a ChequeResponseType; otherwise null is returned.
                 ICheque CHEQUE_ANSWER = new Cheque();
 
-                GRIPSMXRequestType requestType = BuildChequeRequest(request, OperationType.PROCESS_CHEQUE);
+                GRIPSMXRequestType requestType = BuildChequeRequest(request, OperationType.IssueCheque);
                 requestString = GetRequestString(requestType);
                 var willSend = SendMessage(currentMethod);
                 var response = GRIPSMXReponseV1303(willSend);
@@ -421,9 +420,9 @@ namespace gripsnow_HttpClient {
             try {
                 currentMethod = MethodBase.GetCurrentMethod().Name;
 
-                // Same request as IssueCheque except for the PROCESS_REN_CHEQUE operation, and the
+                // Same request as IssueCheque except for the IssueRenderedCheque operation, and the
                 // reply is returned as a MIME object rather than a cheque record.
-                GRIPSMXRequestType requestType = BuildChequeRequest(request, OperationType.PROCESS_REN_CHEQUE);
+                GRIPSMXRequestType requestType = BuildChequeRequest(request, OperationType.IssueRenderedCheque);
                 requestString = GetRequestString(requestType);
                 var willSend = SendMessage(currentMethod);
                 var response = GRIPSMXReponseV1303(willSend);

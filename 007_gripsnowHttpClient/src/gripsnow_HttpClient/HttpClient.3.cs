@@ -365,7 +365,7 @@ namespace gripsnow_HttpClient
                 // the header operation makes the service reply with a rendered document
                 // (RenderedChequeType) instead of a ChequeResponseType. Without it the type check
                 // below fails and the method returns null.
-                reissueChequeRequest.Header.Operation = OperationType.RenderedReissueCheque;
+                reissueChequeRequest.Header.Operation = OperationType.ReissueRenderedCheque;
 
                 requestString = GetRequestString(reissueChequeRequest);
 
@@ -586,10 +586,10 @@ namespace gripsnow_HttpClient
                             // the reply decides the mapping, not the requested group.
                             switch ((TransactionResponseGroup)request.ResponseGroups[0])
                             {
-                                case TransactionResponseGroup.FullRecord:
-                                case TransactionResponseGroup.MinimalOverview:
-                                case TransactionResponseGroup.RequestCounter:
-                                case TransactionResponseGroup.ResultCounter:
+                                case TransactionResponseGroup.Full:
+                                case TransactionResponseGroup.Overview:
+                                case TransactionResponseGroup.Tourist:
+                                case TransactionResponseGroup.DailyJournal:
                                     //Parse the Response.  It can either be a TransactionCounters Type, a  ChequeOverviewsType or FullChequeType
 
                                     orResult.ChequeI = new Cheque[1];

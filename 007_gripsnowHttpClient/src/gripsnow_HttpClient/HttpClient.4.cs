@@ -12,9 +12,6 @@ using TalviTia.GripsNow.SocketClient.Utils;
 
 using TalviTia.GripsNow.Interfaces.Data;
 using SocketClient = TalviTia.GripsNow.SocketClient;
-using VoidRequest = TalviTia.GripsNow.SocketClient.Domain.VoidRequest;
-using ConfirmationRequest = TalviTia.GripsNow.SocketClient.Domain.ConfirmationRequest;
-using ConfirmationResponse = TalviTia.GripsNow.SocketClient.Domain.ConfirmationResponse;
 using IConfirmationRequest = TalviTia.GripsNow.Interfaces.Data.IConfirmationRequest;
 using IConfirmationResponse = TalviTia.GripsNow.Interfaces.Data.IConfirmationResponse;
 using IVoidRequest = TalviTia.GripsNow.Interfaces.Data.IVoidRequest;
@@ -261,13 +258,12 @@ namespace gripsnow_HttpClient
 
 					const string message = "Server responding with Error: {0} - {1}";
 					XmlNode errorCodeNode = tempDoc.SelectSingleNode("GripsMXResponse/Message/Error/ErrorCode");
-					XmlNode errorMessageNode = tempDoc.SelectSingleNode("GripsMXResponse/Message/Error/ErrorMessage");
+					// Desk configuration replies carry the text in Error/Message instead.
+					XmlNode errorMessageNode = tempDoc.SelectSingleNode("GripsMXResponse/Message/Error/ErrorMessage") ?? tempDoc.SelectSingleNode("GripsMXResponse/Message/Error/Message");
 					string errorMessage;
 					if (errorCodeNode != null)
 					{
 						string errorCode = errorCodeNode.InnerText;
-						// Assumes ErrorMessage exists whenever ErrorCode does; without it this
-						// throws NullReferenceException instead of ApplicationException.
 						string errorMessageInnerText = errorMessageNode.InnerText;
 						errorMessage = string.Format(message, errorCode, errorMessageInnerText);
 					}
@@ -409,7 +405,7 @@ namespace gripsnow_HttpClient
             // namespace. Only the reload below makes the serialized text carry it.
             var xattrib = doc.CreateAttribute("xmlns");
 
-			xattrib.InnerText = "https://gripsmx.example/gripsmx/xsd/v12_01";
+			xattrib.InnerText = "https://dev.refund-service.example/gripsmx/xsd/v12_01";
 
             gripsMxRequestNode.Attributes.Append(xattrib);
 			
@@ -633,8 +629,8 @@ namespace gripsnow_HttpClient
 
 		private SocketClient.GMX.V1303.GRIPSMXRequestType BuildReIssueChequeRequest(IReIssueRequest request)
 		{
-			var result = BuildRequestMessage(SocketClient.GMX.V1303.OperationType.ReIssueCheque);
-			result.Message.ItemElementName = SocketClient.GMX.V1303.ItemChoiceType1.ReIssueRequest;
+			var result = BuildRequestMessage(SocketClient.GMX.V1303.OperationType.ReissueCheque);
+			result.Message.ItemElementName = SocketClient.GMX.V1303.ItemChoiceType1.ReissueReq;
 			var reissue = new SocketClient.GMX.V1303.ReIssueRequestType();
 			reissue.NumericDocIdentifier = request.NumericDocIdentifier;
 			reissue.TotalGrossAmount = request.TotalGrossAmount;
@@ -650,7 +646,7 @@ namespace gripsnow_HttpClient
 		private SocketClient.GMX.V1303.GRIPSMXRequestType BuildVoidCheque(IVoidRequest request)
 		{
 			var result = BuildRequestMessage(SocketClient.GMX.V1303.OperationType.VoidCheque);
-			result.Message.ItemElementName = SocketClient.GMX.V1303.ItemChoiceType1.VoidRequest;
+			result.Message.ItemElementName = SocketClient.GMX.V1303.ItemChoiceType1.VoidTFSFormReq;
 			var voidRequest = new SocketClient.GMX.V1303.VoidRequestType();
 			voidRequest.NumericDocIdentifier = request.NumericDocIdentifier;
 			voidRequest.TotalGrossAmount = request.TotalGrossAmount;
@@ -671,7 +667,7 @@ namespace gripsnow_HttpClient
 		private SocketClient.GMX.V1303.GRIPSMXRequestType BuildConfirmCheque(IConfirmationRequest request)
 		{
 			var result = BuildRequestMessage(SocketClient.GMX.V1303.OperationType.ConfirmCheque);
-			result.Message.ItemElementName = SocketClient.GMX.V1303.ItemChoiceType1.ConfirmationRequest;
+			result.Message.ItemElementName = SocketClient.GMX.V1303.ItemChoiceType1.ConfirmTFSFormReq;
 
 			var confirmationReq = new SocketClient.GMX.V1303.ConfirmationRequestType();
 			confirmationReq.NumericDocIdentifier = request.NumericDocIdentifier;

@@ -1,8 +1,6 @@
 using System;
 using System.Xml.Serialization;
 using TalviTia.GripsNow.SocketClient.GMX.V1303;
-using TalviTia.GripsNow.Tools;
-using TalviTia.GripsNow.Version;
 using TalviTia.GripsNow.Interfaces;
 using TalviTia.GripsNow.Interfaces.Data;
 
@@ -17,10 +15,10 @@ namespace gripsnow_HttpClient
         /// </summary>
         private GRIPSMXRequestType BuildAmendChequeRequest(IAmendRequest request)
         {
-            GRIPSMXRequestType grip = BuildRequestMessage(OperationType.AmendChequeRequest);
+            GRIPSMXRequestType grip = BuildRequestMessage(OperationType.AmendCheque);
             // ItemElementName picks which choice element the serializer writes for Message.Item,
             // so it has to agree with the ChangeChequeRequestType assigned at the end.
-            grip.Message.ItemElementName = ItemChoiceType1.AmendChequeRequest;
+            grip.Message.ItemElementName = ItemChoiceType1.ChangeTFSFormReq;
             ChangeChequeRequestType ac = new ChangeChequeRequestType();
 
             ChequeRequestType cr = new ChequeRequestType();

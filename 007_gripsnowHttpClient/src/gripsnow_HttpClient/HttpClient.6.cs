@@ -10,7 +10,7 @@ namespace gripsnow_HttpClient
     public partial class HttpClient : IGripsNow
     {
         /// <summary>
-        /// Builds an ATTACH request that amends issued cheques. It holds the cheque data in a
+        /// Builds an AmendRenderedCheque request that amends issued cheques. It holds the cheque data in a
         /// ChangeChequeRequestType, and the document identifiers are passed through unchanged.
         /// Dereferences ChequeRequestI, its ShopInfoI and ChequeDetailsI, and
         /// ChequeDetailsI.AmountsI without null checks, so these must be present.
@@ -20,10 +20,10 @@ namespace gripsnow_HttpClient
             TalviTia.GripsNow.SocketClient.GMX.V1303.GRIPSMXRequestType ret;
 
             //build the initial request
-            ret = BuildRequestMessage(TalviTia.GripsNow.SocketClient.GMX.V1303.OperationType.ATTACH);
+            ret = BuildRequestMessage(TalviTia.GripsNow.SocketClient.GMX.V1303.OperationType.AmendRenderedCheque);
             // The choice name has to match the object placed in Message.Item below, so
             // XmlSerializer writes the correct element name.
-            ret.Message.ItemElementName = TalviTia.GripsNow.SocketClient.GMX.V1303.ItemChoiceType1.AttachRequest;
+            ret.Message.ItemElementName = TalviTia.GripsNow.SocketClient.GMX.V1303.ItemChoiceType1.ChangeTFSFormReq;
             TalviTia.GripsNow.SocketClient.GMX.V1303.ChangeChequeRequestType attReq = new TalviTia.GripsNow.SocketClient.GMX.V1303.ChangeChequeRequestType();
 
             #region generic cheque data

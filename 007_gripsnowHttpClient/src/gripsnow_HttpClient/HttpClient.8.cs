@@ -12,12 +12,12 @@ namespace gripsnow_HttpClient
     {
         private GRIPSMXRequestType BuildSearchRequest(ITransactionSearchItem request)
         {
-            GRIPSMXRequestType searchRequest = BuildRequestMessage(OperationType.SEARCH);
+            GRIPSMXRequestType searchRequest = BuildRequestMessage(OperationType.Search);
 
-            searchRequest.Message.ItemElementName = ItemChoiceType1.SearchRequest;
+            searchRequest.Message.ItemElementName = ItemChoiceType1.SearchReq;
             SearchRequestType objSearchRequest = new SearchRequestType();
             // Only the first response group is sent, and an empty ResponseGroups array throws.
-            objSearchRequest.ResponseObject = request.ResponseGroups[0];
+            objSearchRequest.ResponseObject = Util.ToResponseGroupType(request.ResponseGroups[0]);
             objSearchRequest.ResponseObjectSpecified = true;
 
             // Dates:

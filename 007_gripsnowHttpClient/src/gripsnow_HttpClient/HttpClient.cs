@@ -39,8 +39,7 @@ namespace gripsnow_HttpClient
         private int httpPort;
         private IWebProxy proxy;
         /// <summary>
-        /// Default folder name for the debug request and response dump. The constructor does not
-        /// assign this field, so the debugRequestResponsePath argument does not change it.
+        /// Folder for the debug request and response dump, set by the constructor.
         /// </summary>
         private string debugRequestResponsePath = "DebugRequestResponse";
         private int intMaxMsgCount;
@@ -115,6 +114,7 @@ namespace gripsnow_HttpClient
             serverAddress = webServerAddress;
             this.httpPort = httpPort;
             this.proxy = proxy;
+            this.debugRequestResponsePath = debugRequestResponsePath;
         }
         #endregion
         #region IGripsNow Implemented Methods
@@ -138,8 +138,8 @@ namespace gripsnow_HttpClient
                 currentMethod = MethodInfo.GetCurrentMethod().Name;
                 GRIPSMXRequestType amendChequeRequest = BuildAmendChequeRequest(request);
                 // This is set after the build step, so the operation is always
-                // IssueChequeAmendment, whatever the builder put in the header.
-                amendChequeRequest.Header.Operation = OperationType.IssueChequeAmendment;
+                // AmendCheque, whatever the builder put in the header.
+                amendChequeRequest.Header.Operation = OperationType.AmendCheque;
                 requestString = GetRequestString(amendChequeRequest);
                 string grip_req = SendMessage(currentMethod);
                 GRIPSMXResponseType response = this.GRIPSMXReponseV1303(grip_req);
@@ -620,7 +620,7 @@ namespace gripsnow_HttpClient
                 // The reply's v12_01 default namespace is removed textually before mapping to
                 // DeskConfiguration. This only works when the attribute appears exactly as written
                 // here.
-                object responseObject = GetResponseObject(SendMessage(currentMethod).Replace(@"xmlns=""https://dev.vendor.example/gripsmx/xsd/v12_01""", ""),
+                object responseObject = GetResponseObject(SendMessage(currentMethod).Replace(@"xmlns=""https://dev.refund-service.example/gripsmx/xsd/v12_01""", ""),
                     typeof(DeskConfiguration));
                 return (IDeskConfiguration)responseObject;
             }
@@ -729,19 +729,28 @@ namespace gripsnow_HttpClient
                 currentMethod = MethodInfo.GetCurrentMethod().Name;
 
                 GRIPSMXRequestType shopRequest = this.BuildShopRequest(request);
+                requestString = this.GetRequestString(shopRequest);
+                GRIPSMXResponseType response = this.GRIPSMXReponseV1303(this.SendMessage(currentMethod));
 
-                string xmlString = this.GetRequestString(shopRequest);
-
-                XmlDocument xmlDocument = SetXmlHeader(senderID, coordinatorUsername, coordinatorPassword, currentMethod, false);
-
-                // The document returned by SetXmlHeader is replaced wholesale by the serialized
-                // typed shop request. LoadCoordinatorObjects then works on that replaced content.
-                xmlDocument.InnerXml = xmlString;
-
-                LoadCoordinatorObjects(request, xmlDocument);
-
-                GripsMXResponseElement responseObject = (GripsMXResponseElement)GetGripsMXResponseObject(SendMessage(currentMethod), typeof(GripsMXResponseElement));
-                return responseObject;
+                if (response != null && response.Message != null && response.Message.Item is ShopListType)
+                {
+                    ShopListType shopList = response.Message.Item as ShopListType;
+                    GripsMXResponseElement responseObject = new GripsMXResponseElement();
+                    responseObject.ShopResponse = new ShopResponse[shopList.ShopResponse.Length];
+                    for (int i = 0; i < shopList.ShopResponse.Length; i++)
+                    {
+                        ShopResponse shop = new ShopResponse();
+                        shop.ShopCode = shopList.ShopResponse[i].ShopCode;
+                        shop.ShopName1 = shopList.ShopResponse[i].ShopName;
+                        ShopInformation shopInfo = new ShopInformation();
+                        if (shopList.ShopResponse[i].ShopInformation != null && !string.IsNullOrEmpty(shopList.ShopResponse[i].ShopInformation.ShopCountryCode))
+                            shopInfo.ShopCountryCode = Int32.Parse(shopList.ShopResponse[i].ShopInformation.ShopCountryCode);
+                        shop.ShopInformation = shopInfo;
+                        responseObject.ShopResponse[i] = shop;
+                    }
+                    return responseObject;
+                }
+                return null;
             }
             catch (Exception x)
             {

@@ -3,6 +3,8 @@ using System.Data;
 using System.IO;
 using System.Reflection;
 using System.Text;
+using TalviTia.GripsNow.Interfaces;
+using TalviTia.GripsNow.SocketClient.GMX.V1303;
 
 namespace TalviTia.GripsNow.SocketClient.Utils
 {
@@ -46,6 +48,26 @@ namespace TalviTia.GripsNow.SocketClient.Utils
                 string msg = String.Format("gripsnow_SocketClientUtil.GetAssamblyDirectory: {0}", ex.Message);
                 ApplicationException exc = new ApplicationException(msg, ex);
                 throw exc;
+            }
+        }
+
+        /// <summary>
+        /// The wire knows three response groups: DailyJournal asks for the travellers
+        /// (TxTravellerList), so it goes as Tourist.
+        /// </summary>
+        public static TransactionResponseGroupType ToResponseGroupType(TransactionResponseGroup group)
+        {
+            switch (group)
+            {
+                case TransactionResponseGroup.Full:
+                    return TransactionResponseGroupType.Full;
+                case TransactionResponseGroup.Overview:
+                    return TransactionResponseGroupType.Overview;
+                case TransactionResponseGroup.Tourist:
+                case TransactionResponseGroup.DailyJournal:
+                    return TransactionResponseGroupType.Tourist;
+                default:
+                    throw new ArgumentException("Invalid Transaction Response Group type");
             }
         }
 

@@ -49,7 +49,6 @@ namespace CyroNia.common.IdentityDocument
 				return new IdentityDocument3OCRParser(ocrTrack).CreateIdentityDocument();
 			}
 
-			// The resource text has two placeholders, but only the actual length is passed in.
 			throw new InvalidIdentityDocumentException(string.Format(ErrorMessages.InvalidTrackLength, ocrTrack.Length));
 		}
 

@@ -93,7 +93,7 @@ namespace CyroNia.common.Resources {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Invalid Track Length {0}. Expected {1}.
+        ///   Looks up a localized string similar to Invalid Track Length {0}.
         /// </summary>
         internal static string InvalidTrackLength {
             get {

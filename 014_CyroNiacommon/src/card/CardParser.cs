@@ -7,7 +7,7 @@ namespace CyroNia.common.card
 	/// Parses the magnetic stripe tracks of an ISO 7813 card. Track 1 (format B) is
 	/// "%B&lt;number&gt;^&lt;SURNAME/FIRSTNAME&gt;^&lt;YYMM&gt;&lt;service code&gt;...?", track 2 is
 	/// ";&lt;number&gt;=&lt;YYMM&gt;&lt;service code&gt;...?". Sentinels and the LRC may be present or already
-	/// stripped; each track is recognised by its field separator.
+	/// stripped; each track is recognised by its field separator. The expiry year is taken as 20YY.
 	/// </summary>
 	public class CardParser
 	{

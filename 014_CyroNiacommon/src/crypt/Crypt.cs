@@ -452,7 +452,7 @@ namespace CyroNia.common.crypt
 
         private static string setAppDir(string file)
         {
-            if (file.Contains(":"))
+            if (file.Contains(":") || file.StartsWith("/"))
             {
                 return file;
             }

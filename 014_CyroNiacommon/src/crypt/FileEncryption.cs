@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Web;
 using System.IO;
 using CyroNia.common.util;
 using Org.BouncyCastle.Math;

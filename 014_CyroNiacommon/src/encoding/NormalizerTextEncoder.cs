@@ -73,7 +73,7 @@ namespace CyroNia.common.encoding
                 // decomposition.
                 return System.Text.Encoding.GetEncoding(
                     codepage: System.Text.Encoding.ASCII.CodePage,
-                    encoderFallback: new NormalizerEncoderReplacementFallback(replacement: " "),
+                    encoderFallback: new NormalizerEncoderReplacementFallback(replacementString: " "),
                     decoderFallback: new System.Text.DecoderReplacementFallback()
                     );
             }
@@ -84,8 +84,8 @@ namespace CyroNia.common.encoding
                 return System.Text.Encoding.GetEncoding(
                     codepage: System.Text.Encoding.ASCII.CodePage,
                     encoderFallback: new NormalizerEncoderReplacementFallback(
-                                            replacement: string.Empty,
-                                            preserveLength: false),
+                                            replacementString: string.Empty,
+                                            preserveNormalizedCharLength: false),
                     decoderFallback: new System.Text.DecoderReplacementFallback()
                     );
             }

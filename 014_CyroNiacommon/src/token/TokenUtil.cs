@@ -93,7 +93,7 @@ public class TokenUtil {
         {
             // Returns the number without a leading "00"; the lookup is "M+<digits>", while display
             // and transmission add "00" back in front.
-            normalizedPhone = PhoneNumberValidator.validatePhoneNumber(phone);
+            normalizedPhone = CountryCallingCodeUtil.validatePhoneNumber(phone);
         }
         catch (Exception e)
         {

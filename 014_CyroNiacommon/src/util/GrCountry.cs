@@ -109,7 +109,7 @@ namespace CyroNia.common.util
 
 		/// <summary>
 		/// Accepts a bare two-digit code from 1 to 99, or a three-digit code whose last digit is a
-		/// valid Verhoeff check digit, which is then dropped: 495 becomes 49.
+		/// valid Verhoeff check digit, which is then dropped: 496 becomes 49.
 		/// </summary>
 		private static short getTwoDigitCode(short nGrCode)
 		{

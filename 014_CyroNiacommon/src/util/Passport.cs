@@ -60,8 +60,7 @@ namespace CyroNia.common.util
 		}
 
 		/// <summary>
-		/// When a name exists for the language, this returns the language key from that entry, not
-		/// the translated name. Otherwise it returns the default Name.
+		/// The country name in the given language, else the default Name.
 		/// </summary>
 		public string GetPassPortCountryName(string code, string language)
 		{
@@ -69,7 +68,7 @@ namespace CyroNia.common.util
 			{
 				xml.Passport passport = Get(code);
 				if (passport.PassportCountryName.Exists(x => x.language == language))
-					return passport.PassportCountryName.Find(x => x.language == language).language;
+					return passport.PassportCountryName.Find(x => x.language == language).Value;
 				return passport.Name;
 			}
 			return null;

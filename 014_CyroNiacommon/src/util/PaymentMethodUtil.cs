@@ -55,46 +55,5 @@ namespace CyroNia.common.util
 				return null;
 			}
 		}
-
-		/// <summary>
-		/// Name is the English name only, and it is null when no "en" entry exists.
-		/// </summary>
-		public class Currency
-		{
-			private xml.Currency currency;
-
-			internal Dictionary<string, string> currencyNames =
-				new Dictionary<string, string>();
-
-			internal Currency (xml.Currency currency)
-			{
-				this.currency = currency;
-				foreach(CurrencyName name in currency.name){
-					currencyNames [name.language] = name.Value;
-				}
-			}
-
-			public string Alpha {
-				get{ 
-					return currency.alpha;
-				}
-			}
-
-			public short Code {
-				get{ 
-					return currency.code;
-				}
-			}
-
-			public string Name {
-				get{ 
-					try {
-						return currencyNames ["en"];
-					} catch (KeyNotFoundException) {
-						return null;
-					}
-				}
-			}
-		}
 	}
 }

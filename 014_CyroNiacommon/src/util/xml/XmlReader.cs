@@ -3,8 +3,6 @@ using System.Configuration;
 using System.IO;
 using System.Xml.Serialization;
 using System.Reflection;
-using ICSharpCode;
-using ICSharpCode.SharpZipLib.Zip;
 
 
 namespace CyroNia.common.util.xml

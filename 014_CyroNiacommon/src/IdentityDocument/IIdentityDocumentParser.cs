@@ -1,0 +1,5 @@
+namespace CyroNia.common.IdentityDocument {
+	interface IIdentityDocumentParser {
+		IdentityDocument CreateIdentityDocument();
+	}
+}
