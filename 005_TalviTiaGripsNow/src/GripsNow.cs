@@ -1260,8 +1260,9 @@ namespace TalviTia.GripsNow
         /// </summary>
         private void HandleGetBlockedCountries()
         {
-            // Country, shop and desk all come from the detailed shop information, so the country
-            // code must be at least 1 or GetBlockedCountries rejects it.
+            // Country, shop and desk all come from the detailed shop information, which is read
+            // from the desk configuration (fetched first when it is missing).
+            ConfigurationHandle.HandleConfiguration.FillDeskProperties();
             var shopinfo = Helper.Helper.CreateDetailedShopinformation();
             var response = this.GetBlockedCountries(shopinfo.ShopCountryCode, shopinfo.ShopID, shopinfo.DeskID);
             HandleGripsMXResult.ResultToFilesystem(response, GripsNowProperties.BlockedCountriesPath);

@@ -509,22 +509,29 @@ namespace TalviTia.GripsNow.Interfaces
 
         private string NameField;
 
-        /// <summary>
-        /// The list holds the interface type IShopResponse. Serializing it with XmlSerializer needs
-        /// concrete types it can resolve, such as ShopResponse.
-        /// </summary>
         private System.Collections.Generic.List<IShopResponse> ShopsField;
 
 
 
         /// <summary>
-        /// Each shop is written as a ShopConfiguration element.
+        /// XmlSerializer can't write a list of an interface type; ShopConfigurations carries it.
         /// </summary>
-        [System.Xml.Serialization.XmlArrayItemAttribute("ShopConfiguration")]
+        [System.Xml.Serialization.XmlIgnore]
         public System.Collections.Generic.List<IShopResponse> Shops
         {
             get { return this.ShopsField; }
             set { this.ShopsField = value; }
+        }
+
+        /// <summary>
+        /// Shops as XML: each shop is written as a ShopConfiguration element under Shops.
+        /// </summary>
+        [System.Xml.Serialization.XmlArray("Shops")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("ShopConfiguration")]
+        public ShopResponse[] ShopConfigurations
+        {
+            get { return this.ShopsField == null ? null : this.ShopsField.ConvertAll(s => (ShopResponse)s).ToArray(); }
+            set { this.ShopsField = value == null ? null : new System.Collections.Generic.List<IShopResponse>(value); }
         }
 
         public string Name

@@ -647,7 +647,7 @@ namespace I1Console
         private static List<List<Field>> ParseFile(string inputFile)
         {
             List<List<Field>> records = new List<List<Field>>();
-            int linesNum = File.ReadAllLines(inputFile).Length;
+            int linesNum = Array.FindAll(File.ReadAllLines(inputFile), l => l != "").Length;
             int i = 0;
 
             using (StreamReader sr = new StreamReader(inputFile))
@@ -664,7 +664,7 @@ namespace I1Console
                         {
                             reqFields = GetFields(0);
                         }
-                        else if (i == (linesNum - 1) && GetFields(2).Count != 0)
+                        else if (i == linesNum && GetFields(2).Count != 0)
                         {
                             reqFields = GetFields(2);
                         }

@@ -19,7 +19,8 @@ namespace TaxFreeServer
             Store store = null;
             var users = new System.Collections.Generic.List<string>();
             var desks = new System.Collections.Generic.List<string>();
-            for (int i = 0; i + 1 < args.Length; i += 2)
+            if (args.Length % 2 != 0) return Usage();
+            for (int i = 0; i < args.Length; i += 2)
             {
                 switch (args[i])
                 {

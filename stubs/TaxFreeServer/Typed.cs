@@ -18,10 +18,8 @@ namespace TaxFreeServer
             switch (operation)
             {
                 case OperationType.IssueCheque:
-                case OperationType.TrainingMode:
                     return Issue(Request<ChequeRequestType>(item)).Cheque;
                 case OperationType.IssueRenderedCheque:
-                case OperationType.TrainingModeRendered:
                     return Render(Issue(Request<ChequeRequestType>(item)));
                 case OperationType.CalculateRefund:
                     return new GetTotalsResponseType { TotalAmounts = Totals(Request<GetTotalsRequestType>(item).PurchaseDetails) };

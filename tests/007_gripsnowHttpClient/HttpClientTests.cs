@@ -15,7 +15,8 @@ namespace GripsNow.Tests.HttpClient
     {
         protected override IGripsNow Client()
         {
-            return new gripsnow_HttpClient.HttpClient("127.0.0.1", server.HttpPort, "shop", "secret", "tests", false, false, "", null, true, 10);
+            // HTTPS, and the server is not yet known to be reachable: the client probes it first.
+            return new gripsnow_HttpClient.HttpClient("127.0.0.1", server.HttpPort, "shop", "secret", "tests", false, true, "", null, false, 10);
         }
     }
 

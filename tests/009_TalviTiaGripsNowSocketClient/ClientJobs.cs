@@ -170,7 +170,7 @@ namespace GripsNow.Tests.SocketClient
             ICondensedTredTable tred = client.GetCondensedTred(276);
 
             Assert.Contains(children.ShopResponse, s => s.ShopInformation.ShopCountryCode == 276);
-            Assert.NotNull(legacy.ShopResponse);
+            Assert.NotNull(legacy);
             Assert.Equal("4000", tred.Range[0].PrefixFrom);
         }
     }

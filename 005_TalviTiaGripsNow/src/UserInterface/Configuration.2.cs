@@ -631,7 +631,7 @@ namespace TalviTia.GripsNow.UserInterface
 
                 // The relative path resolves against the process working directory, so load and
                 // save both depend on it being the application folder.
-                xmlDoc.Load("uioptions.xml");
+                xmlDoc.Load(GripsNowProperties.PosUIOptions);
                 XmlNode root = xmlDoc.DocumentElement;
                 XmlNode cur = root.SelectSingleNode("/UIOptions/PortOfEntry");
                 if (cur != null)
@@ -741,7 +741,7 @@ namespace TalviTia.GripsNow.UserInterface
                         root.AppendChild(cur);
                     }
                 }
-                xmlDoc.Save("uioptions.xml");
+                xmlDoc.Save(GripsNowProperties.PosUIOptions);
 
                 if (!Equals(_posUI, null))
                 {

@@ -381,7 +381,7 @@ namespace TalviTia.GripsNow.UserInterface
             xd.XmlResolver = null;
             // The relative name is resolved against the process working directory. If the file is
             // missing or is not well-formed XML, Load throws and the form is never built.
-            xd.Load("uioptions.xml");
+            xd.Load(GripsNowProperties.PosUIOptions);
             XmlNode xmlNode = xd.DocumentElement;
             // The absolute XPath is evaluated from the document root. If the element is missing,
             // null is returned and the grid falls through to the single blank row below.
@@ -474,7 +474,7 @@ namespace TalviTia.GripsNow.UserInterface
 
             XmlDocument xd = new XmlDocument();
             xd.XmlResolver = null;
-            xd.Load("uioptions.xml");
+            xd.Load(GripsNowProperties.PosUIOptions);
             XmlNode xmlNode = xd.DocumentElement;
             XmlNode node = xmlNode.SelectSingleNode("/UIOptions/PortOfEntry");
             if (node != null)
