@@ -466,7 +466,7 @@ namespace TalviTia.GripsNow.Input
         }
 
         /// <summary>
-        /// Both a null type and any unlisted type map to Creditcard.
+        /// Both a null type and any unlisted type map to CreditCard.
         /// </summary>
         public static TokenTypes Convert(System.Nullable<TokenType> type)
         {
@@ -518,7 +518,7 @@ namespace TalviTia.GripsNow.Input
 
         /// <summary>
         /// One-letter codes are case-sensitive; unknown codes, null included, map to IsoCompliant,
-        /// unlike Convert, which falls back to Creditcard.
+        /// unlike Convert, which falls back to CreditCard.
         /// </summary>
         public static TokenTypes TypeMapper(string tokentype)
         {

@@ -16,16 +16,7 @@ namespace TalviTia.GripsNow.UserInterface
         public Amend(POSUI posui, string docId)
         {
             this.posui = posui;
-            Text = UILocals.cmdAmendCheque;
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            MaximizeBox = false;
-            MinimizeBox = false;
-            ShowInTaskbar = false;
-            StartPosition = FormStartPosition.CenterParent;
-            AutoSize = true;
-            AutoSizeMode = AutoSizeMode.GrowAndShrink;
-            Padding = new Padding(12);
-
+            DialogLayout.Setup(this, UILocals.cmdAmendCheque);
             Label label = new Label();
             label.AutoSize = true;
             label.Text = "Document id";
@@ -34,28 +25,10 @@ namespace TalviTia.GripsNow.UserInterface
 
             Button amend = CreateButton(UILocals.cmdAmendCheque, DialogResult.OK);
             Button consolidate = CreateButton("Consolidate to amend", DialogResult.Yes);
-            Button cancel = new Button();
-            cancel.AutoSize = true;
-            cancel.Text = UILocals.btnCancel;
-            cancel.DialogResult = DialogResult.Cancel;
+            Button cancel = DialogLayout.Button(UILocals.btnCancel, DialogResult.Cancel);
             AcceptButton = amend;
             CancelButton = cancel;
-
-            FlowLayoutPanel buttons = new FlowLayoutPanel();
-            buttons.AutoSize = true;
-            buttons.FlowDirection = FlowDirection.RightToLeft;
-            buttons.Dock = DockStyle.Fill;
-            buttons.Controls.Add(cancel);
-            buttons.Controls.Add(consolidate);
-            buttons.Controls.Add(amend);
-
-            TableLayoutPanel layout = new TableLayoutPanel();
-            layout.AutoSize = true;
-            layout.ColumnCount = 1;
-            layout.Controls.Add(label, 0, 0);
-            layout.Controls.Add(this.docId, 0, 1);
-            layout.Controls.Add(buttons, 0, 2);
-            Controls.Add(layout);
+            DialogLayout.Column(this, label, this.docId, DialogLayout.Buttons(amend, consolidate, cancel));
         }
 
         /// <summary>The cheques found for the document id.</summary>
@@ -66,9 +39,7 @@ namespace TalviTia.GripsNow.UserInterface
 
         private Button CreateButton(string text, DialogResult result)
         {
-            Button button = new Button();
-            button.AutoSize = true;
-            button.Text = text;
+            Button button = DialogLayout.Button(text, DialogResult.None);
             button.Click += delegate
             {
                 if (Search())

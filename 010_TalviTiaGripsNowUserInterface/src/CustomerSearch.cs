@@ -337,7 +337,7 @@ namespace TalviTia.GripsNow.UserInterface
 
 		/// <summary>
 		/// Builds the shared request: shop and token are set only when present, and only the
-		/// ReceiptMessages response group is asked for.
+		/// Overview response group is asked for.
 		/// </summary>
 		internal static ITransactionSearchItem GetSearchParameter(POSUI posui, ITravellerToken token)
 		{
@@ -353,7 +353,7 @@ namespace TalviTia.GripsNow.UserInterface
 				searchItem.TouristTokenI = token;
 			}
 
-			searchItem.ResponseGroups = new[] {TransactionResponseGroup.ReceiptMessages};
+			searchItem.ResponseGroups = new[] {TransactionResponseGroup.Overview};
 			return searchItem;
 		}
 		#endregion buttons

@@ -15,6 +15,58 @@ namespace TalviTia.GripsNow.UserInterface
         private int maxRows = -1;
         public int MaxRows { get { return maxRows; } set { maxRows = value; } }
 
+        #region Mono
+
+        // Stand-in for two things .NET's DataGridView does and Mono's does not (only active under
+        // Mono): (1) a column whose DataPropertyName is set after it was added (the block options
+        // replace columns that way) gets bound to its data field; Mono binds columns only when the
+        // data source is set, so the grid is bound again. (2) CellValueChanged comes only when a
+        // cell's value really changed; Mono raises it for every write, so the blocks' derived-cell
+        // writes (gross -> unit gross -> gross ...) never stop. Values seen per cell are kept until
+        // rows are added or removed.
+        private static readonly bool onMono = Type.GetType("Mono.Runtime") != null;
+        private readonly System.Collections.Generic.Dictionary<System.Drawing.Point, object> seenValues =
+            new System.Collections.Generic.Dictionary<System.Drawing.Point, object>();
+
+        protected override void OnColumnDataPropertyNameChanged(DataGridViewColumnEventArgs e)
+        {
+            base.OnColumnDataPropertyNameChanged(e);
+            if (onMono && DataSource != null)
+            {
+                object dataSource = DataSource;
+                DataSource = null;
+                DataSource = dataSource;
+            }
+        }
+
+        protected override void OnCellValueChanged(DataGridViewCellEventArgs e)
+        {
+            if (onMono && e.ColumnIndex > -1 && e.RowIndex > -1)
+            {
+                System.Drawing.Point cell = new System.Drawing.Point(e.ColumnIndex, e.RowIndex);
+                object value = this[e.ColumnIndex, e.RowIndex].Value;
+                object seen;
+                if (seenValues.TryGetValue(cell, out seen) && Equals(seen, value))
+                    return;
+                seenValues[cell] = value;
+            }
+            base.OnCellValueChanged(e);
+        }
+
+        protected override void OnRowsAdded(DataGridViewRowsAddedEventArgs e)
+        {
+            seenValues.Clear();
+            base.OnRowsAdded(e);
+        }
+
+        protected override void OnRowsRemoved(DataGridViewRowsRemovedEventArgs e)
+        {
+            seenValues.Clear();
+            base.OnRowsRemoved(e);
+        }
+
+        #endregion
+
         public delegate void ClearRowTriggeredEventHandler(object sender, EventArgs e);
         public event ClearRowTriggeredEventHandler ClearRowTriggered;
 

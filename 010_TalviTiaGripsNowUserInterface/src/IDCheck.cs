@@ -15,16 +15,7 @@ namespace TalviTia.GripsNow.UserInterface
 
         public IDCheck(ITouristDetails tourist, List<ICountry> countries)
         {
-            Text = "Identity check";
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            MaximizeBox = false;
-            MinimizeBox = false;
-            ShowInTaskbar = false;
-            StartPosition = FormStartPosition.CenterParent;
-            AutoSize = true;
-            AutoSizeMode = AutoSizeMode.GrowAndShrink;
-            Padding = new Padding(12);
-
+            DialogLayout.Setup(this, "Identity check");
             string countryName = tourist.CountryName;
             if (countries != null)
             {
@@ -33,47 +24,29 @@ namespace TalviTia.GripsNow.UserInterface
                     countryName = country.Name;
             }
 
-            TableLayoutPanel layout = new TableLayoutPanel();
-            layout.AutoSize = true;
-            layout.ColumnCount = 2;
-            Label intro = new Label();
-            intro.AutoSize = true;
-            intro.Text = "Compare the traveller's identity document with these details:";
-            layout.Controls.Add(intro, 0, 0);
-            layout.SetColumnSpan(intro, 2);
-            AddRow(layout, 1, UILocals.labSearchFirstName, tourist.FirstName);
-            AddRow(layout, 2, UILocals.labSearchLastName, tourist.LastName);
-            AddRow(layout, 3, UILocals.labSearchPassport, tourist.PassportNumber);
-            AddRow(layout, 4, UILocals.labTouristCountry, countryName);
-            AddRow(layout, 5, "Date of birth", tourist.DateOfBirth.HasValue ? tourist.DateOfBirth.Value.ToShortDateString() : string.Empty);
-
+            TableLayoutPanel details = new TableLayoutPanel();
+            details.AutoSize = true;
+            details.ColumnCount = 2;
+            AddRow(details, UILocals.labSearchFirstName, tourist.FirstName);
+            AddRow(details, UILocals.labSearchLastName, tourist.LastName);
+            AddRow(details, UILocals.labSearchPassport, tourist.PassportNumber);
+            AddRow(details, UILocals.labTouristCountry, countryName);
+            AddRow(details, "Date of birth", tourist.DateOfBirth.HasValue ? tourist.DateOfBirth.Value.ToShortDateString() : string.Empty);
             Label codeLabel = new Label();
             codeLabel.AutoSize = true;
             codeLabel.Text = UILocals.labCode;
-            layout.Controls.Add(codeLabel, 0, 6);
             salesAssistentCode.Width = 160;
-            layout.Controls.Add(salesAssistentCode, 1, 6);
+            details.Controls.Add(codeLabel);
+            details.Controls.Add(salesAssistentCode);
 
-            Button buttonYes = new Button();
-            buttonYes.AutoSize = true;
-            buttonYes.Text = "Identity checked";
-            buttonYes.DialogResult = DialogResult.Yes;
-            Button buttonNo = new Button();
-            buttonNo.AutoSize = true;
-            buttonNo.Text = UILocals.btnCancel;
-            buttonNo.DialogResult = DialogResult.No;
+            Label intro = new Label();
+            intro.AutoSize = true;
+            intro.Text = "Compare the traveller's identity document with these details:";
+            Button buttonYes = DialogLayout.Button("Identity checked", DialogResult.Yes);
+            Button buttonNo = DialogLayout.Button(UILocals.btnCancel, DialogResult.No);
             AcceptButton = buttonYes;
             CancelButton = buttonNo;
-
-            FlowLayoutPanel buttons = new FlowLayoutPanel();
-            buttons.AutoSize = true;
-            buttons.FlowDirection = FlowDirection.RightToLeft;
-            buttons.Dock = DockStyle.Fill;
-            buttons.Controls.Add(buttonNo);
-            buttons.Controls.Add(buttonYes);
-            layout.Controls.Add(buttons, 0, 7);
-            layout.SetColumnSpan(buttons, 2);
-            Controls.Add(layout);
+            DialogLayout.Column(this, intro, details, DialogLayout.Buttons(buttonYes, buttonNo));
         }
 
         public string SalesAssistentCode
@@ -81,7 +54,7 @@ namespace TalviTia.GripsNow.UserInterface
             get { return salesAssistentCode.Text; }
         }
 
-        private static void AddRow(TableLayoutPanel layout, int row, string caption, string value)
+        private static void AddRow(TableLayoutPanel layout, string caption, string value)
         {
             Label captionLabel = new Label();
             captionLabel.AutoSize = true;
@@ -90,8 +63,8 @@ namespace TalviTia.GripsNow.UserInterface
             valueLabel.AutoSize = true;
             valueLabel.Font = new Font(valueLabel.Font, FontStyle.Bold);
             valueLabel.Text = value;
-            layout.Controls.Add(captionLabel, 0, row);
-            layout.Controls.Add(valueLabel, 1, row);
+            layout.Controls.Add(captionLabel);
+            layout.Controls.Add(valueLabel);
         }
     }
 }

@@ -312,7 +312,7 @@ namespace TalviTia.GripsNow.UserInterface
                     // The card reader reconnects only when a port is configured and it differs
                     // from the current one; a port that fails or is busy asks the user whether to
                     // go on, and No exits the application.
-                    if (!string.IsNullOrEmpty(this.inputConfig.CCReaderPort) && this.ccreader.Port.Equals(this.inputConfig.CCReaderPort) == false)
+                    if (!string.IsNullOrEmpty(this.inputConfig.CCReaderPort) && this.ccreader.Port.ToString().Equals(this.inputConfig.CCReaderPort.Replace("COM", "")) == false)
                     {
                         this.ccreaderport = inputConfig.CCReaderPort;
                         this.ccreaderbaudrate = inputConfig.CCReaderBaudrate;

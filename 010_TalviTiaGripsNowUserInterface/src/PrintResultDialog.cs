@@ -1,4 +1,3 @@
-using System.Drawing;
 using System.Windows.Forms;
 
 namespace TalviTia.GripsNow.UserInterface
@@ -12,32 +11,14 @@ namespace TalviTia.GripsNow.UserInterface
 
         public PrintResultDialog()
         {
-            Text = UILocals.cmdPrintCheque;
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            MaximizeBox = false;
-            MinimizeBox = false;
-            ShowInTaskbar = false;
-            StartPosition = FormStartPosition.CenterParent;
-            AutoSize = true;
-            AutoSizeMode = AutoSizeMode.GrowAndShrink;
-            Padding = new Padding(12);
-
+            DialogLayout.Setup(this, UILocals.cmdPrintCheque);
             Label question = new Label();
             question.AutoSize = true;
             question.Text = "Was the tax free form printed correctly?";
-
-            FlowLayoutPanel buttons = new FlowLayoutPanel();
-            buttons.AutoSize = true;
-            buttons.Controls.Add(CreateButton("Printed", PrintResultEnum.Successfull));
-            buttons.Controls.Add(CreateButton(UILocals.cmdReprintCheque, PrintResultEnum.Reprint));
-            buttons.Controls.Add(CreateButton(UILocals.cmdVoidCheque, PrintResultEnum.Void));
-
-            TableLayoutPanel layout = new TableLayoutPanel();
-            layout.AutoSize = true;
-            layout.ColumnCount = 1;
-            layout.Controls.Add(question, 0, 0);
-            layout.Controls.Add(buttons, 0, 1);
-            Controls.Add(layout);
+            DialogLayout.Column(this, question, DialogLayout.Buttons(
+                CreateButton("Printed", PrintResultEnum.Successfull),
+                CreateButton(UILocals.cmdReprintCheque, PrintResultEnum.Reprint),
+                CreateButton(UILocals.cmdVoidCheque, PrintResultEnum.Void)));
         }
 
         public PrintResultEnum PrintResult
@@ -47,10 +28,7 @@ namespace TalviTia.GripsNow.UserInterface
 
         private Button CreateButton(string text, PrintResultEnum result)
         {
-            Button button = new Button();
-            button.AutoSize = true;
-            button.Text = text;
-            button.DialogResult = DialogResult.OK;
+            Button button = DialogLayout.Button(text, DialogResult.OK);
             button.Click += delegate { printResult = result; };
             return button;
         }

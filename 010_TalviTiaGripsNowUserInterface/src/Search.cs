@@ -24,7 +24,7 @@ namespace TalviTia.GripsNow.UserInterface
             InitializeComponent();
             Token.CardTypeAllowed += (s, e) => CardTypeAllowed(s, e);
             Token.SetStatus += (s, e) => SetStatus(s, e);
-            Token.IssuingCountry += Token_IssuingCountry;
+            Token.IssuingCountry += TouristBlock.Token_IssuingCountry;
         }
 
         public SearchResults SearchResult { get; private set; }
@@ -92,15 +92,6 @@ namespace TalviTia.GripsNow.UserInterface
             {
                 SearchResult = new SearchResults(selected);
                 DialogResult = DialogResult.OK;
-            }
-        }
-
-        private void Token_IssuingCountry(object sender, CountryEventArgs e)
-        {
-            using (var cp = new TokenInputCountryPicker())
-            {
-                if (cp.ShowDialog() == DialogResult.OK)
-                    e.Country = cp.SelectedCountry;
             }
         }
 

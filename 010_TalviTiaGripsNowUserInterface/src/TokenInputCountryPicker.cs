@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Drawing;
 using System.Windows.Forms;
 using TalviTia.GripsNow.Interfaces.Data;
 
@@ -24,47 +23,18 @@ namespace TalviTia.GripsNow.UserInterface
 
         public TokenInputCountryPicker()
         {
-            Text = "Passport issuing country";
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            MaximizeBox = false;
-            MinimizeBox = false;
-            ShowInTaskbar = false;
-            StartPosition = FormStartPosition.CenterParent;
-            AutoSize = true;
-            AutoSizeMode = AutoSizeMode.GrowAndShrink;
-            Padding = new Padding(12);
-
+            DialogLayout.Setup(this, "Passport issuing country");
             Label label = new Label();
             label.AutoSize = true;
             label.Text = UILocals.labConfigCountry;
-
             country.Width = 260;
             country.ReadFilterList(countries);
             country.SetFavorits(favourites);
-
-            Button ok = new Button();
-            ok.Text = UILocals.btnOK;
-            ok.DialogResult = DialogResult.OK;
-            Button cancel = new Button();
-            cancel.Text = UILocals.btnCancel;
-            cancel.DialogResult = DialogResult.Cancel;
+            Button ok = DialogLayout.Button(UILocals.btnOK, DialogResult.OK);
+            Button cancel = DialogLayout.Button(UILocals.btnCancel, DialogResult.Cancel);
             AcceptButton = ok;
             CancelButton = cancel;
-
-            FlowLayoutPanel buttons = new FlowLayoutPanel();
-            buttons.AutoSize = true;
-            buttons.FlowDirection = FlowDirection.RightToLeft;
-            buttons.Dock = DockStyle.Fill;
-            buttons.Controls.Add(cancel);
-            buttons.Controls.Add(ok);
-
-            TableLayoutPanel layout = new TableLayoutPanel();
-            layout.AutoSize = true;
-            layout.ColumnCount = 1;
-            layout.Controls.Add(label, 0, 0);
-            layout.Controls.Add(country, 0, 1);
-            layout.Controls.Add(buttons, 0, 2);
-            Controls.Add(layout);
+            DialogLayout.Column(this, label, country, DialogLayout.Buttons(ok, cancel));
         }
 
         /// <summary>The chosen country, null when none is chosen.</summary>

@@ -425,7 +425,8 @@ namespace TalviTia.GripsNow.UserInterface
             return UILocals.ResourceManager.GetString(key, UILocals.Culture) ?? key;
         }
 
-        private void Token_IssuingCountry(object sender, CountryEventArgs e)
+        /// <summary>Asks for the issuing country of a passport number typed without one (also used by Search).</summary>
+        internal static void Token_IssuingCountry(object sender, CountryEventArgs e)
         {
             using (var cp = new TokenInputCountryPicker())
             {

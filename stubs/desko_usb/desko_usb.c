@@ -74,6 +74,15 @@ static int read_swipe(const char *path)
     return bits;
 }
 
+struct call { callback_t cb; int bits; };
+
+static void *call_back(void *arg)
+{
+    struct call *c = arg;
+    c->cb(DESKO_SUCCESS, c->bits);
+    return NULL;
+}
+
 static void *watch(void *arg)
 {
     char path[8192];
@@ -99,8 +108,12 @@ static void *watch(void *arg)
         waited = 0;
         callback_t cb = callback;
         pthread_mutex_unlock(&lock);
-        if (bits && cb)
-            cb(DESKO_SUCCESS, bits);
+        if (bits && cb) {
+            struct call c = { cb, bits };
+            pthread_t t;
+            if (pthread_create(&t, NULL, call_back, &c) == 0)
+                pthread_join(t, NULL);
+        }
     }
 }
 

@@ -82,29 +82,71 @@ namespace GripsNow.Tests.Input
             }
         }
 
-        [Fact]
-        public void PassportReadByPassportReaderBecomesPassportToken()
+        // The desko_usb stand-in opens once a process: CCPassportReader keeps no reader to close.
+        private static CCPassportReader passportReader;
+        private static string spool;
+
+        /// <summary>Drops a scan (lines "track:data") into the stand-in's spool and waits for the event.</summary>
+        private static CreditCardInsertedEventArgs ScanOnPassportReader(string tracks)
         {
-            // The desko_usb stand-in takes a read as a file of tracks in its spool directory.
-            string spool = Path.Combine(Path.GetTempPath(), "desko-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(spool);
-            Environment.SetEnvironmentVariable("DESKO_USB_SPOOL", spool);
-            CCPassportReader reader = new CCPassportReader();
+            if (passportReader == null)
+            {
+                spool = Path.Combine(Path.GetTempPath(), "desko-" + Guid.NewGuid().ToString("N"));
+                Directory.CreateDirectory(spool);
+                Environment.SetEnvironmentVariable("DESKO_USB_SPOOL", spool);
+                passportReader = new CCPassportReader();
+                Assert.True(passportReader.Init());
+            }
             CreditCardInsertedEventArgs read = null;
             ManualResetEvent done = new ManualResetEvent(false);
-            reader.CreditCardInserted += (s, e) => { read = e; done.Set(); };
-            Assert.True(reader.Init());
-
+            CreditCardInsertedEventHandler handler = (s, e) => { read = e; done.Set(); };
+            passportReader.CreditCardInserted += handler;
             string scan = Path.GetTempFileName();
-            File.WriteAllText(scan, "5:P<D<<MUSTERMANN<<ERIKA<<<<<<<<<<<<<<<<<<<<<<\n5:C01X00T478D<<6408125F3202285<<<<<<<<<<<<<<02\n");
-            File.Move(scan, Path.Combine(spool, "scan1"));
+            File.WriteAllText(scan, tracks);
+            File.Move(scan, Path.Combine(spool, Guid.NewGuid().ToString("N")));
+            done.WaitOne(10000);
+            passportReader.CreditCardInserted -= handler;
+            return read;
+        }
 
-            Assert.True(done.WaitOne(10000));
+        [Fact]
+        public void PassportScannedOnPassportReaderBecomesPassportToken()
+        {
+            CreditCardInsertedEventArgs read = ScanOnPassportReader(
+                "5:P<D<<MUSTERMANN<<ERIKA<<<<<<<<<<<<<<<<<<<<<<\n5:C01X00T478D<<6408125F3202285<<<<<<<<<<<<<<02\n");
+
             Assert.True(read.FromPassportReader);
             Assert.Equal(TokenTypes.Passport, read.CCToken.Type);
             Assert.True(read.CCToken.IsValidToken);
             Assert.Equal("I+276+C01X00T47", read.CCToken.Token.TokenLookupValue);
             Assert.Equal("ERIKA", read.CCToken.FirstName);
+        }
+
+        [Fact]
+        public void CardSwipedOnPassportReaderBecomesCardToken()
+        {
+            CreditCardInsertedEventArgs read = ScanOnPassportReader(
+                "1:%B4111111111111111^DOE/JOHN^2812101000000000?\n2:;4111111111111111=28121010000000000000?\n");
+
+            Assert.True(read.FromPassportReader);
+            Assert.True(read.CCToken.IsValidCard);
+            Assert.Equal(TokenTypes.CreditCard, read.CCToken.Type);
+        }
+
+        [Fact]
+        public void ChequeBarcodeFromKeyboardWedgeIsChequeNumber()
+        {
+            using (WedgeForm form = new WedgeForm())
+            {
+                KeyBoardEvents wedge = new KeyBoardEvents(form, "#", "\r");
+                KeyBoardTriggerEventArgs read = null;
+                wedge.KeyBoartEntryTriggered += (s, e) => read = e;
+
+                form.Type("#05013312345000000423\r");
+
+                Assert.Equal(KeyBoardInputTypes.ChequeNo, read.Type);
+                Assert.Equal("05013312345000000423", read.Input);
+            }
         }
 
         private static TokenDisplayType Type(TokenInput input, string text)
@@ -168,6 +210,19 @@ namespace GripsNow.Tests.Input
             Assert.False(validated);
             Assert.True(token.IsFilled);
             Assert.False(token.IsValidToken);
+        }
+
+        [Fact]
+        public void TypedPassportNumberAsksForIssuingCountryAndIsRefusedWithoutOne()
+        {
+            TokenInput input = new TokenInput();
+            TalviTia.GripsNow.Interfaces.Data.ICountry country = new TalviTia.GripsNow.Interfaces.Country { CountryCode = 276 };
+            input.IssuingCountry += (s, e) => e.Country = country;
+
+            Assert.Equal("I+276+C01X00T47", Type(input, "C01X00T47").Token.TokenLookupValue);
+
+            country = null;
+            Assert.False(Type(input, "C01X00T48").IsValidToken);
         }
     }
 }

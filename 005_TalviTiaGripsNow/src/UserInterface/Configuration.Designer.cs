@@ -1100,6 +1100,7 @@ namespace TalviTia.GripsNow.UserInterface
             this.localGoodsGV.Location = new System.Drawing.Point(6, 6);
             this.localGoodsGV.Size = new System.Drawing.Size(680, 446);
             this.localGoodsGV.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
+            this.localGoodsGV.AllowUserToAddRows = false;
             this.localGoodsGV.Name = "localGoodsGV";
             this.localGoodsGV.TabIndex = 0;
             this.localGoodsGV.CellValidating += new System.Windows.Forms.DataGridViewCellValidatingEventHandler(this.LocalGoodsGvCellValidating);

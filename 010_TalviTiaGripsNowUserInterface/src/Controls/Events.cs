@@ -37,7 +37,7 @@ namespace TalviTia.GripsNow.UserInterface.Controls
 
 		// our accessors
 		public Control Block { get { return block; } }
-		public Control Field { get { return field; } }
+		public Control Field { get { return this.field; } }
 		public string Value { get { return value; } }
 
 		// our constructor

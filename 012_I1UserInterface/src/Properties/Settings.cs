@@ -3,8 +3,9 @@ using System.Configuration;
 namespace I1UserInterface.Properties
 {
     /// <summary>
-    /// The I1 settings (user scope): read from the program's .config, saved per user by Save().
+    /// The I1 settings (user scope): read from the program's .config, saved per user by Save() (I1SettingsProvider).
     /// </summary>
+    [SettingsProvider(typeof(I1SettingsProvider))]
     public sealed class Settings : ApplicationSettingsBase
     {
         private static readonly Settings defaultInstance = (Settings)Synchronized(new Settings());

@@ -1,0 +1,143 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Reflection;
+using System.Security.Cryptography.X509Certificates;
+using System.Windows.Forms;
+using System.Xml;
+using System.Xml.Serialization;
+using TalviTia.GripsNow;
+using TalviTia.GripsNow.Interfaces;
+using TalviTia.GripsNow.Interfaces.Data;
+using TalviTia.GripsNow.UserInterface;
+using Xunit;
+
+namespace GripsNow.Tests.Core
+{
+    [CollectionDefinition("GripsNow GUI", DisableParallelization = true)]
+    public class GuiCollection { }
+
+    /// <summary>
+    /// The GUI as a host opens it (new GripsNow(IChequeRequest) with ShowGUI), in this process and in the client
+    /// folder of ClientRun: the clerk's actions are POSUI's events, answered by UIHandler's handlers.
+    /// </summary>
+    [Collection("GripsNow GUI")]
+    public class GuiJobsTests : IClassFixture<ClientRun>
+    {
+        private readonly ClientRun run;
+
+        public GuiJobsTests(ClientRun run)
+        {
+            this.run = run;
+            Environment.CurrentDirectory = run.Dir;
+            SocketSettings.sslsocketPortNum = run.TcpPort;
+            X509Certificate2 certificate = new X509Certificate2(run.Path_("tfs-test.pfx"), "");
+            ServicePointManager.ServerCertificateValidationCallback = (sender, cert, chain, errors) => cert != null && cert.GetCertHashString() == certificate.Thumbprint;
+            EditableConfig.LoadConfig();
+        }
+
+        /// <summary>Opens the GUI and runs the action on POSUI once it shows; closes it afterwards.</summary>
+        private static void WithPosUI(Action<POSUI> action)
+        {
+            Exception failure = null;
+            EventHandler idle = null;
+            idle = (s, e) =>
+            {
+                POSUI form = Application.OpenForms.OfType<POSUI>().FirstOrDefault();
+                if (form == null)
+                    return;
+                Application.Idle -= idle;
+                try { action(form); }
+                catch (Exception ex) { failure = ex; }
+                form.Close();
+            };
+            Application.Idle += idle;
+            new TalviTia.GripsNow.GripsNow(new ChequeRequest());
+            if (failure != null)
+                throw new Exception("GUI action failed", failure);
+        }
+
+        private static object Raise(POSUI form, string eventName, object args)
+        {
+            Delegate handler = (Delegate)typeof(POSUI).GetField(eventName, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+            try { return handler.DynamicInvoke(form, args); }
+            catch (TargetInvocationException ex) { throw ex.InnerException; }
+        }
+
+        private static ShopInformation Shop()
+        {
+            return new ShopInformation { ShopID = 1001, DeskID = 1, ShopCountryCode = 276 };
+        }
+
+        [Fact]
+        public void AChequeIsIssuedFoundReissuedReprintedAndVoided()
+        {
+            WithPosUI(form =>
+            {
+                ChequeRequest request;
+                using (StreamReader reader = new StreamReader(ClientRun.Data("request.xml")))
+                    request = (ChequeRequest)new XmlSerializer(typeof(ChequeRequest)).Deserialize(reader);
+                ChequeRequestEventArgs issue = new ChequeRequestEventArgs(request);
+                Raise(form, "IssueRenderedChequeRequest", issue);
+                Assert.True(issue.Printed);
+                Assert.Contains("TAX FREE CHEQUE", File.ReadAllText(run.Path_("printer_out.prn")));
+
+                ITransactionResultItem found = (ITransactionResultItem)Raise(form, "SearchTransaktion1205", new SearchTransaktionEventArgs(new TransactionSearchItem
+                {
+                    ShopInformationI = Shop(),
+                    NumericDocIdentifier = issue.NumericDocIdentifier,
+                    ResponseGroups = new[] { TransactionResponseGroup.Full }
+                }));
+                Assert.Equal(issue.NumericDocIdentifier, found.ChequeI[0].DocIdentifierNumericCode);
+
+                ReissueRequestEventArgs reissue = new ReissueRequestEventArgs(new ReIssueRequest { NumericDocIdentifier = issue.NumericDocIdentifier, TotalGrossAmount = 119m, ShopInfo = Shop() });
+                Raise(form, "ReissueRenderedChequeRequest", reissue);
+                Assert.NotEqual(issue.NumericDocIdentifier, reissue.ReissuedDIC);
+
+                long printed = new FileInfo(run.Path_("printer_out.prn")).Length;
+                Raise(form, "ReprintCheque", EventArgs.Empty);
+                Assert.True(new FileInfo(run.Path_("printer_out.prn")).Length > printed);
+
+                IVoidResult voided = (IVoidResult)Raise(form, "VoidRequest", new VoidRequestEventArgs(new VoidRequest { NumericDocIdentifier = reissue.ReissuedDIC, TotalGrossAmount = 119m, ShopInfo = Shop() }));
+                Assert.True(voided.VoidSuccessful);
+            });
+        }
+
+        [Fact]
+        public void TheConfigurationFormSavesAChangedValue()
+        {
+            WithPosUI(form =>
+            {
+                EventHandler idle = null;
+                idle = (s, e) =>
+                {
+                    Configuration dialog = Application.OpenForms.OfType<Configuration>().FirstOrDefault();
+                    if (dialog == null)
+                        return;
+                    Application.Idle -= idle;
+                    Control("tbPOSServer_Port", dialog).Text = "8092";
+                    ComboBox port = (ComboBox)Control("cbPrintPort", dialog);
+                    ((RadioButton)Control("rbPort", dialog)).Checked = true;
+                    port.SelectedIndex = 0;
+                    ((Button)Control("btnSave", dialog)).PerformClick();
+                    if (dialog.Visible)
+                        dialog.Close();
+                };
+                Application.Idle += idle;
+                Raise(form, "ChangeConfiguration", new ChangeConfigurationEventArgs());
+            });
+
+            XmlDocument saved = new XmlDocument();
+            saved.Load(run.Path_("editableConfig.conf"));
+            Assert.Equal("8092", saved.SelectSingleNode("/NestedEditableConfig/POSServer/Port").InnerText);
+            EditableConfig.LoadConfig();
+            Assert.Equal("8092", EditableConfig.PosServer.Port);
+        }
+
+        private static Control Control(string name, Form form)
+        {
+            return (Control)form.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+        }
+    }
+}
