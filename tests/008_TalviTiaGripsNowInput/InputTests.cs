@@ -1,3 +1,4 @@
+using CyroNia.common.cardReader;
 using System;
 using System.IO;
 using System.Runtime.InteropServices;
@@ -82,30 +83,23 @@ namespace GripsNow.Tests.Input
             }
         }
 
-        // The desko_usb stand-in opens once a process: CCPassportReader keeps no reader to close.
-        private static CCPassportReader passportReader;
-        private static string spool;
-
         /// <summary>Drops a scan (lines "track:data") into the stand-in's spool and waits for the event.</summary>
         private static CreditCardInsertedEventArgs ScanOnPassportReader(string tracks)
         {
-            if (passportReader == null)
-            {
-                spool = Path.Combine(Path.GetTempPath(), "desko-" + Guid.NewGuid().ToString("N"));
-                Directory.CreateDirectory(spool);
-                Environment.SetEnvironmentVariable("DESKO_USB_SPOOL", spool);
-                passportReader = new CCPassportReader();
-                Assert.True(passportReader.Init());
-            }
+            string spool = Path.Combine(Path.GetTempPath(), "desko-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(spool);
+            Environment.SetEnvironmentVariable("DESKO_USB_SPOOL", spool);
+            CCPassportReader passportReader = new CCPassportReader();
+            Assert.True(passportReader.Init());
             CreditCardInsertedEventArgs read = null;
             ManualResetEvent done = new ManualResetEvent(false);
-            CreditCardInsertedEventHandler handler = (s, e) => { read = e; done.Set(); };
-            passportReader.CreditCardInserted += handler;
+            passportReader.CreditCardInserted += (s, e) => { read = e; done.Set(); };
             string scan = Path.GetTempFileName();
             File.WriteAllText(scan, tracks);
             File.Move(scan, Path.Combine(spool, Guid.NewGuid().ToString("N")));
             done.WaitOne(10000);
-            passportReader.CreditCardInserted -= handler;
+            // CCPassportReader keeps no reader to close; the device is one a process, so close it here.
+            new DeskoCardReader().Close();
             return read;
         }
 

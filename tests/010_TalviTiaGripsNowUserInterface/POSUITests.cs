@@ -17,6 +17,7 @@ namespace TalviTia.GripsNow.UserInterface.Tests
     /// The host's answers (desk configuration, client amounts, blocked countries) are given here
     /// the way 005's UIHandler gives them.
     /// </summary>
+    [Collection("WinForms")]
     public class POSUITests
     {
         private static UIOptions Options()
