@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -50,12 +51,26 @@ namespace GripsNow.Tests.Core
                 Application.Idle -= idle;
                 try { action(form); }
                 catch (Exception ex) { failure = ex; }
+                KeepProcessOnClose(form);
                 form.Close();
             };
             Application.Idle += idle;
             new TalviTia.GripsNow.GripsNow(new ChequeRequest());
             if (failure != null)
                 throw new Exception("GUI action failed", failure);
+        }
+
+        /// <summary>
+        /// Closing POSUI ends the process (its FormClosing handler calls Environment.Exit); the test host must live on.
+        /// </summary>
+        private static void KeepProcessOnClose(Form form)
+        {
+            EventHandlerList events = (EventHandlerList)typeof(System.ComponentModel.Component).GetProperty("Events", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form, null);
+            foreach (FieldInfo key in typeof(Form).GetFields(BindingFlags.Static | BindingFlags.NonPublic).Where(f => f.Name.IndexOf("FormClosing", StringComparison.OrdinalIgnoreCase) >= 0))
+            {
+                object id = key.GetValue(null);
+                events.RemoveHandler(id, events[id]);
+            }
         }
 
         private static object Raise(POSUI form, string eventName, object args)
@@ -124,8 +139,16 @@ namespace GripsNow.Tests.Core
                     if (dialog.Visible)
                         dialog.Close();
                 };
+                // The notice after saving ("restart required") is a message box: answer it.
+                EventHandler answer = (s, e) =>
+                {
+                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+                        box.Close();
+                };
                 Application.Idle += idle;
-                Raise(form, "ChangeConfiguration", new ChangeConfigurationEventArgs());
+                Application.Idle += answer;
+                try { Raise(form, "ChangeConfiguration", new ChangeConfigurationEventArgs()); }
+                finally { Application.Idle -= answer; }
             });
 
             XmlDocument saved = new XmlDocument();
