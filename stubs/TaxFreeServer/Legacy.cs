@@ -198,7 +198,9 @@ namespace TaxFreeServer
         /// asked; without one, only the shop and the VAT rates its country's cheques use.</summary>
         private DeskConfiguration DeskConfiguration(ShopInformation shop)
         {
-            DeskConfiguration kept = store.DeskConfigurations.FirstOrDefault(d => d.Shop.ShopCountryCode == shop.ShopCountryCode);
+            DeskConfiguration kept = store.DeskConfigurations.FirstOrDefault(d => d.Shop.ShopCountryCode == shop.ShopCountryCode)
+                ?? (shop.ShopCountryCode == 0 ? store.DeskConfigurations.FirstOrDefault(d => d.Shop.ShopID == shop.ShopID) : null);
+            if (kept != null) shop.ShopCountryCode = kept.Shop.ShopCountryCode;
             DeskConfiguration desk = kept == null ? new DeskConfiguration() : Body<DeskConfiguration>(ToElement(kept));
             desk.Shop = desk.Shop ?? new ShopData();
             desk.Shop.ShopID = shop.ShopID;

@@ -34,6 +34,7 @@ namespace GripsNow.Tests.CardReader
                 reader.Close();
             }
             Directory.Delete(spool, true);
+            Environment.SetEnvironmentVariable("DESKO_USB_SPOOL", null);
 
             Assert.Null(received.Exception);
             Assert.Equal(DocumentType.MSR, received.DocumentType);

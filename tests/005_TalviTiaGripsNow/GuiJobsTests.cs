@@ -31,11 +31,32 @@ namespace GripsNow.Tests.Core
         public GuiJobsTests(ClientRun run)
         {
             this.run = run;
+        }
+
+        /// <summary>
+        /// Runs the test in an application domain of its own whose entry assembly is the client program (GripsNow.exe,
+        /// started with "help"), in the client folder, as a host runs the library.
+        /// </summary>
+        private void InClient(CrossAppDomainDelegate test)
+        {
             Environment.CurrentDirectory = run.Dir;
-            SocketSettings.sslsocketPortNum = run.TcpPort;
-            X509Certificate2 certificate = new X509Certificate2(run.Path_("tfs-test.pfx"), "");
+            AppDomain domain = AppDomain.CreateDomain("client", null, new AppDomainSetup { ApplicationBase = run.Dir });
+            domain.SetData("Dir", run.Dir);
+            domain.SetData("TcpPort", run.TcpPort);
+            domain.ExecuteAssembly(run.Path_("GripsNow.exe"), new[] { "help" });
+            domain.DoCallBack(test);
+        }
+
+        private static string Dir
+        {
+            get { return (string)AppDomain.CurrentDomain.GetData("Dir"); }
+        }
+
+        private static void Connect()
+        {
+            SocketSettings.sslsocketPortNum = (int)AppDomain.CurrentDomain.GetData("TcpPort");
+            X509Certificate2 certificate = new X509Certificate2(Path.Combine(Dir, "tfs-test.pfx"), "");
             ServicePointManager.ServerCertificateValidationCallback = (sender, cert, chain, errors) => cert != null && cert.GetCertHashString() == certificate.Thumbprint;
-            EditableConfig.LoadConfig();
         }
 
         /// <summary>Opens the GUI and runs the action on POSUI once it shows; closes it afterwards.</summary>
@@ -54,8 +75,15 @@ namespace GripsNow.Tests.Core
                 KeepProcessOnClose(form);
                 form.Close();
             };
-            Application.Idle += idle;
-            new TalviTia.GripsNow.GripsNow(new ChequeRequest());
+            System.Threading.Thread gui = new System.Threading.Thread(() =>
+            {
+                Application.Idle += idle;
+                try { new TalviTia.GripsNow.GripsNow(new ChequeRequest()); }
+                catch (Exception ex) { failure = ex; }
+            });
+            gui.SetApartmentState(System.Threading.ApartmentState.STA);
+            gui.Start();
+            gui.Join();
             if (failure != null)
                 throw new Exception("GUI action failed", failure);
         }
@@ -88,6 +116,12 @@ namespace GripsNow.Tests.Core
         [Fact]
         public void AChequeIsIssuedFoundReissuedReprintedAndVoided()
         {
+            InClient(ChequeFlow);
+        }
+
+        private static void ChequeFlow()
+        {
+            Connect();
             WithPosUI(form =>
             {
                 ChequeRequest request;
@@ -96,7 +130,7 @@ namespace GripsNow.Tests.Core
                 ChequeRequestEventArgs issue = new ChequeRequestEventArgs(request);
                 Raise(form, "IssueRenderedChequeRequest", issue);
                 Assert.True(issue.Printed);
-                Assert.Contains("TAX FREE CHEQUE", File.ReadAllText(run.Path_("printer_out.prn")));
+                Assert.Contains("TAX FREE CHEQUE", File.ReadAllText(Path.Combine(Dir, "printer_out.prn")));
 
                 ITransactionResultItem found = (ITransactionResultItem)Raise(form, "SearchTransaktion1205", new SearchTransaktionEventArgs(new TransactionSearchItem
                 {
@@ -110,9 +144,9 @@ namespace GripsNow.Tests.Core
                 Raise(form, "ReissueRenderedChequeRequest", reissue);
                 Assert.NotEqual(issue.NumericDocIdentifier, reissue.ReissuedDIC);
 
-                long printed = new FileInfo(run.Path_("printer_out.prn")).Length;
+                long printed = new FileInfo(Path.Combine(Dir, "printer_out.prn")).Length;
                 Raise(form, "ReprintCheque", EventArgs.Empty);
-                Assert.True(new FileInfo(run.Path_("printer_out.prn")).Length > printed);
+                Assert.True(new FileInfo(Path.Combine(Dir, "printer_out.prn")).Length > printed);
 
                 IVoidResult voided = (IVoidResult)Raise(form, "VoidRequest", new VoidRequestEventArgs(new VoidRequest { NumericDocIdentifier = reissue.ReissuedDIC, TotalGrossAmount = 119m, ShopInfo = Shop() }));
                 Assert.True(voided.VoidSuccessful);
@@ -122,6 +156,12 @@ namespace GripsNow.Tests.Core
         [Fact]
         public void TheConfigurationFormSavesAChangedValue()
         {
+            InClient(ConfigurationFlow);
+        }
+
+        private static void ConfigurationFlow()
+        {
+            Connect();
             WithPosUI(form =>
             {
                 EventHandler idle = null;
@@ -152,7 +192,7 @@ namespace GripsNow.Tests.Core
             });
 
             XmlDocument saved = new XmlDocument();
-            saved.Load(run.Path_("editableConfig.conf"));
+            saved.Load(Path.Combine(Dir, "editableConfig.conf"));
             Assert.Equal("8092", saved.SelectSingleNode("/NestedEditableConfig/POSServer/Port").InnerText);
             EditableConfig.LoadConfig();
             Assert.Equal("8092", EditableConfig.PosServer.Port);

@@ -100,6 +100,7 @@ namespace GripsNow.Tests.Input
             done.WaitOne(10000);
             // CCPassportReader keeps no reader to close; the device is one a process, so close it here.
             new DeskoCardReader().Close();
+            Environment.SetEnvironmentVariable("DESKO_USB_SPOOL", null);
             return read;
         }
 

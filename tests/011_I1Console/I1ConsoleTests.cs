@@ -57,7 +57,7 @@ namespace GripsNow.Tests.I1
         private static string Root()
         {
             string d = AppDomain.CurrentDomain.BaseDirectory;
-            while (!Directory.Exists(Path.Combine(d, "011_I1Console")))
+            while (!File.Exists(Path.Combine(d, "GripsNow.sln")))
                 d = Path.GetDirectoryName(d.TrimEnd('/'));
             return d;
         }
