@@ -37,22 +37,30 @@ namespace GripsNow.Tests.Core
         /// Runs the test in an application domain of its own whose entry assembly is the client program (GripsNow.exe,
         /// started with "help"), in the client folder, as a host runs the library.
         /// </summary>
-        private void InClient(CrossAppDomainDelegate test)
+        internal static void InClient(ClientRun run, CrossAppDomainDelegate test)
         {
+            string before = Environment.CurrentDirectory;
             Environment.CurrentDirectory = run.Dir;
-            AppDomain domain = AppDomain.CreateDomain("client", null, new AppDomainSetup { ApplicationBase = run.Dir });
-            domain.SetData("Dir", run.Dir);
-            domain.SetData("TcpPort", run.TcpPort);
-            domain.ExecuteAssembly(run.Path_("GripsNow.exe"), new[] { "help" });
-            domain.DoCallBack(test);
+            try
+            {
+                AppDomain domain = AppDomain.CreateDomain("client", null, new AppDomainSetup { ApplicationBase = run.Dir });
+                domain.SetData("Dir", run.Dir);
+                domain.SetData("TcpPort", run.TcpPort);
+                domain.ExecuteAssembly(run.Path_("GripsNow.exe"), new[] { "help" });
+                domain.DoCallBack(test);
+            }
+            finally
+            {
+                Environment.CurrentDirectory = before;
+            }
         }
 
-        private static string Dir
+        internal static string Dir
         {
             get { return (string)AppDomain.CurrentDomain.GetData("Dir"); }
         }
 
-        private static void Connect()
+        internal static void Connect()
         {
             SocketSettings.sslsocketPortNum = (int)AppDomain.CurrentDomain.GetData("TcpPort");
             X509Certificate2 certificate = new X509Certificate2(Path.Combine(Dir, "tfs-test.pfx"), "");
@@ -60,7 +68,7 @@ namespace GripsNow.Tests.Core
         }
 
         /// <summary>Opens the GUI and runs the action on POSUI once it shows; closes it afterwards.</summary>
-        private static void WithPosUI(Action<POSUI> action)
+        internal static void WithPosUI(Action<POSUI> action)
         {
             Exception failure = null;
             EventHandler idle = null;
@@ -91,7 +99,7 @@ namespace GripsNow.Tests.Core
         /// <summary>
         /// Closing POSUI ends the process (its FormClosing handler calls Environment.Exit); the test host must live on.
         /// </summary>
-        private static void KeepProcessOnClose(Form form)
+        internal static void KeepProcessOnClose(Form form)
         {
             EventHandlerList events = (EventHandlerList)typeof(System.ComponentModel.Component).GetProperty("Events", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form, null);
             foreach (FieldInfo key in typeof(Form).GetFields(BindingFlags.Static | BindingFlags.NonPublic).Where(f => f.Name.IndexOf("FormClosing", StringComparison.OrdinalIgnoreCase) >= 0))
@@ -101,7 +109,7 @@ namespace GripsNow.Tests.Core
             }
         }
 
-        private static object Raise(POSUI form, string eventName, object args)
+        internal static object Raise(POSUI form, string eventName, object args)
         {
             Delegate handler = (Delegate)typeof(POSUI).GetField(eventName, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
             try { return handler.DynamicInvoke(form, args); }
@@ -116,7 +124,7 @@ namespace GripsNow.Tests.Core
         [Fact]
         public void AChequeIsIssuedFoundReissuedReprintedAndVoided()
         {
-            InClient(ChequeFlow);
+            InClient(run, ChequeFlow);
         }
 
         private static void ChequeFlow()
@@ -152,17 +160,32 @@ namespace GripsNow.Tests.Core
                 Assert.True(voided.VoidSuccessful);
             });
         }
+    }
+
+    /// <summary>
+    /// The Configuration form, opened from POSUI (ChangeConfiguration): a changed value is saved to editableConfig.conf
+    /// and read back. Its own client folder, since saving also stores the printer port chosen here.
+    /// </summary>
+    [Collection("GripsNow GUI")]
+    public class ConfigurationFormTests : IClassFixture<ClientRun>
+    {
+        private readonly ClientRun run;
+
+        public ConfigurationFormTests(ClientRun run)
+        {
+            this.run = run;
+        }
 
         [Fact]
         public void TheConfigurationFormSavesAChangedValue()
         {
-            InClient(ConfigurationFlow);
+            GuiJobsTests.InClient(run, ConfigurationFlow);
         }
 
         private static void ConfigurationFlow()
         {
-            Connect();
-            WithPosUI(form =>
+            GuiJobsTests.Connect();
+            GuiJobsTests.WithPosUI(form =>
             {
                 EventHandler idle = null;
                 idle = (s, e) =>
@@ -187,12 +210,12 @@ namespace GripsNow.Tests.Core
                 };
                 Application.Idle += idle;
                 Application.Idle += answer;
-                try { Raise(form, "ChangeConfiguration", new ChangeConfigurationEventArgs()); }
+                try { GuiJobsTests.Raise(form, "ChangeConfiguration", new ChangeConfigurationEventArgs()); }
                 finally { Application.Idle -= answer; }
             });
 
             XmlDocument saved = new XmlDocument();
-            saved.Load(Path.Combine(Dir, "editableConfig.conf"));
+            saved.Load(Path.Combine(GuiJobsTests.Dir, "editableConfig.conf"));
             Assert.Equal("8092", saved.SelectSingleNode("/NestedEditableConfig/POSServer/Port").InnerText);
             EditableConfig.LoadConfig();
             Assert.Equal("8092", EditableConfig.PosServer.Port);

@@ -98,8 +98,9 @@ namespace GripsNow.Tests.Input
             File.WriteAllText(scan, tracks);
             File.Move(scan, Path.Combine(spool, Guid.NewGuid().ToString("N")));
             done.WaitOne(10000);
-            // CCPassportReader keeps no reader to close; the device is one a process, so close it here.
-            new DeskoCardReader().Close();
+            // CCPassportReader keeps no reader to close; the device is one a process, so close it here
+            // (disposed, so that no finalizer closes a later test's device).
+            new DeskoCardReader().Dispose();
             Environment.SetEnvironmentVariable("DESKO_USB_SPOOL", null);
             return read;
         }

@@ -1,3 +1,4 @@
+using System.Threading;
 using System;
 using System.IO;
 using System.Linq;
@@ -24,6 +25,9 @@ namespace GripsNow.Tests.SocketClient
 
         protected ClientJobs()
         {
+            // Mono's SslStream reads through the thread pool: threads that earlier tests left blocked must not
+            // delay the handshake past the client's timeout.
+            ThreadPool.SetMinThreads(32, 32);
             File.WriteAllText(storePath, "<TaxFreeServerStore><CardRange Country=\"840\" PrefixFrom=\"4000\" PrefixTo=\"4999\" /></TaxFreeServerStore>");
             Store store = new Store(storePath);
             store.SetUser("shop", "secret");

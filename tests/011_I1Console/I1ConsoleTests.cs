@@ -85,7 +85,10 @@ namespace GripsNow.Tests.I1
             AppDomain domain = AppDomain.CreateDomain("I1Console", null, setup);
             try
             {
-                Driver driver = (Driver)domain.CreateInstanceFromAndUnwrap(typeof(Driver).Assembly.Location, typeof(Driver).FullName);
+                // The driver loads from the program's folder, so the program's own assemblies bind there.
+                string driverDll = Path.Combine(dir, Path.GetFileName(typeof(Driver).Assembly.Location));
+                File.Copy(typeof(Driver).Assembly.Location, driverDll, true);
+                Driver driver = (Driver)domain.CreateInstanceFromAndUnwrap(driverDll, typeof(Driver).FullName);
                 int code = driver.Run(Path.Combine(dir, "I1Console.exe"), args, script, certificate.Thumbprint);
                 Assert.Empty(driver.Errors);
                 read = driver.Read;
