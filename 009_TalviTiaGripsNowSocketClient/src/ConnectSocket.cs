@@ -3,10 +3,8 @@ using System.IO;
 using System.Net;
 using System.Net.Security;
 using System.Net.Sockets;
-using System.Reflection;
 using System.Text;
 using System.Xml;
-using TalviTia.GripsNow.SocketClient.Domain;
 using TalviTia.GripsNow.SocketClient.Utils;
 
 namespace TalviTia.GripsNow.SocketClient
@@ -14,7 +12,7 @@ namespace TalviTia.GripsNow.SocketClient
     /// <summary>
     /// Transport of SClient1303 over one TCP connection (SSL when asked for). Every message, in
     /// both directions, is its UTF-8 XML text preceded by its byte length as a 4-byte big-endian
-    /// integer. The header and message helpers are the same as HttpClient's.
+    /// integer. The header and message helpers are HttpClient's (CoordinatorRequestHelper).
     /// </summary>
     public class ConnectSocket
     {
@@ -55,32 +53,7 @@ namespace TalviTia.GripsNow.SocketClient
 
         public XmlDocument SetXmlHeader(string senderID, string coordinatorUsername, string coordinatorPassword, string currentMethod, bool containsDetailedAmountsField)
         {
-            GripsMXRequest request = new GripsMXRequest();
-            request.Items = new object[2];
-            request.Items[0] = new GripsMXRequestHeader();
-            request.Items[1] = new GripsMXRequestMessage();
-
-            GripsMXRequestHeaderSender sender = new GripsMXRequestHeaderSender();
-            sender.SenderID = senderID;
-            sender.Version = Assembly.GetExecutingAssembly().GetName().Version.ToString();
-
-            SenderSpecificDataArrayParameter userName = new SenderSpecificDataArrayParameter();
-            userName.name = "UserName";
-            userName.value = coordinatorUsername;
-            SenderSpecificDataArrayParameter password = new SenderSpecificDataArrayParameter();
-            password.name = "Password";
-            password.value = coordinatorPassword;
-            sender.SenderSpecificData = new SenderSpecificDataArrayParameter[2] { userName, password };
-
-            GripsMXRequestHeader requestHeader = request.Items[0] as GripsMXRequestHeader;
-            requestHeader.Operation = currentMethod;
-            requestHeader.TransmissionDate = DateTime.Now;
-            requestHeader.ContainsDetailedAmounts = containsDetailedAmountsField;
-            requestHeader.Sender = sender;
-
-            XmlDocument xmlDoc = new XmlDocument();
-            xmlDoc.LoadXml(SerializerHelper.SerializeWithEncodingUTF8(request));
-            return xmlDoc;
+            return CoordinatorRequestHelper.SetXmlHeader(senderID, coordinatorUsername, coordinatorPassword, currentMethod, containsDetailedAmountsField);
         }
 
         /// <summary>
@@ -89,34 +62,13 @@ namespace TalviTia.GripsNow.SocketClient
         /// </summary>
         public XmlDocument LoadCoordinatorObjects(object request, XmlDocument doc)
         {
-            XmlNode messageNode = doc.SelectSingleNode("GripsMXRequest/Message");
-            XmlDocument tempDoc = new XmlDocument();
-            tempDoc.LoadXml(SerializerHelper.SerializeWithEncodingUTF8(request));
-
-            if (messageNode != null && tempDoc.DocumentElement != null)
-            {
-                messageNode.InnerXml = tempDoc.DocumentElement.OuterXml;
-            }
-
-            RequestString = doc.OuterXml;
+            RequestString = CoordinatorRequestHelper.LoadCoordinatorObjects(request, doc);
             return doc;
         }
 
         public XmlDocument LoadCoordinatorObjectsTwelveThirtyNamespacePatch(object request, XmlDocument doc)
         {
-            LoadCoordinatorObjects(request, doc);
-
-            XmlNode gripsMxRequestNode = doc.SelectSingleNode("GripsMXRequest");
-            if (gripsMxRequestNode == null)
-                return doc;
-
-            XmlAttribute xattrib = doc.CreateAttribute("xmlns");
-            xattrib.InnerText = "https://dev.refund-service.example/gripsmx/xsd/v12_01";
-            gripsMxRequestNode.Attributes.Append(xattrib);
-
-            doc.LoadXml(doc.OuterXml.Replace("ShopInformation", "ShopInfo"));
-
-            RequestString = doc.OuterXml;
+            RequestString = CoordinatorRequestHelper.LoadCoordinatorObjectsTwelveThirtyNamespacePatch(request, doc);
             return doc;
         }
 

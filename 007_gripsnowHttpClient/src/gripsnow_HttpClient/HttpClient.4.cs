@@ -91,54 +91,7 @@ namespace gripsnow_HttpClient
 		/// <returns></returns>
 		public XmlDocument SetXmlHeader(string senderID, string coordinatorUsername, string coordinatorPassword, string currentMethod, bool containsDetailedAmountsField)
 		{
-			try
-			{
-				//Create GripsMXRequest Object
-				GripsMXRequest request = new GripsMXRequest();
-				// Index 0 must be the header and index 1 the message; the cast below and the
-				// "GripsMXRequest/Message" lookups elsewhere depend on this order.
-				request.Items = new object[2];
-				request.Items[0] = new GripsMXRequestHeader();
-				request.Items[1] = new GripsMXRequestMessage();
-
-				//Create Sender and Assign SenderID and Version
-				GripsMXRequestHeaderSender sender = new GripsMXRequestHeaderSender();
-				sender.SenderID = senderID;                
-
-				// Sends the version of this client assembly, not the server's.
-				sender.Version = Assembly.GetExecutingAssembly().GetName().Version.ToString();
-
-				//Set coordinator usename and password
-				SenderSpecificDataArrayParameter SenderSpecificDataUsername = new SenderSpecificDataArrayParameter();
-				SenderSpecificDataUsername.name = "UserName";
-				SenderSpecificDataUsername.value = coordinatorUsername;
-				SenderSpecificDataArrayParameter SenderSpecificDataPassword = new SenderSpecificDataArrayParameter();
-				SenderSpecificDataPassword.name = "Password";
-				SenderSpecificDataPassword.value = coordinatorPassword;
-				SenderSpecificDataArrayParameter[] senderSpecificDataList = new SenderSpecificDataArrayParameter[2] { SenderSpecificDataUsername, SenderSpecificDataPassword };
-
-				//Assign current method and time to 
-				GripsMXRequestHeader requestHeader = request.Items[0] as GripsMXRequestHeader;
-				requestHeader.Operation = currentMethod;
-				// Local time, not UTC.
-				requestHeader.TransmissionDate = DateTime.Now;
-				requestHeader.ContainsDetailedAmounts = containsDetailedAmountsField;
-				sender.SenderSpecificData = senderSpecificDataList;
-				requestHeader.Sender = sender;
-
-				// Write GripsMXRequest Object to XmlDocument and return XmlDocument for further manipulation
-				XmlDocument xmlDoc = new XmlDocument();
-				// Returned as a document so a Load* method can later fill the Message node before
-				// the text is sent.
-				xmlDoc.LoadXml(SerializerHelper.SerializeWithEncodingUTF8(request));
-				return xmlDoc;
-
-			}
-			catch (Exception ex)
-			{
-				ex.ToString();
-				throw;
-			}
+			return CoordinatorRequestHelper.SetXmlHeader(senderID, coordinatorUsername, coordinatorPassword, currentMethod, containsDetailedAmountsField);
 		}
 		/// <summary>
 		/// Sends the request string to the Coordinator
@@ -366,61 +319,12 @@ namespace gripsnow_HttpClient
 
 		public void LoadCoordinatorObjects(object request, XmlDocument doc)
 		{
-			try
-			{
-				XmlNode messageNode = doc.SelectSingleNode("GripsMXRequest/Message");
-				XmlDocument tempDoc = new XmlDocument();
-				string xml = SerializerHelper.SerializeWithEncodingUTF8(request);
-
-				//EXTREMLY INFUIRIATING - WORKAROUND
-
-				tempDoc.LoadXml(xml);
-
-				if ( messageNode != null && tempDoc.DocumentElement != null )
-				{
-	                messageNode.InnerXml = tempDoc.DocumentElement.OuterXml;
-				}
-
-				doc.CreateTextNode(xml);
-
-				this.requestString = doc.OuterXml;
-			}
-			catch (Exception ex)
-			{
-				ex.ToString();
-				throw;
-			}
+			this.requestString = CoordinatorRequestHelper.LoadCoordinatorObjects(request, doc);
 		}
 
 		public void LoadCoordinatorObjectsTwelveThirtyNamespacePatch(object request, XmlDocument doc)
 		{
-			LoadCoordinatorObjects(request, doc);			
-
-			XmlNode gripsMxRequestNode = doc.SelectSingleNode("GripsMXRequest");
-
-			if (gripsMxRequestNode == null)
-				return;
-
-            // The default namespace is set as a plain attribute, so child nodes keep their empty
-            // namespace. Only the reload below makes the serialized text carry it.
-            var xattrib = doc.CreateAttribute("xmlns");
-
-			xattrib.InnerText = "https://dev.refund-service.example/gripsmx/xsd/v12_01";
-
-            gripsMxRequestNode.Attributes.Append(xattrib);
-			
-			string docString = doc.OuterXml;
-
-			// Plain text replace over the whole document, so every occurrence of "ShopInformation"
-			// becomes "ShopInfo", in element names and in text values alike, and so does any
-			// longer name that contains it.
-			docString = docString.Replace("ShopInformation", "ShopInfo");
-
-			// Reparsing is needed because the rename was done on the string; the xmlns attribute
-			// added above survives the round trip since it is part of OuterXml.
-			doc.LoadXml(docString);
-
-			requestString = doc.OuterXml;
+			requestString = CoordinatorRequestHelper.LoadCoordinatorObjectsTwelveThirtyNamespacePatch(request, doc);
 		}
 
 		public void AdjustRequestStringForeBlockedCountries(XmlDocument doc)
