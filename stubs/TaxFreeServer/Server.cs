@@ -19,6 +19,7 @@ namespace TaxFreeServer
         private readonly Handler handler;
         private readonly X509Certificate2 certificate;
         private readonly List<TcpListener> listeners = new List<TcpListener>();
+        private readonly List<TcpClient> connections = new List<TcpClient>();
         private volatile bool stopping;
 
         public Server(Store store, X509Certificate2 certificate)
@@ -45,6 +46,12 @@ namespace TaxFreeServer
                 foreach (TcpListener l in listeners) l.Stop();
                 listeners.Clear();
             }
+            // Open connections end too: their readers would wait for the clients for good.
+            lock (connections)
+            {
+                foreach (TcpClient c in connections) c.Close();
+                connections.Clear();
+            }
         }
 
         private int Listen(IPEndPoint endPoint, Action<Stream> serve)
@@ -59,6 +66,7 @@ namespace TaxFreeServer
                     TcpClient client;
                     try { client = listener.AcceptTcpClient(); }
                     catch (Exception) { return; }
+                    lock (connections) connections.Add(client);
                     Thread t = new Thread(() => Serve(client, serve));
                     t.IsBackground = true;
                     t.Start();
@@ -91,6 +99,7 @@ namespace TaxFreeServer
                 {
                     if (!stopping) Console.Error.WriteLine("connection: " + ex.Message);
                 }
+                lock (connections) connections.Remove(client);
             }
         }
 
