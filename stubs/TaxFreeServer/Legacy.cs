@@ -235,14 +235,15 @@ namespace TaxFreeServer
                 .ToList();
         }
 
-        /// <summary>Eligible when the card's range belongs to another country than the shop's.</summary>
+        /// <summary>Eligible when the card's range belongs to another country than the shop's;
+        /// a card in no range is not eligible, with country 0.</summary>
         private TouristEligibleData TouristEligible(TouristEligibleRequest request)
         {
             string prefix = request.CardNumberPrefix ?? "";
             CardRange range = store.CardRanges.FirstOrDefault(r => InRange(prefix, r));
             if (range == null)
             {
-                throw new ServerError(ServerError.UnknownDocument, "No card range holds " + prefix + ".");
+                return new TouristEligibleData { TouristCountryCode = 0, IsTouristEligible = false };
             }
             return new TouristEligibleData { TouristCountryCode = range.Country, IsTouristEligible = range.Country != request.ShopCountryCode };
         }

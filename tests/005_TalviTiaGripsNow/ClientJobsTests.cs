@@ -54,6 +54,26 @@ namespace GripsNow.Tests.Core
         }
 
         [Fact]
+        public void IssueChequeOverHttpsWritesTheCheque()
+        {
+            string config = run.Path_("editableConfig.conf");
+            string shipped = File.ReadAllText(config);
+            File.WriteAllText(config, shipped.Replace("<ConnectionType>TCP SSL</ConnectionType>", "<ConnectionType>HTTPS</ConnectionType>"));
+            try
+            {
+                File.Copy(ClientRun.Data("request.xml"), run.Path_("https.xml"), true);
+                Assert.Equal(0, run.Run("-action=issuecheque", "-input=https.xml", "-output=out/https.xml"));
+                XmlDocument cheque = new XmlDocument();
+                cheque.Load(run.Path_("out/https.xml"));
+                Assert.NotEmpty(cheque.SelectSingleNode("/Cheque/DocIdentifierNumericCode").InnerText);
+            }
+            finally
+            {
+                File.WriteAllText(config, shipped);
+            }
+        }
+
+        [Fact]
         public void IssueChequeRenderedWritesThePdf()
         {
             File.Copy(ClientRun.Data("request.xml"), run.Path_("rendered.xml"), true);

@@ -190,6 +190,18 @@ namespace GripsNow.Tests.I1
         }
 
         [Fact]
+        public void EligibilityRequestByACardInNoRange_AnswersNotEligible()
+        {
+            Write("Request.xml", "<?xml version=\"1.0\" encoding=\"utf-8\"?>\n<Message><EDRequest><CreditCard>5500001234</CreditCard></EDRequest></Message>");
+
+            Assert.Equal(0, Run("-f", "Request.xml"));
+
+            XElement response = Response("EDResponse");
+            Assert.Equal("0", (string)response.Element("ResponseCode"));
+            Assert.Equal("False", (string)response.Element("CdCIsEligible"));
+        }
+
+        [Fact]
         public void MinimumPurchaseNotReached_GivesItsCodeAndExitMinusOne()
         {
             Write("Small.xml", Purchase.Replace("244,00", "24,00").Replace("122,00", "12,20"));
