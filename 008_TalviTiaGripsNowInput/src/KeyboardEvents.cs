@@ -34,13 +34,13 @@ namespace TalviTia.GripsNow.Input
         #region get/set
 
         /// <summary>
-        /// True while the buffer starts with either the keyboard-wedge prefix or the MSR prefix.
+        /// True while the buffer starts with either the keyboard-wedge prefix (when one is set) or the MSR prefix.
         /// </summary>
         public bool IsTriggerString
         {
             get
             {
-                return tmp.StartsWith(TriggerPrefix) || tmp.StartsWith(triggerPrefixMSR);
+                return (!string.IsNullOrEmpty(TriggerPrefix) && tmp.StartsWith(TriggerPrefix)) || tmp.StartsWith(triggerPrefixMSR);
             }
         }
 

@@ -52,6 +52,14 @@ namespace TalviTia.GripsNow.UserInterface
                         cbc.DefaultCellStyle.NullValue = DataItems[0].Value;
                         cbc.CellTemplate.Value = DataItems[0].Value;
                     }
+                    // The cells of rows already there get the list too (Mono does not pass it on from the column).
+                    foreach (DataGridViewRow row in cbc.DataGridView.Rows)
+                    {
+                        DataGridViewComboBoxCell cell = (DataGridViewComboBoxCell)row.Cells[cbc.Index];
+                        cell.DataSource = DataItems;
+                        cell.DisplayMember = "Text";
+                        cell.ValueMember = "Value";
+                    }
                 }
             }
             catch (Exception ex) 

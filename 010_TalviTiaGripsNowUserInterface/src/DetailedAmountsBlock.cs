@@ -1814,6 +1814,9 @@ namespace TalviTia.GripsNow.UserInterface
 
         private void dgvDAmounts_Enter(object sender, EventArgs e)
         {
+            // Mono enters the grid again when BeginEdit focuses the editing control: a cell already current stays current.
+            if (this.dgvDAmounts.CurrentCell != null || this.dgvDAmounts.IsCurrentCellInEditMode)
+                return;
             if (this.dgvDAmounts.DisplayedRowCount(true) > 0 && this.dgvDAmounts.DisplayedColumnCount(true) > 0)
                 try
                 {

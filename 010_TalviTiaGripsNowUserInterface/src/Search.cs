@@ -62,6 +62,11 @@ namespace TalviTia.GripsNow.UserInterface
             {
                 SetStatus(this, new SetStatusEventArgs(dex.Message));
             }
+            catch (Exception ex)
+            {
+                // A refusal of the server: its own message is the innermost one.
+                SetStatus(this, new SetStatusEventArgs((ex.InnerException ?? ex).Message));
+            }
         }
 
         private void Find(ITransactionSearchItem item)

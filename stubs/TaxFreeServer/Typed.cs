@@ -325,7 +325,7 @@ namespace TaxFreeServer
         {
             ClientShopIdentificationType shop = ShopIdentification(request.ShopInfo);
             IEnumerable<StoredCheque> found = store.Cheques.Where(s =>
-                (request.ShopInfo == null || string.IsNullOrEmpty(request.ShopInfo.ShopCountryCode) || s.Cheque.Shop.ClientIdentification.ShopCountryCode == request.ShopInfo.ShopCountryCode)
+                (request.ShopInfo == null || string.IsNullOrEmpty(request.ShopInfo.ShopCountryCode) || request.ShopInfo.ShopCountryCode == "0" || s.Cheque.Shop.ClientIdentification.ShopCountryCode == request.ShopInfo.ShopCountryCode)
                 && (!shop.ShopIDSpecified || ShopIdentification(s.Cheque.Shop.ClientIdentification).ShopID == shop.ShopID)
                 && (string.IsNullOrEmpty(request.NumericDocIdentifier) || s.Cheque.NumericDocIdentifier == request.NumericDocIdentifier)
                 && (!request.FromIssueDateTimeSpecified || s.Cheque.IssueDateTime >= request.FromIssueDateTime)
