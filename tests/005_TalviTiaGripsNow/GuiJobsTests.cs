@@ -93,7 +93,7 @@ namespace GripsNow.Tests.Core
             gui.Start();
             gui.Join();
             if (failure != null)
-                throw new Exception("GUI action failed", failure);
+                throw new Exception("GUI action failed: " + failure);
         }
 
         /// <summary>
@@ -114,6 +114,11 @@ namespace GripsNow.Tests.Core
             Delegate handler = (Delegate)typeof(POSUI).GetField(eventName, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
             try { return handler.DynamicInvoke(form, args); }
             catch (TargetInvocationException ex) { throw ex.InnerException; }
+        }
+
+        internal static object Field(object owner, string name)
+        {
+            return owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
         }
 
         private static ShopInformation Shop()
@@ -140,13 +145,37 @@ namespace GripsNow.Tests.Core
                 Assert.True(issue.Printed);
                 Assert.Contains("TAX FREE CHEQUE", File.ReadAllText(Path.Combine(Dir, "printer_out.prn")));
 
-                ITransactionResultItem found = (ITransactionResultItem)Raise(form, "SearchTransaktion1205", new SearchTransaktionEventArgs(new TransactionSearchItem
+                // Search > Cheque search as the clerk uses it: a number the server does not know is refused in the
+                // status line and the dialog stays open; the issued number is found.
+                string refused = null;
+                EventHandler idle = null;
+                idle = (s, e) =>
                 {
-                    ShopInformationI = Shop(),
-                    NumericDocIdentifier = issue.NumericDocIdentifier,
-                    ResponseGroups = new[] { TransactionResponseGroup.Full }
-                }));
-                Assert.Equal(issue.NumericDocIdentifier, found.ChequeI[0].DocIdentifierNumericCode);
+                    Search search = Application.OpenForms.OfType<Search>().FirstOrDefault();
+                    if (search == null)
+                        return;
+                    Application.Idle -= idle;
+                    TextBox docId = (TextBox)Field(search, "DocId");
+                    try
+                    {
+                        docId.Text = "06004001001000000995";
+                        ((Button)Field(search, "btnFind")).PerformClick();
+                        refused = search.Visible ? ((ToolStripItem)Field(form, "tsState")).Text : "closed";
+                        docId.Text = issue.NumericDocIdentifier;
+                        ((Button)Field(search, "btnFind")).PerformClick();
+                    }
+                    catch (Exception ex)
+                    {
+                        refused = "escaped the dialog: " + ex.Message;
+                    }
+                    if (search.Visible)
+                        search.Close();
+                };
+                Application.Idle += idle;
+                ((MenuStrip)form.Controls.Find("menuStrip1", true).Single()).Items.OfType<ToolStripMenuItem>()
+                    .SelectMany(m => m.DropDownItems.OfType<ToolStripMenuItem>()).Single(m => m.Name == "cmdChequeSearch").PerformClick();
+                Assert.StartsWith("404", refused);
+                Assert.Contains(issue.NumericDocIdentifier, ((ToolStripItem)Field(form, "toolStripTextBoxNumericDocId")).Text);
 
                 ReissueRequestEventArgs reissue = new ReissueRequestEventArgs(new ReIssueRequest { NumericDocIdentifier = issue.NumericDocIdentifier, TotalGrossAmount = 119m, ShopInfo = Shop() });
                 Raise(form, "ReissueRenderedChequeRequest", reissue);
@@ -194,11 +223,11 @@ namespace GripsNow.Tests.Core
                     if (dialog == null)
                         return;
                     Application.Idle -= idle;
-                    Control("tbPOSServer_Port", dialog).Text = "8092";
-                    ComboBox port = (ComboBox)Control("cbPrintPort", dialog);
-                    ((RadioButton)Control("rbPort", dialog)).Checked = true;
+                    ((Control)GuiJobsTests.Field(dialog, "tbPOSServer_Port")).Text = "8092";
+                    ComboBox port = (ComboBox)GuiJobsTests.Field(dialog, "cbPrintPort");
+                    ((RadioButton)GuiJobsTests.Field(dialog, "rbPort")).Checked = true;
                     port.SelectedIndex = 0;
-                    ((Button)Control("btnSave", dialog)).PerformClick();
+                    ((Button)GuiJobsTests.Field(dialog, "btnSave")).PerformClick();
                     if (dialog.Visible)
                         dialog.Close();
                 };
@@ -219,11 +248,6 @@ namespace GripsNow.Tests.Core
             Assert.Equal("8092", saved.SelectSingleNode("/NestedEditableConfig/POSServer/Port").InnerText);
             EditableConfig.LoadConfig();
             Assert.Equal("8092", EditableConfig.PosServer.Port);
-        }
-
-        private static Control Control(string name, Form form)
-        {
-            return (Control)form.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
         }
     }
 }

@@ -145,6 +145,20 @@ namespace GripsNow.Tests.Input
             }
         }
 
+        [Fact]
+        public void TypingWithNoBarCodePrefixSetIsNoTriggerString()
+        {
+            using (WedgeForm form = new WedgeForm())
+            {
+                // The shipped configuration has no input device: POSUI hands in no prefix and no suffix.
+                KeyBoardEvents wedge = new KeyBoardEvents(form, null, null);
+
+                form.Type("Ada");
+
+                Assert.False(wedge.IsTriggerString);
+            }
+        }
+
         private static TokenDisplayType Type(TokenInput input, string text)
         {
             input.Text = text;

@@ -64,15 +64,26 @@ namespace TalviTia.GripsNow.UserInterface.Tests
             return ui;
         }
 
-        private static void EnterGoodsLine(POSUI ui, decimal rate, decimal gross)
+        /// <summary>As a clerk types into a cell: the clicked cell becomes current, a key starts the edit, the text goes
+        /// into the editing control (a VAT rate is picked by the text the list shows).</summary>
+        private static void TypeIntoCell(DataGridView grid, string column, string text)
+        {
+            grid.CurrentCell = grid[column, 0];
+            grid.BeginEdit(true);
+            Application.DoEvents();
+            grid.EditingControl.Text = text;
+            grid.EndEdit();
+        }
+
+        private static void EnterGoodsLine(POSUI ui, string rate, string gross)
         {
             DataGridView grid = ui.detailedAmountsBlock.Grid;
-            grid.CurrentCell = grid["VATRate", 0];
-            grid["VATRate", 0].Value = rate;
+            grid.Focus();
+            Application.DoEvents();
+            TypeIntoCell(grid, "Quantity", "1");
+            TypeIntoCell(grid, "VATRate", rate);
+            TypeIntoCell(grid, "GrossAmount", gross);
             grid.CurrentCell = grid["Quantity", 0];
-            grid["Quantity", 0].Value = 1;
-            grid.CurrentCell = grid["GrossAmount", 0];
-            grid["GrossAmount", 0].Value = gross;
             Application.DoEvents();
         }
 
@@ -101,7 +112,7 @@ namespace TalviTia.GripsNow.UserInterface.Tests
             POSUI ui = Open(requests);
             try
             {
-                EnterGoodsLine(ui, 25m, 125.55m);
+                EnterGoodsLine(ui, "25.00", "125.55");
 
                 IAmounts line = requests.Last().ChequeDetailsI.AmountsI.Single();
                 Assert.Equal(125.55m, line.GrossAmount);
@@ -128,7 +139,7 @@ namespace TalviTia.GripsNow.UserInterface.Tests
                 ui.IssueRenderedChequeRequest += (s, e) => issued = e.ChequeRequest;
                 var tourist = (TouristBlock)ui.Controls.Find("touristBlock", true).Single();
                 tourist.TouristDetails = new TouristDetails { FirstName = "Ada", LastName = "Lovelace", PassportNumber = "P1234567", PassportNumISOCode = "840", CountryCode = 840 };
-                EnterGoodsLine(ui, 25m, 100m);
+                EnterGoodsLine(ui, "25.00", "100");
 
                 closer.Start();
                 Command(((MenuStrip)ui.Controls.Find("menuStrip1", true).Single()).Items, "cmdPrintCheque").PerformClick();
