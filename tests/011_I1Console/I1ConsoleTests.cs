@@ -148,6 +148,16 @@ namespace GripsNow.Tests.I1
         }
 
         [Fact]
+        public void TravellerCountryOutsideTheFirstEight_KeepsItsCodeAndName()
+        {
+            Assert.Equal(0, Run("-f", Write("Canada.xml", Purchase.Replace("<CountryCode>840", "<CountryCode>124"))));
+
+            XElement response = Response("ChequeResponse");
+            Assert.Equal("Canada", (string)response.Element("TouristInfo").Element("CountryName"));
+            Assert.Equal("124", Stored((string)response.Element("DocID")).Cheque.Traveller.Address.CountryCode);
+        }
+
+        [Fact]
         public void FixedWidthFile_IsMappedAndIssued()
         {
             Write("Fixed.txt",
