@@ -11,6 +11,7 @@ using TalviTia.GripsNow.Interfaces;
 using TalviTia.GripsNow.Interfaces.Data;
 using TalviTia.GripsNow.Print;
 using TalviTia.GripsNow.UserInterface;
+using TalviTia.GripsNow.UserInterface.DisplayOptions;
 using I1UserInterface.Properties;
 
 namespace I1UserInterface
@@ -73,6 +74,10 @@ namespace I1UserInterface
 
         public void GNS_Load()
         {
+            // The traveller block shows the fields that UIOptions.xml gives it, as in POSUI.
+            foreach (BlockType blockType in UIOptions.DeserializeFromFile(GripsNowProperties.PosUIOptions).BlockCollection)
+                if (blockType.TouristBlockOptionsSpecified)
+                    touristBlock1.LoadOptions(blockType.TouristBlockOptions, false);
             result.code = -1000;
             result.ErrorDescription = "Operation canceled by the user";
             result.DocID = "";

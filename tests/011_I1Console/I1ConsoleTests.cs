@@ -158,6 +158,21 @@ namespace GripsNow.Tests.I1
         }
 
         [Fact]
+        public void IssueScreen_ShowsTheRequestsTravellerAndIssues()
+        {
+            string config = Path.Combine(dir, "I1Console.exe.config");
+            File.WriteAllText(config, File.ReadAllText(config)
+                .Replace("<setting name=\"UInterface\" serializeAs=\"String\">\n        <value>False", "<setting name=\"UInterface\" serializeAs=\"String\">\n        <value>True"));
+            List<string> read;
+
+            Assert.Equal(0, Run(new[] { "-f", Write("Purchase.xml", Purchase) },
+                new[] { "form:GNSimpleInterface", "shown:FirstName", "shown:LastName", "shown:Passport", "shown:Country", "click:btnIssue" }, out read));
+
+            Assert.Equal(new[] { "JOHN", "TRAVELLER", "YA1234567", "840 - United States" }, read);
+            Assert.Single(store.Cheques);
+        }
+
+        [Fact]
         public void FixedWidthFile_IsMappedAndIssued()
         {
             Write("Fixed.txt",
@@ -324,7 +339,8 @@ namespace GripsNow.Tests.I1
     /// <summary>
     /// Runs I1Console in the AppDomain it is made in; a thread works through the script meanwhile:
     /// form:Type (wait for that dialog), text:Name=value, select:Name=index, click:Name, read:Name ("read:" the
-    /// title), close. A failed step is kept in Errors and closes every dialog.
+    /// title), shown:Name (its text, "" while it is hidden), close. A failed step is kept in Errors and closes every
+    /// dialog.
     /// </summary>
     public class Driver : MarshalByRefObject
     {
@@ -363,6 +379,7 @@ namespace GripsNow.Tests.I1
                         case "text": f.Invoke((Action)(() => find().Text = value)); break;
                         case "select": f.Invoke((Action)(() => ((ComboBox)find()).SelectedIndex = int.Parse(value))); break;
                         case "read": f.Invoke((Action)(() => Read.Add(name == "" ? f.Text : find().Text))); break;
+                        case "shown": f.Invoke((Action)(() => Read.Add(find().Visible ? find().Text : ""))); break;
                         case "click": f.BeginInvoke((Action)(() => ((Button)find()).PerformClick())); Thread.Sleep(500); break;
                         case "close": f.BeginInvoke((Action)f.Close); break;
                     }
