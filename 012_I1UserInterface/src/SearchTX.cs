@@ -18,6 +18,7 @@ namespace I1UserInterface
         public string folder = "";
         public SimpleInterface.ResponseVoidReissue _back;
 
+        private readonly Label lblDocID = new Label { Name = "lblDocID", Text = "Document id", Dock = DockStyle.Fill, TextAlign = System.Drawing.ContentAlignment.MiddleLeft };
         private readonly TextBox txtDocID = new TextBox { Name = "txtDocID", Dock = DockStyle.Fill };
         private readonly DateTimePicker dtFrom = new DateTimePicker { Name = "dtFrom", Dock = DockStyle.Fill };
         private readonly DateTimePicker dtTo = new DateTimePicker { Name = "dtTo", Dock = DockStyle.Fill };
@@ -29,28 +30,34 @@ namespace I1UserInterface
 
         public SearchTX()
         {
-            ClientSize = new System.Drawing.Size(560, 360);
+            ClientSize = new System.Drawing.Size(840, 360);
             StartPosition = FormStartPosition.CenterScreen;
             dtFrom.Value = DateTime.Today.AddDays(-30);
             lvResults.Columns.Add("Document", 200);
             lvResults.Columns.Add("Issued", 140);
             lvResults.Columns.Add("Refund", 90);
             lvResults.Columns.Add("State", 90);
-            TableLayoutPanel table = new TableLayoutPanel { Dock = DockStyle.Fill, ColumnCount = 4, RowCount = 4 };
+            TableLayoutPanel table = new TableLayoutPanel { Dock = DockStyle.Fill, ColumnCount = 5, RowCount = 4 };
+            table.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 90F));
+            table.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100F));
+            table.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 250F));
+            table.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 250F));
+            table.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 90F));
             table.RowStyles.Add(new RowStyle(SizeType.Absolute, 30F));
             table.RowStyles.Add(new RowStyle(SizeType.Percent, 100F));
             table.RowStyles.Add(new RowStyle(SizeType.Absolute, 24F));
             table.RowStyles.Add(new RowStyle(SizeType.Absolute, 30F));
-            table.Controls.Add(txtDocID, 0, 0);
-            table.Controls.Add(dtFrom, 1, 0);
-            table.Controls.Add(dtTo, 2, 0);
-            table.Controls.Add(btnSearch, 3, 0);
+            table.Controls.Add(lblDocID, 0, 0);
+            table.Controls.Add(txtDocID, 1, 0);
+            table.Controls.Add(dtFrom, 2, 0);
+            table.Controls.Add(dtTo, 3, 0);
+            table.Controls.Add(btnSearch, 4, 0);
             table.Controls.Add(lvResults, 0, 1);
-            table.SetColumnSpan(lvResults, 4);
+            table.SetColumnSpan(lvResults, 5);
             table.Controls.Add(lblStatus, 0, 2);
-            table.SetColumnSpan(lblStatus, 4);
+            table.SetColumnSpan(lblStatus, 5);
             table.Controls.Add(btnOk, 0, 3);
-            table.Controls.Add(btnCancel, 3, 3);
+            table.Controls.Add(btnCancel, 4, 3);
             Controls.Add(table);
             AcceptButton = btnSearch;
             CancelButton = btnCancel;
@@ -87,6 +94,8 @@ namespace I1UserInterface
         /// <summary>
         /// Reads the selected cheque's document number and gross amount from its transaction, then voids
         /// or reissues it as SimpleInterface does for a known document, with the configuration in use.
+        /// A result other than 0 shows in the status line and the dialog stays open; _back keeps it, so
+        /// closing the dialog then hands that result on.
         /// </summary>
         private void btnOk_Click(object sender, EventArgs e)
         {
@@ -102,6 +111,11 @@ namespace I1UserInterface
                         _back = si.VoidCheque(tx.DocIdentifierNumericCode, tx.TotalGrossAmount);
                     else
                         _back = si.ReissueCheque(tx.DocIdentifierNumericCode, tx.TotalGrossAmount, save, folder);
+                }
+                if (_back.code != 0)
+                {
+                    lblStatus.Text = string.Format("{0} {1} {2}", _back.code, _back.ErrorDescription, _back.DocID);
+                    return;
                 }
                 DialogResult = DialogResult.OK;
                 Close();

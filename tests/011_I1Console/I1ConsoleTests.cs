@@ -264,6 +264,18 @@ namespace GripsNow.Tests.I1
         }
 
         [Fact]
+        public void Void_RefusedByTheServer_KeepsSearchTXOpenWithTheMessage()
+        {
+            string docId = Issue();
+            Stored(docId).Status = StoredCheque.Voided;
+            List<string> read;
+
+            Run(new[] { "-void" }, new[] { "form:SearchTX", "text:txtDocID=" + docId, "click:btnSearch", "click:btnOk", "shown:lblStatus", "click:btnCancel" }, out read);
+
+            Assert.StartsWith("-1 409 - Document " + docId + " is voided.", read[0]);
+        }
+
+        [Fact]
         public void Reissue_FindsTheChequeInSearchTXAndReissuesIt()
         {
             string docId = Issue();
