@@ -1814,8 +1814,8 @@ namespace TalviTia.GripsNow.UserInterface
 
         private void dgvDAmounts_Enter(object sender, EventArgs e)
         {
-            // Mono enters the grid again when BeginEdit focuses the editing control: a cell already current stays current.
-            if (this.dgvDAmounts.CurrentCell != null || this.dgvDAmounts.IsCurrentCellInEditMode)
+            // Mono enters the grid again when BeginEdit focuses the editing control: a cell already current (or being edited) stays current.
+            if (this.dgvDAmounts.CurrentCell != null)
                 return;
             if (this.dgvDAmounts.DisplayedRowCount(true) > 0 && this.dgvDAmounts.DisplayedColumnCount(true) > 0)
                 try
