@@ -374,6 +374,7 @@ namespace TalviTia.GripsNow.UserInterface
                     if (ctrl.GetType().Name.Equals("ComboBox"))
                     {
                         e.Handled = true;
+                        e.SuppressKeyPress = true;
                         SelectNextControl(!e.Shift);
                     }
                 }
@@ -892,6 +893,7 @@ namespace TalviTia.GripsNow.UserInterface
             if (e.KeyChar.Equals('\r') && !kbeBarCode.IsTriggerString)
             {
                 SelectNextControl(!shift);
+                e.Handled = true;
             }
         }
 

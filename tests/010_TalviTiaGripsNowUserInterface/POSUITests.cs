@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using TalviTia.GripsNow.Interfaces;
 using TalviTia.GripsNow.Interfaces.Data;
@@ -105,6 +106,39 @@ namespace TalviTia.GripsNow.UserInterface.Tests
             return null;
         }
 
+        /// <summary>Presses a key (an X keysym: Tab, Return) on the display as the keyboard does, through XTest, with
+        /// the X focus on the screen's window; Mono hands it to the control that has the focus.</summary>
+        private static void Press(Form ui, uint keysym)
+        {
+            IntPtr display = XOpenDisplay(null);
+            try
+            {
+                XSetInputFocus(display, ui.Handle, 2, IntPtr.Zero);
+                uint key = XKeysymToKeycode(display, (UIntPtr)keysym);
+                XTestFakeKeyEvent(display, key, true, UIntPtr.Zero);
+                XTestFakeKeyEvent(display, key, false, UIntPtr.Zero);
+                XSync(display, false);
+            }
+            finally
+            {
+                XCloseDisplay(display);
+            }
+            // The program's message loop, not DoEvents: only the loop hands Tab and Return to the dialog keys first.
+            var context = new ApplicationContext();
+            var stop = new Timer { Interval = 400 };
+            stop.Tick += (s, e) => { stop.Stop(); context.ExitThread(); };
+            stop.Start();
+            Application.Run(context);
+            stop.Dispose();
+        }
+
+        [DllImport("libX11.so.6")] private static extern IntPtr XOpenDisplay(string name);
+        [DllImport("libX11.so.6")] private static extern int XCloseDisplay(IntPtr display);
+        [DllImport("libX11.so.6")] private static extern int XSync(IntPtr display, bool discard);
+        [DllImport("libX11.so.6")] private static extern int XSetInputFocus(IntPtr display, IntPtr window, int revertTo, IntPtr time);
+        [DllImport("libX11.so.6")] private static extern byte XKeysymToKeycode(IntPtr display, UIntPtr keysym);
+        [DllImport("libXtst.so.6")] private static extern int XTestFakeKeyEvent(IntPtr display, uint keycode, bool isPress, UIntPtr delay);
+
         [Fact]
         public void EnteringAGoodsLineUpdatesTheRefundAmounts()
         {
@@ -153,6 +187,37 @@ namespace TalviTia.GripsNow.UserInterface.Tests
             finally
             {
                 closer.Stop();
+                Dismiss(ui);
+            }
+        }
+
+        /// <summary>Return typed into a list (an item picker or a plain combo box) moves on as Tab does: one field.</summary>
+        [Fact]
+        public void ReturnInAListMovesTheFocusOneFieldOnAsTabDoes()
+        {
+            POSUI ui = Open(new List<IChequeRequest>());
+            try
+            {
+                foreach (string name in new[] { "IssuedBy", "RefundMethod" })
+                {
+                    var list = (ComboBox)ui.Controls.Find(name, true).Single();
+                    var landed = new List<string>();
+                    foreach (uint key in new uint[] { 0xff09, 0xff0d })
+                    {
+                        list.Focus();
+                        Application.DoEvents();
+                        Press(ui, key);
+                        Control active = ui;
+                        while (active is ContainerControl && ((ContainerControl)active).ActiveControl != null)
+                            active = ((ContainerControl)active).ActiveControl;
+                        landed.Add(active.Name);
+                    }
+                    Assert.NotEqual(name, landed[0]);
+                    Assert.Equal(landed[0], landed[1]);
+                }
+            }
+            finally
+            {
                 Dismiss(ui);
             }
         }
