@@ -519,7 +519,7 @@ namespace TalviTia.GripsNow.GripsMX
 			var measure = new HighPerformanceCounter( MethodInfo.GetCurrentMethod() );
 			try
 			{
-				if ( Equals( transactionIDs, null ) && transactionIDs.Length < 1 ) throw GripsNowException.GetInvalidArgumentEx( GripsNowException.ErrorCodes.NullOrEmptyTransaktionIdsException );
+				if ( Equals( transactionIDs, null ) || transactionIDs.Length < 1 ) throw GripsNowException.GetInvalidArgumentEx( GripsNowException.ErrorCodes.NullOrEmptyTransaktionIdsException );
 				foreach ( var transactionId in transactionIDs )
 				{
 					// Stops at the first invalid ID; the later IDs are not checked.
@@ -541,7 +541,7 @@ namespace TalviTia.GripsNow.GripsMX
 			var measure = new HighPerformanceCounter(MethodInfo.GetCurrentMethod());
 			try
 			{
-				if (Equals(docIDs, null) && docIDs.Length < 1) throw GripsNowException.GetInvalidArgumentEx(GripsNowException.ErrorCodes.NullOrEmptyTransaktionIdsException);
+				if (Equals(docIDs, null) || docIDs.Length < 1) throw GripsNowException.GetInvalidArgumentEx(GripsNowException.ErrorCodes.NullOrEmptyTransaktionIdsException);
 				foreach (var transactionId in docIDs)
 				{
 					DocIdentifierValid(transactionId);
