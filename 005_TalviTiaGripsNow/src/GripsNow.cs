@@ -1542,12 +1542,11 @@ namespace TalviTia.GripsNow
                     else
                     {
                         // For these verbs the default location comes from
-                        // RenderedChequeInputFilePath. The output path therefore matches the input
-                        // path when dll.config settings are used.
+                        // RenderedChequeOutputFilePath.
                         if (GripsNowProperties.UseDllConfigInputOutputSettings ||
                             string.IsNullOrEmpty(ArgumentValidation.OutputFile))
                         {
-                            path = GripsNowProperties.RenderedChequeInputFilePath;
+                            path = GripsNowProperties.RenderedChequeOutputFilePath;
                         }
                         else
                         {
