@@ -753,19 +753,19 @@ namespace TalviTia.GripsNow
             Logging.LogMessage(instance.logger, Logging.LogClass.Info, "Trying to download localised layouts.");
             if (!string.IsNullOrEmpty(UIOptionsDownload))
             {
-                string uIOptions = Path.Combine(Path.Combine(ConfigurationBaseURL, ShopCountryCode.ToString()), UIOptionsDownload).Replace(Path.DirectorySeparatorChar.ToString(), "/");
+                string uIOptions = Path.Combine(Path.Combine(ConfigurationBaseURL, shopCountryCode.ToString()), UIOptionsDownload).Replace(Path.DirectorySeparatorChar.ToString(), "/");
                 // &= keeps going with the other downloads after a failure and records only whether
                 // all of them succeeded. A DownloadFile exception still stops the whole method.
                 downloadOk &= DownloadFile(uIOptions, PosUIOptions);
             }
             if (!string.IsNullOrEmpty(PrinterEpsonLayoutDownload))
             {
-                string printerEpsonLayout = Path.Combine(Path.Combine(ConfigurationBaseURL, ShopCountryCode.ToString()), PrinterEpsonLayoutDownload).Replace(Path.DirectorySeparatorChar.ToString(), "/");
+                string printerEpsonLayout = Path.Combine(Path.Combine(ConfigurationBaseURL, shopCountryCode.ToString()), PrinterEpsonLayoutDownload).Replace(Path.DirectorySeparatorChar.ToString(), "/");
                 downloadOk &= DownloadFile(printerEpsonLayout, HandleGripsMXResult.GetEpsonLayoutPath());
             }
             if (!string.IsNullOrEmpty(PrinterStarLayoutDownload))
             {
-                string printerStarLayout = Path.Combine(Path.Combine(ConfigurationBaseURL, ShopCountryCode.ToString()), PrinterStarLayoutDownload).Replace(Path.DirectorySeparatorChar.ToString(), "/");
+                string printerStarLayout = Path.Combine(Path.Combine(ConfigurationBaseURL, shopCountryCode.ToString()), PrinterStarLayoutDownload).Replace(Path.DirectorySeparatorChar.ToString(), "/");
                 downloadOk &= DownloadFile(printerStarLayout, HandleGripsMXResult.GetStarLayoutPath());
             }
 
