@@ -140,9 +140,12 @@ namespace TalviTia.GripsNow.Printer
                 string[] subKeyNames = rk.GetSubKeyNames();
                 foreach (string subKeyName in subKeyNames)
                 {
-                    // Every subkey name must parse as an en-US decimal, such as "11.0"; any other
-                    // name throws. The version kept is the last one enumerated.
-                    _adobeVersion = Convert.ToDecimal(subKeyName, enUS);
+                    // Only subkey names that parse as an en-US decimal, such as "11.0", are used; any
+                    // other name is skipped. The version kept is the last parsable one enumerated.
+                    decimal version;
+                    if (!decimal.TryParse(subKeyName, NumberStyles.Number, enUS, out version))
+                        continue;
+                    _adobeVersion = version;
 
                     // True if any installed version reaches the minimum, whatever the order of the
                     // subkeys.
@@ -171,7 +174,10 @@ namespace TalviTia.GripsNow.Printer
                 string[] subKeyNames = rk.GetSubKeyNames();
                 foreach (string subKeyName in subKeyNames)
                 {
-                    _adobeVersion = Convert.ToDecimal(subKeyName, enUS);
+                    decimal version;
+                    if (!decimal.TryParse(subKeyName, NumberStyles.Number, enUS, out version))
+                        continue;
+                    _adobeVersion = version;
 
                     // The first version of 10 or more gives the server name, e.g. 11 gives
                     // "acroviewR11".
@@ -196,7 +202,7 @@ namespace TalviTia.GripsNow.Printer
 
             try
             {
-                RegistryKey newKey = Registry.CurrentUser.CreateSubKey(@"Software\Adobe\Acrobat Reader\10.0\Privileged");
+                RegistryKey newKey = Registry.CurrentUser.CreateSubKey(@"Software\Adobe\Acrobat Reader\" + _adobeVersion.ToString("0.0", CultureInfo.GetCultureInfo("en-US")) + @"\Privileged");
                 if (newKey != null)
                 {
                     // A missing value counts as 1, so protected mode is assumed to be on.
