@@ -378,14 +378,14 @@ namespace TalviTia.GripsNow.Printer.Star.PrinterSettings
         public const string CharacterSetJapan = "\x001BR\x0008";
         public const string CharacterSetNorway = "\x001BR\x0009";
         /// <summary>
-        /// These escapes are hexadecimal, so Denmark2 sends 0x10 (16), not 10; the same applies to
+        /// These escapes are hexadecimal, so Denmark2 sends 0x0A (10); the same applies to
         /// the entries after it.
         /// </summary>
-        public const string CharacterSetDenmark2 = "\x001BR\x0010";
-        public const string CharacterSetSpain2 = "\x001BR\x0011";
-        public const string CharacterSetLatinAmerica = "\x001BR\x0012";
-        public const string CharacterSetKorea = "\x001BR\x0013";
-        public const string CharacterSetIreland = "\x001BR\x0014";
+        public const string CharacterSetDenmark2 = "\x001BR\x000A";
+        public const string CharacterSetSpain2 = "\x001BR\x000B";
+        public const string CharacterSetLatinAmerica = "\x001BR\x000C";
+        public const string CharacterSetKorea = "\x001BR\x000D";
+        public const string CharacterSetIreland = "\x001BR\x000E";
 
         /// <summary>
         ///  Legal Character Set for Czech, Slovak, Polish, Thai 
@@ -405,11 +405,11 @@ namespace TalviTia.GripsNow.Printer.Star.PrinterSettings
         public const string Spain1 = "\x0007";
         public const string Japan = "\x0008";
         public const string Norway = "\x0009";
-        public const string Denmark2 = "\x0010";
-        public const string Spain2 = "\x0011";
-        public const string LatinAmerica = "\x0012";
-        public const string Korea = "\x0013";
-        public const string Ireland = "\x0014";
+        public const string Denmark2 = "\x000A";
+        public const string Spain2 = "\x000B";
+        public const string LatinAmerica = "\x000C";
+        public const string Korea = "\x000D";
+        public const string Ireland = "\x000E";
 
         /// <summary>
         ///  Legal Character Set for Czech, Slovak, Polish, Thai 
@@ -445,9 +445,8 @@ namespace TalviTia.GripsNow.Printer.Star.PrinterSettings
                 înches = 1;
             }
 
-            // Sends the same ESC C prefix as SetPageLenghtLines, so the two differ only in the
-            // accepted range.
-            return "\x001BC" + System.Convert.ToString((char)înches);
+            // Sends ESC C followed by NUL, which selects inches rather than lines.
+            return "\x001BC\0" + System.Convert.ToString((char)înches);
         }
 
         /// <summary>
@@ -638,7 +637,7 @@ namespace TalviTia.GripsNow.Printer.Star.Text
         /// </summary>
         public static string CharacterHeightWidthMagnification(string starCommandCharacterHeightMagnification, string starCommandCharacterWidthMagnification)
         {
-            return "\x001Bh" + starCommandCharacterHeightMagnification + starCommandCharacterWidthMagnification;
+            return "\x001Bh" + starCommandCharacterHeightMagnification + "\x001BW" + starCommandCharacterWidthMagnification;
         }
     }
 
