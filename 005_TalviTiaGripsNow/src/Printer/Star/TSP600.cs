@@ -325,9 +325,9 @@ namespace TalviTia.GripsNow.Printer.Star
         }
 
         /// <summary>
-        /// Same steps as the file version, but the data is split on "\r" and "\n" separately with
-        /// empty entries kept. So "a\r\nb" gives three lines, and the empty middle one still prints
-        /// as a blank line.
+        /// Same steps as the file version, but the data is split on "\r\n", "\r" and "\n" with
+        /// empty entries kept. So "a\r\nb" gives two lines, while an empty line in the data still
+        /// prints as a blank line.
         /// </summary>
         public void Print(byte[] dataToPrint)
         {
@@ -337,7 +337,7 @@ namespace TalviTia.GripsNow.Printer.Star
             {
                 string stringData = encoding.GetString(dataToPrint, 0, dataToPrint.Length);
 
-                string[] lines = stringData.Split(new string[] { "\r", "\n" }, StringSplitOptions.None);
+                string[] lines = stringData.Split(new string[] { "\r\n", "\r", "\n" }, StringSplitOptions.None);
 
                 if (!isOpen)
                     this.Open();
