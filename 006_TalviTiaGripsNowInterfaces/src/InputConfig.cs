@@ -150,6 +150,9 @@ namespace TalviTia.GripsNow.Interfaces
             target.CCReaderPort = this.ccReaderPort;
             target.MsrKeyboardPrefix = this.msrKeyboardPrefix;
             target.MsrKeyboardSuffix = this.msrKeyboardSuffix;
+            // Only switches the lookup on: an unset workstation is seeded on every read, and
+            // copying false would undo the workstation's own choice.
+            target.PassportReaderTokenLookup = target.passportReaderTokenLookup || this.passportReaderTokenLookup;
         }
     }
 }
