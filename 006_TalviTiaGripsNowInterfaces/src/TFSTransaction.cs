@@ -1615,16 +1615,14 @@ namespace TalviTia.GripsNow.Interfaces {
         /// <summary>
         /// Explicit interface implementation: callers holding an ITFSTransaction see a plain int,
         /// while callers holding the class see the nullable property. Reading through the interface
-        /// uses Nullable.Value, so it throws InvalidOperationException whenever the field holds no
-        /// value. Setting through the interface always stores a value and raises no
-        /// PropertyChanged.
+        /// returns 0 whenever the field holds no value. Setting through the interface always stores
+        /// a value and raises no PropertyChanged.
         /// </summary>
         int ITFSTransaction.DocIdentifierChequeID
         {
-            // Nullable<int>.Value has no fallback. A record whose DocIdentifierChequeID was never
-            // set, or was set to null, cannot be read through ITFSTransaction without an
-            // exception.
-            get { return DocIdentifierChequeIDField.Value; }
+            // A record whose DocIdentifierChequeID was never set, or was set to null, reads as
+            // the default int through ITFSTransaction.
+            get { return DocIdentifierChequeIDField.GetValueOrDefault(); }
             // The int is implicitly wrapped into Nullable<int>. This bypasses the public setter,
             // so no change notification fires even when the value differs.
             set { DocIdentifierChequeIDField = value; }
