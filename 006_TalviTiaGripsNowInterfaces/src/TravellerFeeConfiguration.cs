@@ -54,7 +54,11 @@ namespace TalviTia.GripsNow.Interfaces
             }
             set
             {
-                this.BaseField = value;
+                if ((object.ReferenceEquals(this.BaseField, value) != true))
+                {
+                    this.BaseField = value;
+                    this.RaisePropertyChanged("Base");
+                }
             }
         }
 
