@@ -338,9 +338,10 @@ namespace gripsnow_HttpClient {
                             CHEQUE_ANSWER.TouristI.PassportNumber = Response.Traveller.Passport.PassportNumber;
                             CHEQUE_ANSWER.TouristI.PassportNumISOCode = Response.Traveller.Passport.PassportCountryCode;
                             // The port of entry is read from TravelDetails inside the passport
-                            // branch, so this line depends on TravelDetails being present whenever
-                            // Passport is; the earlier TravelDetails null check does not cover it.
-                            CHEQUE_ANSWER.TouristI.PortOfEntry = Response.Traveller.TravelDetails.PortOfEntry;
+                            // branch, so it is copied only when TravelDetails is present as well.
+                            if (Response.Traveller.TravelDetails != null) {
+                                CHEQUE_ANSWER.TouristI.PortOfEntry = Response.Traveller.TravelDetails.PortOfEntry;
+                            }
                             CHEQUE_ANSWER.TouristI.StatusOfResidence = Response.Traveller.StatusOfResidence;
                         }
                         // The traveller token is only read inside the Traveller branch, so a reply
