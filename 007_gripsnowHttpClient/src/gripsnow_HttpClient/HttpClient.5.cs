@@ -97,7 +97,7 @@ namespace gripsnow_HttpClient
                     pit1.UnitNetAmountSpecified = true;
                     // Replaces the Quantity set from the basic amounts with the detailed one.
                     pit1.Quantity = amount.Quantity;
-                    pit1.UnitQuantitySpecified = true;
+                    pit1.QuantitySpecified = true;
                     pit1.UnitVATAmount = amount.UnitVATAmount;
                     pit1.UnitVATAmountSpecified = true;
                     pit1.ProductCode = amount.ProductCode;
