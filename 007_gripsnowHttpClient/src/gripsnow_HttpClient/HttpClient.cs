@@ -307,7 +307,8 @@ namespace gripsnow_HttpClient
                             tD.PassportIssuedBy = cT.Traveller.Passport.PassportCountryName;
                             tD.PassportNumber = cT.Traveller.Passport.PassportNumber;
                             tD.PassportNumISOCode = cT.Traveller.Passport.PassportCountryCode;
-                            tD.PortOfEntry = cT.Traveller.TravelDetails.PortOfEntry;
+                            if (cT.Traveller.TravelDetails != null)
+                                tD.PortOfEntry = cT.Traveller.TravelDetails.PortOfEntry;
                             tD.StatusOfResidence = cT.Traveller.StatusOfResidence;
                         }
                         // The traveller token is read from the cheque's TravellerIdentifier, not
