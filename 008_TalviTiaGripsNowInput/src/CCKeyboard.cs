@@ -93,9 +93,20 @@ namespace TalviTia.GripsNow.Input
                     suffixLineTwo = 0;
                     string[] track = new string[2]; 
                     track = PrepareOutput(tmp.ToString()).Split("\n".ToCharArray());
-
-                    OnCreditCardInserted(this, new CreditCardInsertedEventArgs(ParseNumber(track)));
                     tmp.Length = 0;
+                    e.Handled = true;
+
+                    CreditCardInsertedEventArgs args;
+                    try
+                    {
+                        args = new CreditCardInsertedEventArgs(ParseNumber(track));
+                    }
+                    catch (Exception)
+                    {
+                        // A failed parse is reported as an empty read, as KeyboardEvents and CCReader do.
+                        args = new CreditCardInsertedEventArgs();
+                    }
+                    OnCreditCardInserted(this, args);
                 }
                 else
                 {
