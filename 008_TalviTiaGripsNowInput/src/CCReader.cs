@@ -11,7 +11,7 @@ namespace TalviTia.GripsNow.Input
     {
         #region get/set
         /// <summary>
-        /// Null until a valid port is given, and again after Disconnect; the Port and Baud getters
+        /// Null until a valid port is given, and again after Disconnect or a forced close; the Port and Baud getters
         /// then return -1.
         /// </summary>
         private SerialNET.Port snp;
@@ -99,7 +99,10 @@ namespace TalviTia.GripsNow.Input
         private void snp_OnForceClose(int errorCode)
         {
             isConnected = false;
-            snp.Dispose();
+            SerialNET.Port closedPort = snp;
+            snp = null;
+            if (!Object.Equals(closedPort, null))
+                closedPort.Dispose();
             log.ErrorFormat("Serialport was forced to close; Errorcode: [{0}]", errorCode);
         }
 
@@ -246,7 +249,8 @@ namespace TalviTia.GripsNow.Input
                     Application.DoEvents();
 
                     // Clearing snp afterwards makes the next ReConnect build a fresh port.
-                    snp.Dispose();
+                    if (!Object.Equals(snp, null))
+                        snp.Dispose();
                     snp = null;
                     isConnected = false;
                 }
