@@ -163,6 +163,11 @@ namespace TalviTia.GripsNow.Input
             // Credit Card terminal (TeloPay PinPad Pro)
             if (!string.IsNullOrEmpty(TriggerPrefixMSR) && !string.IsNullOrEmpty(TriggerSuffixMSR))
             {
+                if (!trigger.Enabled)
+                {
+                    trigger.Start();
+                }
+
                 if (TriggerPrefixMSR.StartsWith(tmp) || tmp.StartsWith(TriggerPrefixMSR))
                 {
                     e.Handled = true;
