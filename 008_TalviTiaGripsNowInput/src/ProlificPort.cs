@@ -121,8 +121,8 @@ namespace TalviTia.GripsNow.Input
             foreach (ManagementObject deviceInfo in deviceContext.Get())
             {
                 // collect device information
-                var pinfo = new ProlificPortInfo(deviceInfo["Name"].ToString());
-                pinfo.Status = deviceInfo["Status"].ToString();
+                var pinfo = new ProlificPortInfo(Convert.ToString(deviceInfo["Name"]));
+                pinfo.Status = Convert.ToString(deviceInfo["Status"]);
                 pinfo.DeviceId = deviceInfo["DeviceID"].ToString();
                 // match port
                 var query = xQueryTemplate;
@@ -157,10 +157,10 @@ namespace TalviTia.GripsNow.Input
             {
                 // collect device information
                 var devid = deviceInfo["PnPDeviceID"].ToString();
-                if (devid.StartsWith("USB") && deviceInfo["Name"].ToString().StartsWith(CProlificNameprefix))
+                if (devid.StartsWith("USB") && Convert.ToString(deviceInfo["Name"]).StartsWith(CProlificNameprefix))
                 {
                     pinfo.InstanceName = deviceInfo["Name"].ToString();
-                    pinfo.Status = deviceInfo["Status"].ToString();
+                    pinfo.Status = Convert.ToString(deviceInfo["Status"]);
                     pinfo.DeviceId = deviceInfo["DeviceID"].ToString();
                     // match port
                     var query = xQueryTemplate;
