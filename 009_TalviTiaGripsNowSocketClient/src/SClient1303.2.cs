@@ -72,19 +72,21 @@ namespace TalviTia.GripsNow.SocketClient
                             returnCheque.RefundI.TotalICTAmount = getTotalsResponse.TotalAmounts.ICTAmount;
                             returnCheque.RefundI.TotalTaxAmount = getTotalsResponse.TotalAmounts.TaxAmount;
 
-                            // AmountsPerVATRateList is read without a null check. If the totals
-                            // are present but the per-rate list or its array is missing, this line
-                            // throws NullReferenceException. The exception is rethrown by the
-                            // catch below.
-                            returnCheque.RefundI.RefundPerVATI = new TalviTia.GripsNow.Interfaces.RefundPerVATRate[getTotalsResponse.TotalAmounts.AmountsPerVATRateList.AmountsPerVATRate.Length];
-                            for (int i = 0; i < returnCheque.RefundI.RefundPerVATI.Length; i++)
+                            // AmountsPerVATRateList and its array are optional. When either is
+                            // absent, RefundPerVATI stays unset.
+                            if (getTotalsResponse.TotalAmounts.AmountsPerVATRateList != null
+                                && getTotalsResponse.TotalAmounts.AmountsPerVATRateList.AmountsPerVATRate != null)
                             {
-                                returnCheque.RefundI.RefundPerVATI[i] = new TalviTia.GripsNow.Interfaces.RefundPerVATRate();
-                                returnCheque.RefundI.RefundPerVATI[i].GrossAmount = getTotalsResponse.TotalAmounts.AmountsPerVATRateList.AmountsPerVATRate[i].GrossAmount;
-                                returnCheque.RefundI.RefundPerVATI[i].NetAmount = getTotalsResponse.TotalAmounts.AmountsPerVATRateList.AmountsPerVATRate[i].NetAmount;
-                                returnCheque.RefundI.RefundPerVATI[i].RefundAmount = getTotalsResponse.TotalAmounts.AmountsPerVATRateList.AmountsPerVATRate[i].RefundAmount;
-                                returnCheque.RefundI.RefundPerVATI[i].VATAmount = getTotalsResponse.TotalAmounts.AmountsPerVATRateList.AmountsPerVATRate[i].VATAmount;
-                                returnCheque.RefundI.RefundPerVATI[i].VatRate = getTotalsResponse.TotalAmounts.AmountsPerVATRateList.AmountsPerVATRate[i].VATRate;
+                                returnCheque.RefundI.RefundPerVATI = new TalviTia.GripsNow.Interfaces.RefundPerVATRate[getTotalsResponse.TotalAmounts.AmountsPerVATRateList.AmountsPerVATRate.Length];
+                                for (int i = 0; i < returnCheque.RefundI.RefundPerVATI.Length; i++)
+                                {
+                                    returnCheque.RefundI.RefundPerVATI[i] = new TalviTia.GripsNow.Interfaces.RefundPerVATRate();
+                                    returnCheque.RefundI.RefundPerVATI[i].GrossAmount = getTotalsResponse.TotalAmounts.AmountsPerVATRateList.AmountsPerVATRate[i].GrossAmount;
+                                    returnCheque.RefundI.RefundPerVATI[i].NetAmount = getTotalsResponse.TotalAmounts.AmountsPerVATRateList.AmountsPerVATRate[i].NetAmount;
+                                    returnCheque.RefundI.RefundPerVATI[i].RefundAmount = getTotalsResponse.TotalAmounts.AmountsPerVATRateList.AmountsPerVATRate[i].RefundAmount;
+                                    returnCheque.RefundI.RefundPerVATI[i].VATAmount = getTotalsResponse.TotalAmounts.AmountsPerVATRateList.AmountsPerVATRate[i].VATAmount;
+                                    returnCheque.RefundI.RefundPerVATI[i].VatRate = getTotalsResponse.TotalAmounts.AmountsPerVATRateList.AmountsPerVATRate[i].VATRate;
+                                }
                             }
                         }
                         #endregion
@@ -170,14 +172,12 @@ namespace TalviTia.GripsNow.SocketClient
                         // empty Amounts array.
                         for (int i = 0; i < request.ChequeDetailsI.AmountsI.Length; i++)
                         {
-                            // Receipt date and number are taken from element 0 for every line, so
-                            // all lines report the first receipt. For example, with amounts from
-                            // receipts A and B, both lines show receipt A. Rate and amounts come
-                            // from element i.
+                            // Receipt date, number, rate and amounts all come from element i, so
+                            // each line reports its own receipt.
                             TalviTia.GripsNow.Interfaces.DetailedAmounts DetailedAmountItem = new TalviTia.GripsNow.Interfaces.DetailedAmounts()
                             {
-                                ReceiptDate = request.ChequeDetailsI.AmountsI[0].ReceiptDate,
-                                ReceiptNumber = request.ChequeDetailsI.AmountsI[0].ReceiptNumber,
+                                ReceiptDate = request.ChequeDetailsI.AmountsI[i].ReceiptDate,
+                                ReceiptNumber = request.ChequeDetailsI.AmountsI[i].ReceiptNumber,
                                 VATRate = request.ChequeDetailsI.AmountsI[i].VATRate,
                                 GrossAmount = request.ChequeDetailsI.AmountsI[i].GrossAmount,
                                 VATAmount = request.ChequeDetailsI.AmountsI[i].VATAmount,
