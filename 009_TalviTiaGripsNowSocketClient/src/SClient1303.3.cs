@@ -103,10 +103,9 @@ namespace TalviTia.GripsNow.SocketClient
 
                 cheque.PurchaseDetails[i] = receipt;
 
-                // The type check reads AmountsI[0] but the cast reads AmountsI[i]. The whole array
-                // is therefore treated as DetailedAmounts only when its first entry has exactly
-                // that type; a subclass of DetailedAmounts in slot 0 fails the check.
-                if (request.ChequeDetailsI.AmountsI[0].GetType() == typeof(DetailedAmounts))
+                // Each entry is treated as DetailedAmounts only when it has exactly that type;
+                // a subclass of DetailedAmounts fails the check.
+                if (request.ChequeDetailsI.AmountsI[i].GetType() == typeof(DetailedAmounts))
                 {
                     DetailedAmounts detailedAmounts = (DetailedAmounts)request.ChequeDetailsI.AmountsI[i];
                     purchaseItems[0].GoodDescription = detailedAmounts.GoodDescription;
