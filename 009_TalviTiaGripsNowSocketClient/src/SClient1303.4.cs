@@ -123,7 +123,7 @@ namespace TalviTia.GripsNow.SocketClient
                     // Quantity is overwritten here from the detailed entry, replacing the value
                     // set above from the same object.
                     Item1.Quantity = dAmount.Quantity;
-                    Item1.UnitQuantitySpecified = true;
+                    Item1.QuantitySpecified = true;
                     Item1.UnitVATAmount = dAmount.UnitVATAmount;
                     Item1.UnitVATAmountSpecified = true;
                     Item1.ProductCode = dAmount.ProductCode;
@@ -294,13 +294,12 @@ namespace TalviTia.GripsNow.SocketClient
             }
 
             // VAT-off data is optional. Card expiry and card company are added only when the
-            // refund goes to a credit card. Reading PaymentInfoI here assumes it is present
-            // whenever VAT-off data is.
+            // refund goes to a credit card. Without payment info they are left out.
             if (request.ChequeRequestI.ChequeDetailsI.VatOffDataI != null)
             {
                 TFSFormReq.VATOff = new GMX1303.VATOffRequestType();
                 TFSFormReq.VATOff.ShopTakesRisk = request.ChequeRequestI.ChequeDetailsI.VatOffDataI.ShopTakesRisk;
-                if (request.ChequeRequestI.PaymentInfoI.CreditCardI != null)
+                if (request.ChequeRequestI.PaymentInfoI != null && request.ChequeRequestI.PaymentInfoI.CreditCardI != null)
                 {
                     TFSFormReq.VATOff.ExpirationMonth = request.ChequeRequestI.PaymentInfoI.CreditCardI.ExpirationMonth;
                     TFSFormReq.VATOff.ExpirationMonthSpecified = true;
