@@ -807,6 +807,7 @@ namespace TalviTia.GripsNow.SocketClient
         public ITouristDetails GetTraveller(ITravellerRequest request)
         {
             currentMethod = "GetTraveller";
+            string originalLookupValue = request.TravellerTokenI.TokenLookupValue;
             // Remove token type prefixes when neccessary.
             try
             {
@@ -820,8 +821,8 @@ namespace TalviTia.GripsNow.SocketClient
                         // The lookup value carries a two-character type prefix for these token
                         // types, and the server expects it without that prefix. Substring(2)
                         // throws ArgumentOutOfRangeException when the value is shorter than two
-                        // characters. It also rewrites the caller's token in place, so calling
-                        // this method twice with the same request strips two more characters.
+                        // characters. The caller's token value is restored before this method
+                        // returns.
                         request.TravellerTokenI.TokenLookupValue = request.TravellerTokenI.TokenLookupValue.Substring(2);
                         break;
                     case "M": // Masked Credit card.
@@ -889,6 +890,10 @@ namespace TalviTia.GripsNow.SocketClient
                 ex.ToString();
                 throw;
             } // end of catch.
+            finally
+            {
+                request.TravellerTokenI.TokenLookupValue = originalLookupValue;
+            } // end of finally.
         } // end of GetTraveller method.
         #endregion // GRIPS Maxx V12.10.5 Constructors and Methods
     } // end of SClient1303 class definition.
