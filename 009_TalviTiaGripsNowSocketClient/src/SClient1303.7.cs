@@ -295,7 +295,9 @@ namespace TalviTia.GripsNow.SocketClient
                 _Toekn.TokenType = objCheque.TravellerIdentifier.IdentifierLookupValue.ToString().Split('+')[0];
 
                 // TouristI is only set when the cheque carries a Traveller, so a token without a
-                // Traveller throws a NullReferenceException here.
+                // Traveller gets an empty TouristDetails to carry it.
+                if (txnResItem.ChequeI[0].TouristI == null)
+                    txnResItem.ChequeI[0].TouristI = new GripsNow.Interfaces.TouristDetails();
                 txnResItem.ChequeI[0].TouristI.TokenI = _Toekn;
 
                 // add '00' prefix for ID Number
@@ -379,7 +381,7 @@ namespace TalviTia.GripsNow.SocketClient
         /// </summary>
         private static ITransactionResultItem Populate_SearchTraveller(ITransactionSearchItem request, ITransactionResultItem objTxnRes, TxTravellerListType objTraveller)
         {
-            var Count = objTraveller.Traveller.Length;
+            var Count = objTraveller.Traveller == null ? 0 : objTraveller.Traveller.Length;
             var Cheque = new ICheque[Count];
             for (int i = 0; i < Count; i++)
             {
@@ -402,10 +404,9 @@ namespace TalviTia.GripsNow.SocketClient
                 objTourstDetails.Street = objTraveller.Traveller[i].Address.Street;
                 objChqTourist.TouristI = objTourstDetails;
                 Cheque[i] = objChqTourist;
-                // Assigning inside the loop gives the same outcome as assigning once after it;
-                // with zero travellers ChequeI keeps its presized one-slot array.
-                objTxnRes.ChequeI = Cheque;
             }
+            // Assigned once after the loop, so zero travellers give an empty array.
+            objTxnRes.ChequeI = Cheque;
             return objTxnRes;
         }
 
