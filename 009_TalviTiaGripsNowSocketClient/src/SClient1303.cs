@@ -299,8 +299,9 @@ namespace TalviTia.GripsNow.SocketClient
                             tourist.PassportNumber = chequeResponse.Traveller.Passport.PassportNumber;
                             tourist.PassportNumISOCode = chequeResponse.Traveller.Passport.PassportCountryCode;
                             // PortOfEntry is read from TravelDetails inside the passport branch,
-                            // so a passport without travel details throws.
-                            tourist.PortOfEntry = chequeResponse.Traveller.TravelDetails.PortOfEntry;
+                            // only when travel details are present.
+                            if (chequeResponse.Traveller.TravelDetails != null)
+                                tourist.PortOfEntry = chequeResponse.Traveller.TravelDetails.PortOfEntry;
                             tourist.StatusOfResidence = chequeResponse.Traveller.StatusOfResidence;
                         }
 
