@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Text;
@@ -109,6 +110,26 @@ namespace TalviTia.GripsNow.SocketClient.Utils
             }
         }
 
+        private static readonly Dictionary<string, XmlSerializer> serializerCache = new Dictionary<string, XmlSerializer>();
+
+        private static XmlSerializer GetSerializer(Type objType, Type[] knownTypes)
+        {
+            StringBuilder key = new StringBuilder(objType.AssemblyQualifiedName);
+            if (knownTypes != null)
+                foreach (Type t in knownTypes)
+                    key.Append('|').Append(t == null ? "" : t.AssemblyQualifiedName);
+            lock (serializerCache)
+            {
+                XmlSerializer s;
+                if (!serializerCache.TryGetValue(key.ToString(), out s))
+                {
+                    s = new XmlSerializer(objType, knownTypes);
+                    serializerCache[key.ToString()] = s;
+                }
+                return s;
+            }
+        }
+
         /// <summary>
         /// knownTypes lets the serializer handle derived types that are not visible from objType's
         /// declared members.
@@ -117,7 +138,7 @@ namespace TalviTia.GripsNow.SocketClient.Utils
         {
             try
             {
-                XmlSerializer xmlSerializer = new XmlSerializer(objType, knownTypes);
+                XmlSerializer xmlSerializer = GetSerializer(objType, knownTypes);
                 return xmlSerializer.Deserialize(new StringReader(strXml));
             }
             catch (Exception ex)
