@@ -235,7 +235,7 @@ namespace TalviTia.GripsNow.UserInterface
         private void City_Leave(object sender, EventArgs e)
         {
             TextBox textBox = (TextBox)sender;
-            System.Text.RegularExpressions.Regex regEx = new System.Text.RegularExpressions.Regex("^[a-zA-Z\\s.]*$");
+            System.Text.RegularExpressions.Regex regEx = new System.Text.RegularExpressions.Regex("^[\\p{L}\\p{M}\\d\\s.'\u2019\\-]*$");
             if (!regEx.IsMatch(textBox.Text))
 			{
                 if (UILocals.MsgAddressCityInvalidCaracter != null)
