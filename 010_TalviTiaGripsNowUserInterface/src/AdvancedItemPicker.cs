@@ -184,7 +184,7 @@ namespace TalviTia.GripsNow.UserInterface
                 // Resetting the index replaces the typed text, so the text is put back and the
                 // caret moved to its end.
                 this.SelectedIndex = -1;
-                this.Text = text;
+                base.Text = text;
                 this.SelectionStart = this.Text.Length;
                 this.SelectionLength = 0;
                
@@ -379,6 +379,8 @@ namespace TalviTia.GripsNow.UserInterface
         protected override void OnValidating(CancelEventArgs e)
         {
             this.DroppedDown = false;
+            if (e != null)
+                base.OnValidating(e);
 
             if (string.IsNullOrEmpty(this.Text))
             {
@@ -504,7 +506,7 @@ namespace TalviTia.GripsNow.UserInterface
 
                 this.DroppedDown = true;
                 this.SelectedIndex = -1;
-                this.Text = text;
+                base.Text = text;
                 this.SelectionStart = this.Text.Length;
                 this.SelectionLength = 0;
             }
