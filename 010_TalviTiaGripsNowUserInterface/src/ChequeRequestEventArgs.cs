@@ -36,7 +36,7 @@ namespace TalviTia.GripsNow.UserInterface
         public bool Printed
         {
             get { return printed; }
-            set { printed = true; }
+            set { printed = value; }
         }
 
         #endregion
