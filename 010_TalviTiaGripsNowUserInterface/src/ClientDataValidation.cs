@@ -61,7 +61,7 @@ namespace TalviTia.GripsNow.UserInterface
 								decimal.TryParse(nordicAmount,out nordicAmountDecimal);
 								
 								// A total that is zero or does not parse throws here and is caught
-								// below, so the check keeps tmpValid at true and passes.
+								// below, where the check is marked as failed.
 								if (nordicAmountDecimal == 0)
 								{
 									throw new ApplicationException(UILocals.AmountsEqualsZeroException);
@@ -90,16 +90,15 @@ namespace TalviTia.GripsNow.UserInterface
 						}
 						catch(Exception ex)
 						{
-							// Any exception from a check leaves tmpValid as it was, so the check
-							// counts as passed.
+							// Any exception from a check counts as a failed check.
 							ex.ToString();
+							tmpValid = false;
 						}
 						
 						valid = valid && tmpValid;
 					
-						// Once one check fails, valid stays false, so the event is raised again
-						// for every later check as well.
-						if(!valid)
+						// The event is raised only for the check that failed.
+						if(!tmpValid)
 							cancelOtherValidation = OnInvalidPropertyEvent(item);
 					}
 					if(!valid)
