@@ -117,7 +117,7 @@ namespace TalviTia.GripsNow.UserInterface.Controls
                     else if (DateArray.Length > 0)
                     {
                         // A single part is taken as a year and gives 31 December of that year.
-                        dtValue = new DateTime(GetYear(DateArray[0]), 1, 31);
+                        dtValue = new DateTime(GetYear(DateArray[0]), 12, 31);
                     }
                 }
             }
