@@ -292,7 +292,7 @@ namespace TalviTia.GripsNow.UserInterface.Controls
 		public void SetEnabled(bool enabled)
 		{
 			tbPrefix.ReadOnly = true;
-			tbNumber.ReadOnly = enabled;
+			tbNumber.ReadOnly = !enabled;
 			tbSuffix.ReadOnly = true;
 			_delimiter = "-";
 		}
