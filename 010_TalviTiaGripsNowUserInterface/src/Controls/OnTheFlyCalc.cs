@@ -136,7 +136,14 @@ namespace TalviTia.GripsNow.UserInterface.Controls
                     // operator and Treshold as the right operand.
                     string calculation = string.Format("x = ({0} {1} {2})",
                         operand, avt.Condition, avt.Treshold);
-                    lua.DoString(calculation);
+                    try
+                    {
+                        lua.DoString(calculation);
+                    }
+                    catch (NLua.Exceptions.LuaException)
+                    {
+                        return false;
+                    }
                     // The comparison yields a Lua boolean whose text is True or False, which
                     // Convert.ToBoolean accepts.
                     return Convert.ToBoolean(lua["x"].ToString());
