@@ -30,15 +30,14 @@ namespace TalviTia.GripsNow.UserInterface.Controls
 
                     if (!object.Equals(colOpt, null))
                     {
-                        // A non-positive configured width adds 20 only when the options are
-                        // visible or visibility is specified; the sizing pass below always treats
-                        // such columns as 20 wide.
+                        // A non-positive configured width adds 20, matching the sizing pass below,
+                        // which always treats such columns as 20 wide.
                         if (colOpt.ColumnWidth <= 0)
                         {
-                            if (colOpt.Visible || colOpt.VisibleSpecified)
-                                overallWidth += 20;
+                            overallWidth += 20;
                         }
-                        overallWidth += colOpt.ColumnWidth;
+                        else
+                            overallWidth += colOpt.ColumnWidth;
                     }
                     else
                         overallWidth += 20;
