@@ -95,7 +95,7 @@ namespace TalviTia.GripsNow.UserInterface.Controls
         public bool IsChangeable
         {
             get { return !TravellerFee.ReadOnly; }
-            set { TravellerFee.ReadOnly = value; }
+            set { TravellerFee.ReadOnly = !value; }
         }
 
         /// <summary>
