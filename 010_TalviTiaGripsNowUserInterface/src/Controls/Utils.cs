@@ -9,14 +9,13 @@ namespace TalviTia.GripsNow.UserInterface.Controls
 
         public static bool ValidateAmountValue(string value)
         {
-            long result;
-            // When parsing fails, for example on non-numeric or out-of-range text, result is 0,
-            // which passes the check below.
-            long.TryParse(value, out result);
+            decimal result;
+            // Empty text passes; text that is not a number, or too large to parse, does not.
+            bool parsed = decimal.TryParse(value, out result);
 
             // Below one trillion passes: 999999999999 is accepted, 1000000000000 is rejected.
             // Negative values also pass.
-            if (result < 1000000000000)
+            if (string.IsNullOrEmpty(value) || parsed && result < 1000000000000)
             {
                 return true;
             }
