@@ -173,11 +173,11 @@ namespace TalviTia.GripsNow.UserInterface
                     else
                     {
                         // ReceiptMessages does not contain UK id info
-                        var workaround = sr.Cheques;
+                        var workaround = sr;
                         SearchResult = new TalviTia.GripsNow.Interfaces.TouristDetails();
-                        SearchResult.FirstName = workaround.TouristI.FirstName;
-                        SearchResult.LastName = workaround.TouristI.LastName;
-                        SearchResult.CountryCode = workaround.TouristI.CountryCode;
+                        SearchResult.FirstName = workaround.TouristFirstName;
+                        SearchResult.LastName = workaround.TouristLastName;
+                        SearchResult.CountryCode = workaround.TouristCountryCode;
                     }
 
 					// SearchResult is set before DialogResult so it is ready once ShowDialog
