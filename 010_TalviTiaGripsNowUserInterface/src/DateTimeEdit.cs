@@ -91,8 +91,7 @@ namespace TalviTia.GripsNow.UserInterface
             {
                 base.Text = value;
 
-                // Empty text counts as valid, so clearing the box keeps the previous dateValue
-                // rather than resetting it to MinValue.
+                // Empty text counts as valid; clearing the box resets dateValue to MinValue.
                 if (isValid(value))
                 {
                     if (!string.IsNullOrEmpty(value))
@@ -103,6 +102,7 @@ namespace TalviTia.GripsNow.UserInterface
                     else
                     {
                         base.Text = string.Empty;
+                        dateValue = DateTime.MinValue;
                     } 
                 }
                 else
@@ -203,7 +203,11 @@ namespace TalviTia.GripsNow.UserInterface
                 {
                     if (isValid(Text))
                     {
-                        if (!string.IsNullOrEmpty(Text))
+                        if (string.IsNullOrEmpty(Text))
+                        {
+                            dateValue = DateTime.MinValue;
+                        }
+                        else if (Text != GetText(dateValue))
                         {
                             dateValue = GetDate(Text);
                             Text = GetText(dateValue);
