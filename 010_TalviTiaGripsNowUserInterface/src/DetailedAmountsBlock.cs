@@ -2134,7 +2134,7 @@ namespace TalviTia.GripsNow.UserInterface
                         }
                         Object quantityObject = Grid.Rows[e.RowIndex].Cells["Quantity"].Value;
                         // Quantity must unbox as an int. A null, DBNull or non-positive quantity
-                        // becomes 0 for the divisions below.
+                        // becomes 0, and the unit-amount divisions below are then skipped.
                         quantityObject = (!Object.Equals(quantityObject, null) && !System.DBNull.Value.Equals(quantityObject) && ((int)quantityObject > 0)) ? quantityObject : 0;
 
 
@@ -2153,13 +2153,13 @@ namespace TalviTia.GripsNow.UserInterface
                             {
                                 Grid["VATAmount", e.RowIndex].Value = (decimal)retamount.VatAmount;
                             }
-                            if (Grid["UnitVATAmount", e.RowIndex] != null)
+                            if (Grid["UnitVATAmount", e.RowIndex] != null && (int)quantityObject > 0)
                             {
                                 // Unit amounts are the line amounts spread over the quantity: 30
                                 // VAT over quantity 3 gives 10 per unit.
                                 Grid["UnitVATAmount", e.RowIndex].Value = (decimal)retamount.VatAmount / (decimal)(int)quantityObject;
                             }
-                            if (Grid["UnitNetAmount", e.RowIndex] != null)
+                            if (Grid["UnitNetAmount", e.RowIndex] != null && (int)quantityObject > 0)
                             {
                                 Grid["UnitNetAmount", e.RowIndex].Value = (decimal)retamount.NetAmount / (decimal)(int)quantityObject;
                             }
@@ -2177,11 +2177,11 @@ namespace TalviTia.GripsNow.UserInterface
                             {
                                 Grid["VATAmount", e.RowIndex].Value = (decimal)retamount.VatAmount;
                             }
-                            if (Grid["UnitVATAmount", e.RowIndex] != null)
+                            if (Grid["UnitVATAmount", e.RowIndex] != null && (int)quantityObject > 0)
                             {
                                 Grid["UnitVATAmount", e.RowIndex].Value = (decimal)retamount.VatAmount / (decimal)(int)quantityObject;
                             }
-                            if (Grid["UnitNetAmount", e.RowIndex] != null)
+                            if (Grid["UnitNetAmount", e.RowIndex] != null && (int)quantityObject > 0)
                             {
                                 Grid["UnitNetAmount", e.RowIndex].Value = (decimal)retamount.NetAmount / (decimal)(int)quantityObject;
                             }
