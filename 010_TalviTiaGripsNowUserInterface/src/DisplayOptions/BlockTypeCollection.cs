@@ -83,7 +83,7 @@ namespace TalviTia.GripsNow.UserInterface.DisplayOptions
         }
 
         /// <summary>
-        /// When no block carries the current step, the position resets and moves to step 0.
+        /// When no block carries the current step, the position resets and moves to step 0; when step 0 has no block, null is returned.
         /// </summary>
         public BlockType GetStep(int idx)
         {
@@ -93,6 +93,11 @@ namespace TalviTia.GripsNow.UserInterface.DisplayOptions
                 {
                     return obj;
                 }
+            }
+
+            if (lastIdx == 0)
+            {
+                return null;
             }
 
             ResetWizard();
