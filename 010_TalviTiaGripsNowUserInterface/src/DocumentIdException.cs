@@ -15,21 +15,21 @@ namespace TalviTia.GripsNow.UserInterface
 		/// <summary>
 		/// errortype is only stored; nothing shown reads it back.
 		/// </summary>
-		public DocumentIdException(string msg, string errortype)
+		public DocumentIdException(string msg, string errortype) : base(msg)
 		{
 			this._message = msg;
 			this._errortype = errortype;
 		}
 
-		public DocumentIdException( object sender, string msg )
+		public DocumentIdException( object sender, string msg ) : base(msg)
 		{
 			this.Sender = sender;
 			this._message = msg;
 		}
 
 		/// <summary>
-		/// Declared without override, so only callers typed as DocumentIdException read this value.
-		/// Through an Exception reference, the base message is returned instead.
+		/// Declared without override (it hides Exception.Message). Both message constructors pass the
+		/// same text to the base, so an Exception reference shows it too.
 		/// </summary>
 		public string Message
 		{
