@@ -331,6 +331,10 @@ namespace TalviTia.GripsNow.UserInterface
                 _validated = !_mandatory;
             }
 
+            if (e != null)
+            {
+                base.OnValidating(e);
+            }
         }
 
         private bool _validated = true;
