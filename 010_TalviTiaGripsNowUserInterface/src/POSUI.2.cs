@@ -167,9 +167,9 @@ namespace TalviTia.GripsNow.UserInterface
 				resourceManager.ApplyResources(control, control.Name);
 			}
 
-			// Only containers are walked, so children of controls that are not containers keep
-			// their old resources.
-			if (control is IContainerControl)
+			// Every control that has children is walked, so nested controls get their resources
+			// applied as well.
+			if (control.HasChildren)
 			{
 				foreach (Control childControl in control.Controls)
 				{
