@@ -295,12 +295,11 @@ namespace TalviTia.GripsNow.UserInterface
                     cmdVoidCheque.Enabled = bIsValidSearchresult;
                     cmdEditCheque.Enabled = rowIsSelected;
                     cmdReprintCheque.Enabled = bIsValidSearchresult && lastRequest.Status != States.Voided;
-                    // This branch runs only when uiOptions is null, so reading
-                    // DisplayVoidLastIssuedCheque here throws once the first two conditions are
-                    // true.
+                    // This branch runs only when uiOptions is null; DisplayVoidLastIssuedCheque then
+                    // keeps its default (true), so it does not restrict the command.
                     cmdVoidLastIssuedChequeToolStripMenuItem.Enabled = bIsValidSearchresult &&
                                                                        lastRequest.Status != States.Voided &&
-                                                                       uiOptions.DisplayVoidLastIssuedCheque;
+                                                                       (Equals(uiOptions, null) || uiOptions.DisplayVoidLastIssuedCheque);
                 }
             }
             catch (Exception ex)
