@@ -51,7 +51,7 @@ namespace TalviTia.GripsNow.UserInterface
                         string port = scanner.GetProlificComPort();
                         if (String.IsNullOrEmpty(port))
                         {
-                            if (ccreaderport.Length == 0)
+                            if (String.IsNullOrEmpty(ccreaderport))
                             {
                                 // No MSR card reader installed
                             }
@@ -60,7 +60,7 @@ namespace TalviTia.GripsNow.UserInterface
                         }
                         else
                         {
-                            if (!ccreaderport.Equals(port))
+                            if (!port.Equals(ccreaderport))
                             {
                                 MessageBox.Show(this, String.Format(UILocals.MsgMSRPortChanged, ccreaderport, port), UILocals.MsgCaptionInformation, MessageBoxButtons.OK, MessageBoxIcon.Information);
                             }
