@@ -254,7 +254,7 @@ namespace TalviTia.GripsNow.UserInterface
 
         public bool SetRadioBtnContingency
         {
-            set { touristBlock.IsContingencyIssuing = false; }
+            set { touristBlock.IsContingencyIssuing = value; }
         }
 
         public bool IsRadioBtnContingency()
@@ -452,7 +452,10 @@ namespace TalviTia.GripsNow.UserInterface
                 // The configuration comes from the GetDeskConfiguration subscriber.
                 // forceOverwriteFile is passed through unchanged.
                 IDeskConfiguration deskConfig = GetDeskConfiguration(sender, new GetDeskConfigurationEventArgs(shopInfo, forceOverwriteFile));
-                serviceBlock.Services = new List<IService>(deskConfig.ServicesI);
+                if (deskConfig != null)
+                {
+                    serviceBlock.Services = new List<IService>(deskConfig.ServicesI);
+                }
                 // Both lists are emptied first, so rates or blocks from the previously selected
                 // shop do not survive when the new configuration lacks them.
                 deskInfo.VATRates.Clear();
