@@ -32,8 +32,17 @@ namespace TalviTia.GripsNow.UserInterface
                 {
                     String tmp = fExc.ToString();
                 }
+                catch (ArgumentException)
+                {
+                }
+                catch (OverflowException)
+                {
+                }
+                catch (InvalidCastException)
+                {
+                }
             }
-            // Null input, a null type or a FormatException all give null, so CheckType reports
+            // Null input, a null type or a failed conversion all give null, so CheckType reports
             // false.
             return null;
         }
