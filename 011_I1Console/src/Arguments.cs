@@ -34,6 +34,9 @@ namespace I1Console
                 // Look for new parameters (-,/ or --) and a
                 // possible enclosed value (=,:)
                 Parts = Spliter.Split(Txt, 3);
+                // Text without a leading switch prefix is a value and stays whole.
+                if (Parts[0].Length > 0)
+                    Parts = new string[] { Txt };
                 switch (Parts.Length)
                 {
                     // Found a value (for the last parameter 
