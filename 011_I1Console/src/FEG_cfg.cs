@@ -101,7 +101,7 @@ namespace I1Console {
 
                         var sourcePath = System.Reflection.Assembly.GetAssembly(typeof(I1UserInterface.GNSimpleInterface)).Location;
                         var sourceFolder = System.IO.Path.GetDirectoryName(sourcePath);
-                        Environment.CurrentDirectory = TalviTia.GripsNow.GripsNowProperties.UserDocumentPath;
+                        Environment.CurrentDirectory = sourceFolder;
 
                     }
 
