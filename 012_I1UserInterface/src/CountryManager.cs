@@ -75,9 +75,9 @@ namespace I1UserInterface
                 case 2:
                     foreach (CountryData item in CountryList)
                     {
-                        // This compares decimal text, so a search with leading zeros, such as
-                        // "040", never matches.
-                        if (Convert.ToString(item.NumericCode) == search)
+                        // This compares decimal text, either unpadded or in the three-digit
+                        // form with leading zeros, such as "040".
+                        if (Convert.ToString(item.NumericCode) == search || item.NumericCode.ToString("D3") == search)
                             return item;
                     }
                     break;
