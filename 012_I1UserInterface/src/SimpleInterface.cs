@@ -392,7 +392,7 @@ namespace I1UserInterface {
                     // Failures two levels down from GetTredTableException are handled by turning
                     // UseLocalED off, saving that to the config and reloading. Any other failure
                     // reopens the credentials dialog once.
-                    if (!(e.InnerException.InnerException is GetTredTableException)) {
+                    if (!(e.InnerException != null && e.InnerException.InnerException is GetTredTableException)) {
                         if (!AlreadySet) {
                             Impostazioni Impo = new Impostazioni();
                             Impo.ConfigFolder = ConfigFolder;                          
@@ -568,21 +568,21 @@ namespace I1UserInterface {
                 // calcolo netAmount e vatAmount se non sono stati inseriti
                 #region Calcoli Soglie
                 if (Single.NetAmount == 0)
-                    Single.NetAmount = Math.Round(Single.GrossAmount / (Single.VATRate / 100 + 1));
-                // Math.Round on a decimal rounds to a whole number with banker's rounding. For
-                // example, gross 10 at 22% gives net 10 / 1.22 = 8.197 → 8 and VAT 10 - 8 = 2;
+                    Single.NetAmount = Math.Round(Single.GrossAmount / (Single.VATRate / 100 + 1), 2);
+                // Math.Round on a decimal rounds to two decimals with banker's rounding. For
+                // example, gross 10 at 22% gives net 10 / 1.22 = 8.197 → 8.20 and VAT 10 - 8.20 = 1.80;
                 // gross 122 at 22% gives 100 and 22.
                 if (Single.VATAmount == 0)
-                    Single.VATAmount = Math.Round(Single.GrossAmount - Single.NetAmount);
+                    Single.VATAmount = Math.Round(Single.GrossAmount - Single.NetAmount, 2);
                 if (Single.UnitNetAmount == 0 && Single.Quantity != 0) {
-                    // Unlike NetAmount, this keeps two decimals before dividing by quantity. For
+                    // Like NetAmount, this keeps two decimals before dividing by quantity. For
                     // example, gross 10 at 22% with quantity 4 gives 8.1967 × 100 = 819.67 → 820,
                     // then / 100 = 8.20, then / 4 = 2.05.
                     Single.UnitNetAmount = Math.Round(Single.GrossAmount / (Single.VATRate / 100 + 1) * 100) / 100 / Single.Quantity;
                 }
                 if (Single.UnitVATAmount == 0 && Single.Quantity != 0) {
                     // Uses the already rounded VATAmount, so gross 10 at 22% with quantity 4 gives
-                    // 2 / 4 = 0.5.
+                    // 1.80 / 4 = 0.45.
                     Single.UnitVATAmount = Single.VATAmount / Single.Quantity;
                 }
                 if (Single.UnitQuantity == 0) {
@@ -616,7 +616,7 @@ namespace I1UserInterface {
                 // instead of zero; otherwise it is left out of ListGoods.
                 if (Single.GrossAmount + Single.NetAmount != 0) {
                     ListGoods.Add(det);
-                } else if (Properties.Settings.Default.FreeItems && index < 5) {
+                } else if (Properties.Settings.Default.FreeItems && (index < mem.Length || Array.Exists(mem, m => m.VatRate == det.VATRate))) {
                     Decimal total = new decimal(0.001);
                     bool found = false;
                     int sign = 0;
