@@ -568,10 +568,10 @@ namespace I1XML
             nl = xd.GetElementsByTagName("GrossAmount");
             if (nl[0] != null)
             {
-                // Unlike the other overloads, this uses the current thread culture and does not
+                // Like the other overloads, this uses the UI culture from SICInfo, but it does not
                 // round. In a comma-decimal culture, "205.10" would be read with "." as a group
                 // separator.
-                msg.GrossAmount = Convert.ToDecimal(nl[0].InnerText);
+                msg.GrossAmount = Convert.ToDecimal(nl[0].InnerText, new SICInfo().GetUICulture());
             }
             
             nl = xd.GetElementsByTagName("ConfigFolder");
