@@ -346,11 +346,11 @@ namespace CyroNia.common.bank
 			{
 				accountData.bic = accountData.bic.Replace(" ", "").ToUpper();
 			}
+			accountData.currency = trim(accountData.currency);
 			if (accountData.currency != null)
 			{
-				// The trim can return null for a blank value, and ToUpper would then throw, which
-				// the caller reports as UNKNOWN.
-				accountData.currency = trim(accountData.currency).ToUpper();
+				// The trim returns null for a blank value, which leaves the currency absent.
+				accountData.currency = accountData.currency.ToUpper();
 			}
 
 			accountData.ownerFirstname = trim(accountData.ownerFirstname);
