@@ -79,9 +79,9 @@ namespace CyroNia.common.bank
 				{
 					return new BankAccountValidation.Error[] { BankAccountValidation.Error.INVALID_IBAN };
 				}
-				// The pattern is not anchored and is matched against the whole string including
-				// country and check digits, so it only needs to occur somewhere in the input.
-				Match m = Regex.Match(iban, ibanDescr.regex);
+				// The pattern describes the BBAN, so it must match everything after the country
+				// and check digits exactly.
+				Match m = Regex.Match(iban.Substring(4), "\\A(?:" + ibanDescr.regex + ")\\z");
 				if (!m.Success)
 				{
 					return new BankAccountValidation.Error[] { BankAccountValidation.Error.INVALID_IBAN };
