@@ -291,10 +291,10 @@ namespace CyroNia.common.card.xml
 					foreach (CardNumberRange cardNumberRange in cardNumberRangeList)
 					{
 						bool newPaymentTarget = false;
-						// An included-country list takes precedence; the excluded list is used
-						// only when no included list exists, and with neither the general flag
-						// applies.
-						if (string.IsNullOrEmpty(cardNumberRange.paymentTargetInludedCountries) && string.IsNullOrEmpty(cardNumberRange.paymentTargetExcludedcountries))
+						// A disabled general flag always applies; otherwise an included-country
+						// list takes precedence, the excluded list is used only when no included
+						// list exists, and with neither the general flag applies.
+						if (!cardNumberRange.paymentTarget || (string.IsNullOrEmpty(cardNumberRange.paymentTargetInludedCountries) && string.IsNullOrEmpty(cardNumberRange.paymentTargetExcludedcountries)))
 						{
 							newPaymentTarget = cardNumberRange.paymentTarget;
 						}
@@ -434,12 +434,8 @@ namespace CyroNia.common.card.xml
 						return 1;
 					
 					case SortOrder.RANGE:
-						// Never returns 0, even for equal low values or the same object.
-						if (range1.low <= range2.low)
-						{
-							return -1;
-						}
-						return 1;
+						// Ranges are ordered by their low value; equal low values compare as 0.
+						return range1.low.CompareTo(range2.low);
 
 					case SortOrder.PREFIX:
 						String prefix1 = range1.low.ToString().Substring(0, 8);
