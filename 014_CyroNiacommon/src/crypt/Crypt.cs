@@ -43,12 +43,12 @@ namespace CyroNia.common.crypt
 
         internal CryptService cryptService = new CryptService();
 
-        private AesCipherModeTypes aesCipherMode = AesCipherModeTypes.OFB;
+        private static AesCipherModeTypes aesCipherMode = AesCipherModeTypes.OFB;
 
         public static AesCipherModeTypes AesCipherMode
         {
-            get { return crypt.aesCipherMode; }
-            set { crypt.aesCipherMode = value; }
+            get { return aesCipherMode; }
+            set { aesCipherMode = value; }
         }
 
         public enum AesCipherModeTypes
