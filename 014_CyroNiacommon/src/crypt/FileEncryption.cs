@@ -113,8 +113,10 @@ namespace CyroNia.common.crypt {
         }
 
         public void addFile(String fileName, byte[] data) {
-            if (fileName.Contains("\\") || fileName.Contains("//"))
+            if (fileName.Contains("\\") || fileName.Contains("//") || fileName.Contains(":") || Array.IndexOf(fileName.Split('/'), "..") >= 0)
                 throw new CryptException("illegal filename");
+            if (fileList.ContainsKey(fileName))
+                throw new CryptException("duplicate fileName");
             FileData fd = new FileData();
             fd.fileName = fileName;
             fd.hash = Crypt.hashData(data);
@@ -122,7 +124,7 @@ namespace CyroNia.common.crypt {
             byte[] encData = Crypt.encryptAes(data, aesKey, aesIv);
 
             FileInfo imageFile = new FileInfo(rsaFile.Directory + "/" + fileName + ".aes");
-            BinaryWriter imageFileStream = new BinaryWriter(imageFile.OpenWrite());
+            BinaryWriter imageFileStream = new BinaryWriter(imageFile.Create());
 
             imageFileStream.Write(encData);
             imageFileStream.Close();
