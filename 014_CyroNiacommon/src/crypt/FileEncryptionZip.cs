@@ -39,13 +39,20 @@ namespace CyroNia.common.crypt
         }
 
         /// <summary>
-        /// Does a single Read of exactly size bytes and then closes the stream, so the caller's
-        /// stream is consumed here.
+        /// Reads until size bytes are read or the stream ends, and then closes the stream, so the
+        /// caller's stream is consumed here.
         /// </summary>
         protected byte[] streamToByteArray(Stream stream, int size)
         {
             var data = new byte[size];
-            stream.Read(data, 0, size);
+            var offset = 0;
+            while (offset < size)
+            {
+                var read = stream.Read(data, offset, size - offset);
+                if (read <= 0)
+                    break;
+                offset += read;
+            }
             stream.Close();
             return data;
         }
@@ -157,7 +164,7 @@ namespace CyroNia.common.crypt
             foreach (var fp in fileList)
                 index += fp.Value.fileName + ": " + Convert.ToBase64String(fp.Value.hash) + "\n";
 
-            zipFile.Add(new MemoryDataSource(Encoding.ASCII.GetBytes(index)), indexFileName);
+            zipFile.Add(new MemoryDataSource(Encoding.UTF8.GetBytes(index)), indexFileName);
             zipFile.CommitUpdate();
             zipFile.Close();
         }
@@ -191,7 +198,7 @@ namespace CyroNia.common.crypt
         /// </summary>
         public void addFile(string fileName, byte[] data)
         {
-            if (fileName.Contains("\\") || fileName.Contains("//"))
+            if (fileName.Contains("\\") || fileName.Contains("//") || fileName.Contains(":"))
                 throw new CryptException("illegal filename");
 
             var fileData = new FileData
