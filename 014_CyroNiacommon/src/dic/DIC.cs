@@ -619,13 +619,13 @@ namespace CyroNia.common.dic
 
 		public static DIC personalizeItrsBarcode(DIC dic, int store)
 		{
-			if (dic.type == DIC.Type.ITRS)
+			if (dic.type != DIC.Type.ITRS)
 			{
-				new System.ArgumentException("DIC not of type ITRS");
+				throw new System.ArgumentException("DIC not of type ITRS");
 			}
 			if (dic.getStore() != 0)
 			{
-				new System.ArgumentException("storecode != 0");
+				throw new System.ArgumentException("storecode != 0");
 			}
 			return createItrsBarcodeGb(store, dic.getSerialNumber(), (short)dic.getRefundRule());
 		}
