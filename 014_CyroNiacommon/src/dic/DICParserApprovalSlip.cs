@@ -20,9 +20,14 @@ namespace CyroNia.common.dic
             }
 
             String germanPrefix = strDIC.Substring(0, 1);
-            // This conversion runs before the numeric check, so non-digits here throw
-            // FormatException instead of returning false.
-            short casId = Convert.ToInt16(strDIC.Substring(1, 3));
+            // This conversion runs before the numeric check, so non-digits here return
+            // false with INVALID_CONTENT.
+            short casId;
+            if (!short.TryParse(strDIC.Substring(1, 3), NumberStyles.Integer, CultureInfo.CurrentCulture, out casId))
+            {
+                error = DICNotValidException.Error.INVALID_CONTENT;
+                return false;
+            }
             String casField = strDIC.Substring(4, 15);
 
             try
