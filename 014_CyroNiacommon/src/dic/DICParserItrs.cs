@@ -21,9 +21,13 @@ namespace CyroNia.common.dic
             }
 
             String germanPrefix = strDIC.Substring(0, 2);
-            // These conversions run before the numeric check, so non-digit input can throw here
-            // instead of returning false.
-            short vroNr = Convert.ToInt16(strDIC.Substring(2, 2));
+            // The VRO number is read before the numeric check; a non-numeric VRO field returns false.
+            short vroNr;
+            if (!short.TryParse(strDIC.Substring(2, 2), out vroNr))
+            {
+                error = DICNotValidException.Error.INVALID_CONTENT;
+                return false;
+            }
             String refundRule = strDIC.Substring(4, 2);
             // The 13-digit block is split as a 5-digit store number followed by an 8-digit
             // transaction id. Its use depends on the VRO number.
