@@ -22,9 +22,13 @@ namespace CyroNia.common.dic
             }
 
             String germanPrefix = strDIC.Substring(0, 2);
-            // Convert.ToInt16 runs before the numeric check, so a non-digit VRO field throws
-            // FormatException instead of returning INVALID_CONTENT.
-            short vroNr = Convert.ToInt16(strDIC.Substring(2, 2));
+            // A VRO field that does not parse as a number is reported as INVALID_CONTENT.
+            short vroNr;
+            if (!short.TryParse(strDIC.Substring(2, 2), out vroNr))
+            {
+                error = DICNotValidException.Error.INVALID_CONTENT;
+                return false;
+            }
             String zeros = strDIC.Substring(4, 8);
             // Index 9 overlaps the zeros field, which covers positions 4 to 11, so the transaction
             // id shares its first three digits with those zeros.
