@@ -173,10 +173,12 @@ namespace CyroNia.common.encoding
         /// </returns>
         public override bool MovePrevious()
         {
-            // Stepping back is refused only when count has fallen below -1, that is, after reads
-            // past the end.
-            if (count >= -1)
+            // Steps back over the character GetNextChar handed out last, so the next call returns it
+            // again. Refused before the first read of a fallback (index -1) and after more than one
+            // read past the end (count below -1).
+            if (count >= -1 && index >= 0)
             {
+                index--;
                 count++;
                 return true;
             }
