@@ -50,7 +50,9 @@ namespace CyroNia.common.passport
             passport.number = track.Substring(44, 9).Trim(new Char[] { '<' });
             passport.nationality = track.Substring(54, 3);
             passport.dateOfBirth = track.Substring(57, 6);
-            passport.gender = (PassportData.Gender)Enum.Parse(typeof(PassportData.Gender), identityHelper.GetGender(track.Substring(64, 1)).ToString());
+            String genderStr = Convert.ToString(identityHelper.GetGender(track.Substring(64, 1)));
+            if (!String.IsNullOrEmpty(genderStr))
+                passport.gender = (PassportData.Gender)Enum.Parse(typeof(PassportData.Gender), genderStr);
             passport.expiration = track.Substring(65, 6);
 
             // CheckDigit
