@@ -98,11 +98,11 @@ namespace CyroNia.common.tfs
 
             if (meth.Equals(RoundingMethod.Up))
             {
-                return (double) (Math.Ceiling(val * q) / q);
+                return (double) (Math.Ceiling(Convert.ToDecimal(val) * (decimal) q) / (decimal) q);
             }
             else if (meth.Equals(RoundingMethod.Down))
             {
-                return (double) (Math.Floor(val * q) / q);
+                return (double) (Math.Floor(Convert.ToDecimal(val) * (decimal) q) / (decimal) q);
             }
             else
             {
@@ -112,7 +112,7 @@ namespace CyroNia.common.tfs
 
         public static decimal roundAmountWithStep(double val,double step, RoundingMethod roundingType)
         {
-            double n = val / step;
+            decimal n = Convert.ToDecimal(val) / Convert.ToDecimal(step);
 
             if (roundingType == RoundingMethod.Up)
             {
@@ -126,7 +126,7 @@ namespace CyroNia.common.tfs
             {
                 n = Math.Round(n, MidpointRounding.ToEven);
             }
-            return Convert.ToDecimal(n * step);
+            return n * Convert.ToDecimal(step);
         }
     }
 }
