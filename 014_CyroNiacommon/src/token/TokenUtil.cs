@@ -376,8 +376,8 @@ public class TokenUtil {
 
                 result.tokenValues = TokenUtil.validateMobilePhoneData(fields, lookupValue);
                 // Passes "+digits" with the type letter dropped; displayValue ends up as the
-                // "M+..." lookup string returned by getMobilePhoneToken.
-                result.displayValue = getMobilePhoneToken(lookupValue.Substring(1)).lookupValue;
+                // "00"-prefixed display form returned by getMobilePhoneToken.
+                result.displayValue = getMobilePhoneToken(lookupValue.Substring(1)).displayValue;
                 break;
 
             default :
