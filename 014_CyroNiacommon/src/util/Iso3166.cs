@@ -48,9 +48,9 @@ namespace CyroNia.common.util
 			{
 				get
 				{
-					// Inactive entries, and entries without their own code but with a parent, show
-					// the parent's code.
-					if (country.inactiveSpecified || (country.alpha3 == null && country.parentCodeSpecified) )
+					// Inactive entries with a parent, and entries without their own code but with a
+					// parent, show the parent's code.
+					if ((country.inactive && country.parentCodeSpecified) || (country.alpha3 == null && country.parentCodeSpecified) )
 					{
 						return getProperties(country.parentCode).Alpha3;
 					}
@@ -80,7 +80,7 @@ namespace CyroNia.common.util
 				{
 					try
 					{
-						return getName("en").Trim();
+						return getName("en") == null ? null : getName("en").Trim();
 					}
 					catch (KeyNotFoundException)
 					{
@@ -93,7 +93,7 @@ namespace CyroNia.common.util
 			{
 				get
 				{
-					if (country.inactiveSpecified || (country.alpha2 == null && country.parentCodeSpecified))
+					if ((country.inactive && country.parentCodeSpecified) || (country.alpha2 == null && country.parentCodeSpecified))
 					{
 						return getProperties(country.parentCode).Alpha2;
 					}
@@ -326,7 +326,7 @@ namespace CyroNia.common.util
 		*/
 		public static short? get(String code, Namespace iso3166Namespace)
 		{
-			CountryProperties cp = getProperties(code);
+			CountryProperties cp = getProperties(code, iso3166Namespace);
 			if (cp == null)
 			{
 				return null;
@@ -443,9 +443,8 @@ namespace CyroNia.common.util
 				}
 				else
 				{
-					// Name returns null when there is no English name, and this comparison then
-					// throws.
-					return x.Name.CompareTo(y.Name);
+					// Name returns null when there is no English name; such entries sort first.
+					return String.Compare(x.Name, y.Name);
 				}
 			}
 		}
