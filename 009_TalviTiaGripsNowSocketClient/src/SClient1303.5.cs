@@ -98,10 +98,8 @@ namespace TalviTia.GripsNow.SocketClient {
                     chrRequest.PurchaseDetails[i].PurchaseItems[0].UnitNetAmount = detailedInfo.UnitNetAmount;
                     chrRequest.PurchaseDetails[i].PurchaseItems[0].UnitNetAmountSpecified = true;
                     // Quantity is overwritten with the DetailedAmounts value.
-                    // UnitQuantitySpecified is set true even when the later UnitQuantity check
-                    // fails, so UnitQuantity may be serialized with its default value.
                     chrRequest.PurchaseDetails[i].PurchaseItems[0].Quantity = detailedInfo.Quantity;
-                    chrRequest.PurchaseDetails[i].PurchaseItems[0].UnitQuantitySpecified = true;
+                    chrRequest.PurchaseDetails[i].PurchaseItems[0].QuantitySpecified = true;
                     chrRequest.PurchaseDetails[i].PurchaseItems[0].UnitVATAmount = detailedInfo.UnitVATAmount;
                     chrRequest.PurchaseDetails[i].PurchaseItems[0].UnitVATAmountSpecified = true;
                     chrRequest.PurchaseDetails[i].PurchaseItems[0].ProductCode = detailedInfo.ProductCode;
