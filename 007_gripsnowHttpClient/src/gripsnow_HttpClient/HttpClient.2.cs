@@ -62,12 +62,10 @@ namespace gripsnow_HttpClient {
                     // here, and an empty array yields an empty Amounts array rather than null.
                     for (int x = 0; x < request.ChequeDetailsI.AmountsI.Length; x++) {
                         DetailedAmounts dAmount = new DetailedAmounts();
-                        // Every detailed amount takes the receipt date and number of the first
-                        // request line (index 0), while rate, gross, VAT, net and quantity come
-                        // from line x. A request spanning several receipts therefore comes back
-                        // with all lines stamped as the first receipt.
-                        dAmount.ReceiptDate = request.ChequeDetailsI.AmountsI[0].ReceiptDate;
-                        dAmount.ReceiptNumber = request.ChequeDetailsI.AmountsI[0].ReceiptNumber;
+                        // Receipt date, number, rate and amounts all come from line x, so each
+                        // line reports its own receipt.
+                        dAmount.ReceiptDate = request.ChequeDetailsI.AmountsI[x].ReceiptDate;
+                        dAmount.ReceiptNumber = request.ChequeDetailsI.AmountsI[x].ReceiptNumber;
                         dAmount.VATRate = request.ChequeDetailsI.AmountsI[x].VATRate;
                         dAmount.GrossAmount = request.ChequeDetailsI.AmountsI[x].GrossAmount;
                         dAmount.VATAmount = request.ChequeDetailsI.AmountsI[x].VATAmount;
@@ -91,18 +89,19 @@ namespace gripsnow_HttpClient {
                         CHEQUE_ANSWER.RefundI.TotalETAmount = Response.TotalAmounts.ETAmount;
                         CHEQUE_ANSWER.RefundI.TotalICTAmount = Response.TotalAmounts.ICTAmount;
                         CHEQUE_ANSWER.RefundI.TotalTaxAmount = Response.TotalAmounts.TaxAmount;
-                        // Inside the TotalAmounts branch the per-rate list is dereferenced without
-                        // its own null check; a totals reply without AmountsPerVATRateList throws
-                        // here.
-                        CHEQUE_ANSWER.RefundI.RefundPerVATI = new RefundPerVATRate[Response.TotalAmounts.AmountsPerVATRateList.AmountsPerVATRate.Length];
+                        // AmountsPerVATRateList and its array are optional. When either is absent,
+                        // RefundPerVATI stays unset.
+                        if (Response.TotalAmounts.AmountsPerVATRateList != null && Response.TotalAmounts.AmountsPerVATRateList.AmountsPerVATRate != null) {
+                            CHEQUE_ANSWER.RefundI.RefundPerVATI = new RefundPerVATRate[Response.TotalAmounts.AmountsPerVATRateList.AmountsPerVATRate.Length];
 
-                        for (int i = 0; i < CHEQUE_ANSWER.RefundI.RefundPerVATI.Length; i++) {
-                            CHEQUE_ANSWER.RefundI.RefundPerVATI[i] = new RefundPerVATRate();
-                            CHEQUE_ANSWER.RefundI.RefundPerVATI[i].GrossAmount = Response.TotalAmounts.AmountsPerVATRateList.AmountsPerVATRate[i].GrossAmount;
-                            CHEQUE_ANSWER.RefundI.RefundPerVATI[i].NetAmount = Response.TotalAmounts.AmountsPerVATRateList.AmountsPerVATRate[i].NetAmount;
-                            CHEQUE_ANSWER.RefundI.RefundPerVATI[i].RefundAmount = Response.TotalAmounts.AmountsPerVATRateList.AmountsPerVATRate[i].RefundAmount;
-                            CHEQUE_ANSWER.RefundI.RefundPerVATI[i].VATAmount = Response.TotalAmounts.AmountsPerVATRateList.AmountsPerVATRate[i].VATAmount;
-                            CHEQUE_ANSWER.RefundI.RefundPerVATI[i].VatRate = Response.TotalAmounts.AmountsPerVATRateList.AmountsPerVATRate[i].VATRate;
+                            for (int i = 0; i < CHEQUE_ANSWER.RefundI.RefundPerVATI.Length; i++) {
+                                CHEQUE_ANSWER.RefundI.RefundPerVATI[i] = new RefundPerVATRate();
+                                CHEQUE_ANSWER.RefundI.RefundPerVATI[i].GrossAmount = Response.TotalAmounts.AmountsPerVATRateList.AmountsPerVATRate[i].GrossAmount;
+                                CHEQUE_ANSWER.RefundI.RefundPerVATI[i].NetAmount = Response.TotalAmounts.AmountsPerVATRateList.AmountsPerVATRate[i].NetAmount;
+                                CHEQUE_ANSWER.RefundI.RefundPerVATI[i].RefundAmount = Response.TotalAmounts.AmountsPerVATRateList.AmountsPerVATRate[i].RefundAmount;
+                                CHEQUE_ANSWER.RefundI.RefundPerVATI[i].VATAmount = Response.TotalAmounts.AmountsPerVATRateList.AmountsPerVATRate[i].VATAmount;
+                                CHEQUE_ANSWER.RefundI.RefundPerVATI[i].VatRate = Response.TotalAmounts.AmountsPerVATRateList.AmountsPerVATRate[i].VATRate;
+                            }
                         }
                     }
 
