@@ -116,7 +116,7 @@ namespace gripsnow_HttpClient
                     chReq.PurchaseDetails[n].PurchaseItems[0].UnitNetAmount = da.UnitNetAmount;
                     chReq.PurchaseDetails[n].PurchaseItems[0].UnitNetAmountSpecified = true;
                     chReq.PurchaseDetails[n].PurchaseItems[0].Quantity = ((Amounts)da).Quantity;
-                    chReq.PurchaseDetails[n].PurchaseItems[0].UnitQuantitySpecified = true;
+                    chReq.PurchaseDetails[n].PurchaseItems[0].QuantitySpecified = true;
                     chReq.PurchaseDetails[n].PurchaseItems[0].UnitVATAmount = da.UnitVATAmount;
                     chReq.PurchaseDetails[n].PurchaseItems[0].UnitVATAmountSpecified = true;
                     chReq.PurchaseDetails[n].PurchaseItems[0].ProductCode = da.ProductCode;
