@@ -238,9 +238,9 @@ namespace gripsnow_HttpClient
                                 touristDetails.PassportNumber = chequeResponse.Traveller.Passport.PassportNumber;
                                 touristDetails.PassportNumISOCode = chequeResponse.Traveller.Passport.PassportCountryCode;
                                 // PortOfEntry is read from TravelDetails inside the Passport
-                                // branch. A reply that has a Passport but no TravelDetails throws
-                                // NullReferenceException here.
-                                touristDetails.PortOfEntry = chequeResponse.Traveller.TravelDetails.PortOfEntry;
+                                // branch, so it is copied only when TravelDetails is present as well.
+                                if (chequeResponse.Traveller.TravelDetails != null)
+                                    touristDetails.PortOfEntry = chequeResponse.Traveller.TravelDetails.PortOfEntry;
                                 touristDetails.StatusOfResidence = chequeResponse.Traveller.StatusOfResidence;
                             }
 
@@ -459,11 +459,13 @@ namespace gripsnow_HttpClient
         /// <returns></returns>
         public TalviTia.GripsNow.Interfaces.Data.ITouristDetails GetTraveller(TalviTia.GripsNow.Interfaces.Data.ITravellerRequest request)
         {
+            string originalLookupValue = null;
             try
             {
                 currentMethod = MethodBase.GetCurrentMethod().Name;
 
                 // A null TravellerTokenI throws here, before any message is sent.
+                originalLookupValue = request.TravellerTokenI.TokenLookupValue;
                 switch (request.TravellerTokenI.TokenType) {
                     case "C": // Cashback Token
                     case "I":
@@ -473,7 +475,7 @@ namespace gripsnow_HttpClient
                         // Tokens of these types have a two-character prefix that is dropped before
                         // lookup. Substring(2) throws ArgumentOutOfRangeException when the lookup
                         // value is shorter than two characters, and NullReferenceException when it
-                        // is null. The request object passed in by the caller is changed in place.
+                        // is null. The caller's token value is restored before this method returns.
                         // For example, with a two-character prefix followed by "12345", the lookup
                         // value becomes "12345".
                         request.TravellerTokenI.TokenLookupValue = request.TravellerTokenI.TokenLookupValue.Substring(2);
@@ -539,6 +541,11 @@ namespace gripsnow_HttpClient
             {
                 ex.ToString();
                 throw;
+            }
+            finally
+            {
+                if (request.TravellerTokenI != null)
+                    request.TravellerTokenI.TokenLookupValue = originalLookupValue;
             }
         }
 
