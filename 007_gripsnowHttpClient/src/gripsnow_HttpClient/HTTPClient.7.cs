@@ -120,7 +120,7 @@ namespace gripsnow_HttpClient
                 req.PurchaseDetails[i].PurchaseItems[0].Quantity = request.ChequeDetailsI.AmountsI[i].Quantity;
                 req.PurchaseDetails[i].PurchaseItems[0].QuantitySpecified = true;
                 //Se detalhado
-                if (request.ChequeDetailsI.AmountsI[0].GetType() == typeof(DetailedAmounts))
+                if (request.ChequeDetailsI.AmountsI[i].GetType() == typeof(DetailedAmounts))
                 {
                     DetailedAmounts da = (DetailedAmounts)request.ChequeDetailsI.AmountsI[i];
                     req.PurchaseDetails[i].PurchaseItems[0].GoodDescription = da.GoodDescription;
@@ -446,7 +446,7 @@ namespace gripsnow_HttpClient
                 totReq.PurchaseDetails[i].PurchaseItems[0].Quantity = request.ChequeDetailsI.AmountsI[i].Quantity;
                 totReq.PurchaseDetails[i].PurchaseItems[0].QuantitySpecified = true;
                 //Se detalhado
-                if (request.ChequeDetailsI.AmountsI[0].GetType() == typeof(DetailedAmounts))
+                if (request.ChequeDetailsI.AmountsI[i].GetType() == typeof(DetailedAmounts))
                 {
                     DetailedAmounts da = (DetailedAmounts)request.ChequeDetailsI.AmountsI[i];
                     totReq.PurchaseDetails[i].PurchaseItems[0].GoodDescription = da.GoodDescription;
