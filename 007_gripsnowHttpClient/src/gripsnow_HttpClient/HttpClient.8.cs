@@ -277,8 +277,8 @@ namespace gripsnow_HttpClient
             }
             txnResItem.ChequeI[0].Amounts = tmpDetailedAmounts.ToArray();
 
-            // TouristI must already exist here, so this relies on the reply carrying a Traveller
-            // whenever it carries a TravellerIdentifier.
+            // A reply with a TravellerIdentifier but no Traveller gets an empty TouristDetails to
+            // carry the token.
             if (!object.Equals(objCheque.TravellerIdentifier, null))
             {
                 TravellerToken tmpTravellerToken = new TravellerToken();
@@ -287,6 +287,8 @@ namespace gripsnow_HttpClient
                 // The token type is whatever precedes the first '+' in the lookup value, so
                 // "C+123" gives type "C". With no '+' the whole lookup value becomes the type.
                 tmpTravellerToken.TokenType = objCheque.TravellerIdentifier.IdentifierLookupValue.ToString().Split('+')[0];
+                if (txnResItem.ChequeI[0].TouristI == null)
+                    txnResItem.ChequeI[0].TouristI = new TouristDetails();
                 txnResItem.ChequeI[0].TouristI.TokenI = tmpTravellerToken;
                 // Only type "M" tokens get a "00" prefix on the display value, so "4412345"
                 // becomes "004412345" while "0044..." is kept as it is.
@@ -367,8 +369,8 @@ namespace gripsnow_HttpClient
         private static ITransactionResultItem Populate_SearchTraveller(ITransactionSearchItem request, ITransactionResultItem objTxnRes, TalviTia.GripsNow.SocketClient.GMX.V1303.TxTravellerListType objTraveller)
         {
             //txn. result item for traveller req. will have different properties filled
-            objTxnRes.ChequeI = new ICheque[objTraveller.Traveller.Length];
-            for (int i = 0; i < objTraveller.Traveller.Length; i++)
+            objTxnRes.ChequeI = new ICheque[objTraveller.Traveller == null ? 0 : objTraveller.Traveller.Length];
+            for (int i = 0; i < objTxnRes.ChequeI.Length; i++)
             {
                 objTxnRes.ChequeI[i] = new Cheque();
                 objTxnRes.ChequeI[i].TouristI = new TouristDetails();
