@@ -159,6 +159,24 @@ namespace GripsNow.Tests.Input
             }
         }
 
+        [Fact]
+        public void CardSwipedAfterTypingWithNoBarCodePrefixSetIsRead()
+        {
+            using (WedgeForm form = new WedgeForm())
+            {
+                KeyBoardEvents wedge = new KeyBoardEvents(form, null, null);
+                CreditCardInsertedEventArgs read = null;
+                wedge.CreditCardInserted += (s, e) => read = e;
+
+                form.Type("Ada");
+                // The keys typed are dropped two seconds after the first one.
+                Thread.Sleep(2500);
+                form.Type("!&%B4111111111111111^LEE/ANN^2812101000000000?&;4111111111111111=28121010000000000000?&!");
+
+                Assert.True(read.CCToken.IsValidToken);
+            }
+        }
+
         private static TokenDisplayType Type(TokenInput input, string text)
         {
             input.Text = text;

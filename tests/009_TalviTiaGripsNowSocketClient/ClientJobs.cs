@@ -74,6 +74,7 @@ namespace GripsNow.Tests.SocketClient
             Assert.False(string.IsNullOrEmpty(issued.DocIdentifierNumericCode));
             Assert.Equal(226m, issued.RefundI.TotalGrossAmount);
             Assert.Equal(issued.RefundI.TotalRefundAmount, totals.RefundI.TotalRefundAmount);
+            Assert.Equal(new[] { "R1", "R2" }, totals.Amounts.Select(a => a.ReceiptNumber).ToArray());
             AssertPdf(client.IssueRenderedCheque(Purchase(119m)));
         }
 
@@ -130,6 +131,7 @@ namespace GripsNow.Tests.SocketClient
             ITFSTransaction transaction = client.GetTransaction(transactions.ItemsI[0].TfsTransactionId);
 
             Assert.Equal("Ann", full.ChequeI[0].TouristI.FirstName);
+            Assert.Empty(client.Search1205(new TransactionSearchItem { ShopInformation = Shop(), TouristLastName = "Nobody", ResponseGroups = new[] { TransactionResponseGroup.Tourist } }).ChequeI);
             Assert.Contains(overview.ChequeI, c => c.DocIdentifierNumericCode == issued.DocIdentifierNumericCode);
             Assert.Equal(issued.DocIdentifierNumericCode, transaction.DocIdentifierNumericCode);
         }
@@ -139,9 +141,12 @@ namespace GripsNow.Tests.SocketClient
         {
             client.IssueCheque(Purchase(119m));
 
-            ITouristDetails traveller = client.GetTraveller(new TravellerRequest { ShopInfo = Shop(), TravellerToken = new TravellerToken { TokenType = "C", TokenLookupValue = "C+4111222233334444" } });
+            TravellerRequest request = new TravellerRequest { ShopInfo = Shop(), TravellerToken = new TravellerToken { TokenType = "C", TokenLookupValue = "C+4111222233334444" } };
+            client.GetTraveller(request);
+            ITouristDetails traveller = client.GetTraveller(request);
 
             Assert.Equal("Lee", traveller.LastName);
+            Assert.Equal("C+4111222233334444", request.TravellerToken.TokenLookupValue);
         }
 
         [Fact]

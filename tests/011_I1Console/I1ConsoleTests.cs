@@ -148,6 +148,15 @@ namespace GripsNow.Tests.I1
         }
 
         [Fact]
+        public void XmlChequeRequest_NamedWithAnEqualsSign_KeepsTheVatCentsOfEachLine()
+        {
+            Assert.Equal(0, Run("-f", Write("Purchase=1.xml", Purchase.Replace("244,00", "200,00"))));
+
+            // 200 at 22 % holds VAT 36.07; with 22 and 10 from the other lines, 68.07.
+            Assert.Equal(68.07m, Stored((string)Response("ChequeResponse").Element("DocID")).Cheque.TotalAmounts.VATAmount);
+        }
+
+        [Fact]
         public void TravellerCountryOutsideTheFirstEight_KeepsItsCodeAndName()
         {
             Assert.Equal(0, Run("-f", Write("Canada.xml", Purchase.Replace("<CountryCode>840", "<CountryCode>124"))));
@@ -212,6 +221,10 @@ namespace GripsNow.Tests.I1
             Assert.Equal("0", (string)response.Element("ResponseCode"));
             Assert.Equal("True", (string)response.Element("CountryIsEligible"));
             Assert.Equal("55", (string)response.Element("AmountLeft"));
+            // The amount is read in the program's culture (it-IT), whatever the machine's.
+            Write("Request.xml", "<?xml version=\"1.0\" encoding=\"utf-8\"?>\n<Message><EDRequest><CountryCode>840</CountryCode><GrossAmount>100,50</GrossAmount></EDRequest></Message>");
+            Assert.Equal(0, Run("-f", "Request.xml"));
+            Assert.Equal("54,50", (string)Response("EDResponse").Element("AmountLeft"));
         }
 
         [Fact]

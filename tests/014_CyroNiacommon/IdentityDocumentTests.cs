@@ -15,6 +15,8 @@ namespace GripsNow.Tests.Common
         {
 #pragma warning disable 618
             PassportData data = PassportValidation.parsePassportOcr(PassportLine1 + "\r\n" + PassportLine2);
+            // An unspecified sex (<) leaves the gender unset and the passport valid.
+            PassportData unspecified = PassportValidation.parsePassportOcr(PassportLine1 + PassportLine2.Replace("6408125F", "6408125<"));
 #pragma warning restore 618
 
             Assert.Equal(276, data.country);
@@ -26,6 +28,7 @@ namespace GripsNow.Tests.Common
             Assert.Equal("640812", data.dateOfBirth);
             Assert.Equal("270228", data.expiration);
             Assert.Equal(PassportData.Gender.FEMALE, data.gender);
+            Assert.Null(unspecified.gender);
         }
 
         [Fact]
