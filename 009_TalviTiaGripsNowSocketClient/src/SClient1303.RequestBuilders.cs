@@ -9,10 +9,10 @@ namespace TalviTia.GripsNow.SocketClient {
             // NumericDocIdentifierList; both are attached at the end. request.ChequeRequestI, its
             // ShopInfoI, ChequeDetailsI and AmountsI must be non-null, or this throws
             // NullReferenceException.
-            TalviTia.GripsNow.SocketClient.GMX.V1303.GRIPSMXRequestType lrgrcRequest = this.BuildRequestMessage(TalviTia.GripsNow.SocketClient.GMX.V1303.OperationType.AmendRenderedCheque);
+            TalviTia.GripsNow.SocketClient.GMX.V1303.GRIPSMXRequestType gmxRequest = this.BuildRequestMessage(TalviTia.GripsNow.SocketClient.GMX.V1303.OperationType.AmendRenderedCheque);
             // The element name has to match the item type assigned to Message.Item at the end
             // (ChangeChequeRequestType), so both must be changed together.
-            lrgrcRequest.Message.ItemElementName = TalviTia.GripsNow.SocketClient.GMX.V1303.ItemChoiceType1.ChangeTFSFormReq;
+            gmxRequest.Message.ItemElementName = TalviTia.GripsNow.SocketClient.GMX.V1303.ItemChoiceType1.ChangeTFSFormReq;
             TalviTia.GripsNow.SocketClient.GMX.V1303.ChangeChequeRequestType crtCReq = new TalviTia.GripsNow.SocketClient.GMX.V1303.ChangeChequeRequestType();
 
             #region Code Customization Point 1 - (Allocation of some basic properties like ServiceID or ShopCountryCode)
@@ -124,7 +124,7 @@ namespace TalviTia.GripsNow.SocketClient {
                 }
             }
 
-            //End "needed" lrgrcRequest fields
+            //End "needed" gmxRequest fields
 
             if (request.ChequeRequestI.PaymentInfoI != null) {
                 chrRequest.RefundTarget = new TalviTia.GripsNow.SocketClient.GMX.V1303.RefundTargetRequestType();
@@ -253,14 +253,14 @@ namespace TalviTia.GripsNow.SocketClient {
             // The identifiers of the documents to amend are passed to the service as given.
             crtCReq.NumericDocIdentifierList = new TalviTia.GripsNow.SocketClient.GMX.V1303.NumericDocIdentifierListType();
             crtCReq.NumericDocIdentifierList.NumericDocIdentifier = request.NumericDocIDs;
-            lrgrcRequest.Message.Item = crtCReq;
-            return lrgrcRequest;
+            gmxRequest.Message.Item = crtCReq;
+            return gmxRequest;
         }
 
         //Builds the reIssueRequest message
         private TalviTia.GripsNow.SocketClient.GMX.V1303.GRIPSMXRequestType BuildReIssueChequeRequest(TalviTia.GripsNow.Interfaces.Data.IReIssueRequest request) {
-            TalviTia.GripsNow.SocketClient.GMX.V1303.GRIPSMXRequestType lrgrcRequest = this.BuildRequestMessage(TalviTia.GripsNow.SocketClient.GMX.V1303.OperationType.ReissueCheque);
-            lrgrcRequest.Message.ItemElementName = TalviTia.GripsNow.SocketClient.GMX.V1303.ItemChoiceType1.ReissueReq;
+            TalviTia.GripsNow.SocketClient.GMX.V1303.GRIPSMXRequestType gmxRequest = this.BuildRequestMessage(TalviTia.GripsNow.SocketClient.GMX.V1303.OperationType.ReissueCheque);
+            gmxRequest.Message.ItemElementName = TalviTia.GripsNow.SocketClient.GMX.V1303.ItemChoiceType1.ReissueReq;
             // Reissue sends only the document identifier, the total gross amount and the shop. No
             // receipt data is included.
             TalviTia.GripsNow.SocketClient.GMX.V1303.ReIssueRequestType crtCReq = new TalviTia.GripsNow.SocketClient.GMX.V1303.ReIssueRequestType();
@@ -271,28 +271,28 @@ namespace TalviTia.GripsNow.SocketClient {
             shopInfo.Item = this.BuildShopInfo(request.ShopI.ShopID, request.ShopI.DeskID);
             shopInfo.ShopCountryCode = request.ShopI.ShopCountryCode.ToString();
             crtCReq.ShopInfo = shopInfo;
-            lrgrcRequest.Message.Item = crtCReq;
-            return lrgrcRequest;
+            gmxRequest.Message.Item = crtCReq;
+            return gmxRequest;
         }
 
         //Builds the GetGlobalConfiguration message
         private TalviTia.GripsNow.SocketClient.GMX.V1303.GRIPSMXRequestType BuildGetGlobalConfiguration(TalviTia.GripsNow.Interfaces.Data.IShopInformation request) {
-            TalviTia.GripsNow.SocketClient.GMX.V1303.GRIPSMXRequestType lrgrcRequest = this.BuildRequestMessage(TalviTia.GripsNow.SocketClient.GMX.V1303.OperationType.GetGlobalConfiguration);
-            lrgrcRequest.Message.ItemElementName = TalviTia.GripsNow.SocketClient.GMX.V1303.ItemChoiceType1.GlobalConfigurationReq;
+            TalviTia.GripsNow.SocketClient.GMX.V1303.GRIPSMXRequestType gmxRequest = this.BuildRequestMessage(TalviTia.GripsNow.SocketClient.GMX.V1303.OperationType.GetGlobalConfiguration);
+            gmxRequest.Message.ItemElementName = TalviTia.GripsNow.SocketClient.GMX.V1303.ItemChoiceType1.GlobalConfigurationReq;
             // The configuration request body is just the shop identification.
             TalviTia.GripsNow.SocketClient.GMX.V1303.ClientIdentificationType crtCReq = new TalviTia.GripsNow.SocketClient.GMX.V1303.ClientIdentificationType();
 
             //Initialize Shopinfo object
             crtCReq.ShopCountryCode = request.ShopCountryCode.ToString();
             crtCReq.Item = this.BuildShopInfo(request.ShopID, request.DeskID);
-            lrgrcRequest.Message.Item = crtCReq;
-            return lrgrcRequest;
+            gmxRequest.Message.Item = crtCReq;
+            return gmxRequest;
         }
 
         //Build the GetTotals message
         private TalviTia.GripsNow.SocketClient.GMX.V1303.GRIPSMXRequestType BuildGetTotalsRequest(TalviTia.GripsNow.Interfaces.Data.IChequeRequest request) {
-            TalviTia.GripsNow.SocketClient.GMX.V1303.GRIPSMXRequestType lrgrcRequest = this.BuildRequestMessage(TalviTia.GripsNow.SocketClient.GMX.V1303.OperationType.CalculateRefund);
-            lrgrcRequest.Message.ItemElementName = TalviTia.GripsNow.SocketClient.GMX.V1303.ItemChoiceType1.CalculateRefundReq;
+            TalviTia.GripsNow.SocketClient.GMX.V1303.GRIPSMXRequestType gmxRequest = this.BuildRequestMessage(TalviTia.GripsNow.SocketClient.GMX.V1303.OperationType.CalculateRefund);
+            gmxRequest.Message.ItemElementName = TalviTia.GripsNow.SocketClient.GMX.V1303.ItemChoiceType1.CalculateRefundReq;
             TalviTia.GripsNow.SocketClient.GMX.V1303.GetTotalsRequestType gtr = new TalviTia.GripsNow.SocketClient.GMX.V1303.GetTotalsRequestType();
 
             TalviTia.GripsNow.SocketClient.GMX.V1303.ClientIdentificationType clientinfo = new TalviTia.GripsNow.SocketClient.GMX.V1303.ClientIdentificationType();
@@ -359,14 +359,14 @@ namespace TalviTia.GripsNow.SocketClient {
             #endregion
 
             gtr.PurchaseDetails = purchase;
-            lrgrcRequest.Message.Item = gtr;
-            return lrgrcRequest;
+            gmxRequest.Message.Item = gtr;
+            return gmxRequest;
         }
 
         //Builds the Search request
         private TalviTia.GripsNow.SocketClient.GMX.V1303.GRIPSMXRequestType BuildSearchRequest(TalviTia.GripsNow.Interfaces.Data.ITransactionSearchItem request) {
-            TalviTia.GripsNow.SocketClient.GMX.V1303.GRIPSMXRequestType lrgrcRequest = this.BuildRequestMessage(TalviTia.GripsNow.SocketClient.GMX.V1303.OperationType.Search);
-            lrgrcRequest.Message.ItemElementName = TalviTia.GripsNow.SocketClient.GMX.V1303.ItemChoiceType1.SearchReq;
+            TalviTia.GripsNow.SocketClient.GMX.V1303.GRIPSMXRequestType gmxRequest = this.BuildRequestMessage(TalviTia.GripsNow.SocketClient.GMX.V1303.OperationType.Search);
+            gmxRequest.Message.ItemElementName = TalviTia.GripsNow.SocketClient.GMX.V1303.ItemChoiceType1.SearchReq;
             TalviTia.GripsNow.SocketClient.GMX.V1303.SearchRequestType surequest = new TalviTia.GripsNow.SocketClient.GMX.V1303.SearchRequestType();
             // Only the first response group is used. An empty ResponseGroups throws.
             surequest.ResponseObject = TalviTia.GripsNow.SocketClient.Utils.Util.ToResponseGroupType(request.ResponseGroups[0]);
@@ -439,8 +439,8 @@ namespace TalviTia.GripsNow.SocketClient {
             if (!string.IsNullOrEmpty(request.TouristPassportNumber)) {
                 surequest.TravellerPassportNumber = request.TouristPassportNumber;
             }
-            lrgrcRequest.Message.Item = surequest;
-            return lrgrcRequest;
+            gmxRequest.Message.Item = surequest;
+            return gmxRequest;
         }
     }
 }
