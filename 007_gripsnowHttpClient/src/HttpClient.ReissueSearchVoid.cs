@@ -40,7 +40,7 @@ namespace gripsnow_HttpClient
 
                 string responseMsg = SendMessage(currentMethod);
 
-                GRIPSMXResponseType response = GRIPSMXReponseV1303(responseMsg);
+                GRIPSMXResponseType response = ParseResponse(responseMsg);
 
                 if (response != null && response.Message != null && response.Message.Item != null)
                 {
@@ -371,7 +371,7 @@ namespace gripsnow_HttpClient
 
                 string responseMsg = SendMessage(currentMethod);
 
-                GRIPSMXResponseType response = GRIPSMXReponseV1303(responseMsg);
+                GRIPSMXResponseType response = ParseResponse(responseMsg);
 
                 // This cast runs before the null checks below, so a null response or a null
                 // Message throws NullReferenceException here instead of reaching the null return.
@@ -492,7 +492,7 @@ namespace gripsnow_HttpClient
 
                 string responseMsg = SendMessage(currentMethod);
 
-                GRIPSMXResponseType response = GRIPSMXReponseV1303(responseMsg);
+                GRIPSMXResponseType response = ParseResponse(responseMsg);
 
                 if (response != null && response.Message != null && response.Message.Item != null)
                 {
@@ -572,7 +572,7 @@ namespace gripsnow_HttpClient
 
                 string responseMsg = SendMessage(currentMethod);
 
-                GRIPSMXResponseType response = GRIPSMXReponseV1303(responseMsg);
+                GRIPSMXResponseType response = ParseResponse(responseMsg);
 
                 if (response != null && response.Message != null && response.Message.Item != null)
                 {
@@ -687,7 +687,7 @@ namespace gripsnow_HttpClient
 
                 string responseMsg = SendMessage(currentMethod);
 
-                GRIPSMXResponseType response = GRIPSMXReponseV1303(responseMsg);
+                GRIPSMXResponseType response = ParseResponse(responseMsg);
 
                 if (response != null && response.Message != null && response.Message.Item != null)
                 {

@@ -393,7 +393,7 @@ namespace gripsnow_HttpClient
             return objTxnRes;
         }
 
-        private GRIPSMXResponseType GRIPSMXReponseV1303(string response)
+        private GRIPSMXResponseType ParseResponse(string response)
         {
             GRIPSMXResponseType ret;
             ret = SerializerHelper.Deserialize(response, typeof(GRIPSMXResponseType)) as GRIPSMXResponseType;

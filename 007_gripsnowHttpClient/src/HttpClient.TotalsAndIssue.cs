@@ -17,7 +17,7 @@ namespace gripsnow_HttpClient {
                 GRIPSMXRequestType requestType = BuildGetTotalsRequest(request);
                 requestString = GetRequestString(requestType);
                 var willSend = SendMessage(currentMethod);
-                var response = GRIPSMXReponseV1303(willSend);
+                var response = ParseResponse(willSend);
                 // Any reply that is missing, empty or of another message type yields null instead
                 // of an exception, so callers must check for null; only transport or parse
                 // failures throw.
@@ -153,7 +153,7 @@ namespace gripsnow_HttpClient {
 
                 requestString = GetRequestString(requestType);
                 var willSend = SendMessage(currentMethod);
-                var response = GRIPSMXReponseV1303(willSend);
+                var response = ParseResponse(willSend);
 
                 if ((response != null) && (response.Message != null) && (response.Message.Item != null) && ((response.Message.Item) is CondensedTredTableResultType)) {
                     CondensedTredTableResultType TRED_ANSWER = (CondensedTredTableResultType)response.Message.Item;
@@ -189,7 +189,7 @@ namespace gripsnow_HttpClient {
                 GRIPSMXRequestType requestType = BuildChequeRequest(request, OperationType.IssueCheque);
                 requestString = GetRequestString(requestType);
                 var willSend = SendMessage(currentMethod);
-                var response = GRIPSMXReponseV1303(willSend);
+                var response = ParseResponse(willSend);
 
                 if ((response != null) && (response.Message != null) && (response.Message.Item != null) && ((response.Message.Item) is ChequeResponseType)) {
                     ChequeResponseType Response = (ChequeResponseType)response.Message.Item;
@@ -425,7 +425,7 @@ namespace gripsnow_HttpClient {
                 GRIPSMXRequestType requestType = BuildChequeRequest(request, OperationType.IssueRenderedCheque);
                 requestString = GetRequestString(requestType);
                 var willSend = SendMessage(currentMethod);
-                var response = GRIPSMXReponseV1303(willSend);
+                var response = ParseResponse(willSend);
 
                 // Replies of any other message type return null rather than throwing.
                 if ((response != null) && (response.Message != null) && (response.Message.Item != null) && ((response.Message.Item) is RenderedChequeType)) {

@@ -487,7 +487,7 @@ namespace gripsnow_HttpClient
 
 			try
 			{
-				var responseObj = GRIPSMXReponseV1303(resultString);
+				var responseObj = ParseResponse(resultString);
 
 				if (responseObj != null
 					&& responseObj.Message != null

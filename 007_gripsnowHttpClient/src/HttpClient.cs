@@ -142,7 +142,7 @@ namespace gripsnow_HttpClient
                 amendChequeRequest.Header.Operation = OperationType.AmendCheque;
                 requestString = GetRequestString(amendChequeRequest);
                 string grip_req = SendMessage(currentMethod);
-                GRIPSMXResponseType response = this.GRIPSMXReponseV1303(grip_req);
+                GRIPSMXResponseType response = this.ParseResponse(grip_req);
                 // The cheque is created before the reply is checked. It is discarded, and null is
                 // returned, when the reply item is missing or is not a ChequeResponseType.
                 ICheque cheque = new TalviTia.GripsNow.Interfaces.Cheque();
@@ -416,7 +416,7 @@ namespace gripsnow_HttpClient
                 GRIPSMXRequestType amendRenderedCheque = this.BuildAmendRenderedChequeRequest(request);
                 requestString = this.GetRequestString(amendRenderedCheque);
                 string grip_req = this.SendMessage(currentMethod);
-                GRIPSMXResponseType response = this.GRIPSMXReponseV1303(grip_req);
+                GRIPSMXResponseType response = this.ParseResponse(grip_req);
                 RenderedChequeType renChq = (response.Message.Item as RenderedChequeType);
                 if (response != null && response.Message != null && response.Message.Item != null
                     && response.Message.Item is RenderedChequeType)
@@ -505,7 +505,7 @@ namespace gripsnow_HttpClient
                 GRIPSMXRequestType blockedCountriesRequest = this.BuildGetBlockedCountries(isoCountryCode, shopid, deskid);
                 requestString = this.GetRequestString(blockedCountriesRequest);
                 string grip_req = this.SendMessage(currentMethod);
-                GRIPSMXResponseType grResponse = this.GRIPSMXReponseV1303(grip_req);
+                GRIPSMXResponseType grResponse = this.ParseResponse(grip_req);
                 BlockedCountriesListType list = (grResponse.Message.Item as BlockedCountriesListType);
                 // The result has one entry per code in the reply. An entry whose code is null or
                 // empty is still included, with CountryCode at its default.
@@ -670,7 +670,7 @@ namespace gripsnow_HttpClient
                 GRIPSMXRequestType pingRequest = this.BuildGetGlobalConfiguration(request);
                 requestString = this.GetRequestString(pingRequest);
                 string grip_req = this.SendMessage(currentMethod);
-                GRIPSMXResponseType response = this.GRIPSMXReponseV1303(grip_req);
+                GRIPSMXResponseType response = this.ParseResponse(grip_req);
                 GlobalConfigurationType gblConf = (response.Message.Item as GlobalConfigurationType);
                 if (response != null && response.Message != null && response.Message.Item != null
                     && response.Message.Item is GlobalConfigurationType)
@@ -731,7 +731,7 @@ namespace gripsnow_HttpClient
 
                 GRIPSMXRequestType shopRequest = this.BuildShopRequest(request);
                 requestString = this.GetRequestString(shopRequest);
-                GRIPSMXResponseType response = this.GRIPSMXReponseV1303(this.SendMessage(currentMethod));
+                GRIPSMXResponseType response = this.ParseResponse(this.SendMessage(currentMethod));
 
                 if (response != null && response.Message != null && response.Message.Item is ShopListType)
                 {

@@ -270,7 +270,7 @@ namespace TalviTia.GripsNow.SocketClient
             {
                 connectSocket.RequestString = GetRequestString(renderedIssueChequeRequest);
                 string response = connectSocket.SendMessage(currentMethod);
-                GRIPSMXResponseType responseObject = GRIPSMXReponseV1205(response);
+                GRIPSMXResponseType responseObject = ParseResponse(response);
                 // Check if we got a rendered cheques.
                 if (responseObject != null &&
                     responseObject.Message != null &&
@@ -306,7 +306,7 @@ namespace TalviTia.GripsNow.SocketClient
         /// <returns>Response message object.</returns>
         /// <seealso cref="TalviTia.GripsNow.SocketClient.GMX.V1303.GRIPSMXResponseType"/>
         /// <seealso cref="TalviTia.GripsNow.SocketClient.GMX.V1303.ErrorMessageResponseType"/>
-        private static GRIPSMXResponseType GRIPSMXReponseV1205(string response)
+        private static GRIPSMXResponseType ParseResponse(string response)
         {
             // The reply string is deserialized into GRIPSMXResponseType. The "as" cast yields null
             // if the deserializer returns another type.
@@ -320,7 +320,7 @@ namespace TalviTia.GripsNow.SocketClient
                 throw new Exception(errorIn.ErrorCode + " - " + errorIn.Message);
             } // end of if.
             return responseObject;
-        } // end of GRIPSMXReponseV1205 method.
+        } // end of ParseResponse method.
 
 
 
@@ -403,7 +403,7 @@ namespace TalviTia.GripsNow.SocketClient
                 currentMethod = MethodBase.GetCurrentMethod().Name;
                 connectSocket.RequestString = GetRequestString(reissueCheque);
                 string response = connectSocket.SendMessage(currentMethod);
-                GRIPSMXResponseType responseObject = GRIPSMXReponseV1205(response);
+                GRIPSMXResponseType responseObject = ParseResponse(response);
 
                 // Check if we got a cheques.
                 if (responseObject != null &&
@@ -730,7 +730,7 @@ namespace TalviTia.GripsNow.SocketClient
             {
                 connectSocket.RequestString = GetRequestString(renderReIssueCheque);
                 string response = connectSocket.SendMessage(currentMethod);
-                GRIPSMXResponseType responseObject = GRIPSMXReponseV1205(response);
+                GRIPSMXResponseType responseObject = ParseResponse(response);
                 // Check if we got a rendered cheques.
                 if (responseObject != null &&
                     responseObject.Message != null &&
@@ -838,7 +838,7 @@ namespace TalviTia.GripsNow.SocketClient
                 string response = connectSocket.SendMessage(currentMethod);
 
                 // Response.
-                GRIPSMXResponseType responseObject = GRIPSMXReponseV1205(response);
+                GRIPSMXResponseType responseObject = ParseResponse(response);
 
                 // Test if we got a traveller response.
                 if (responseObject != null &&

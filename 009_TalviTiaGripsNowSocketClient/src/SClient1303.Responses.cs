@@ -264,7 +264,7 @@ namespace TalviTia.GripsNow.SocketClient
             try {
 				connectSocket.RequestString = GetRequestString(gmxrequest);
                 string xmlResponseForConfirmCheque = connectSocket.SendMessage(this.currentMethod);
-                var response = GRIPSMXReponseV1205(xmlResponseForConfirmCheque);
+                var response = ParseResponse(xmlResponseForConfirmCheque);
 
                 // A missing message, or an item of any other type, returns null rather than
                 // throwing.

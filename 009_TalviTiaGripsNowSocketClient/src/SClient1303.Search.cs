@@ -23,7 +23,7 @@ namespace TalviTia.GripsNow.SocketClient
                  GRIPSMXRequestType requestType = BuildSearchRequest(request);
                         this.connectSocket.RequestString = GetRequestString(requestType);
                         string response = this.connectSocket.SendMessage(currentMethod);
-                        GRIPSMXResponseType responseType = GRIPSMXReponseV1205(response);
+                        GRIPSMXResponseType responseType = ParseResponse(response);
 
                 #region Check for Null
                 if (responseType != null && responseType.Message != null && responseType.Message.Item != null && responseType.Message.Item is SearchResponseType)
@@ -423,7 +423,7 @@ namespace TalviTia.GripsNow.SocketClient
                 GRIPSMXRequestType requestType = BuildSearchTravellerRequest(request);
                 this.connectSocket.RequestString = this.GetRequestString(requestType);
                 string response = this.connectSocket.SendMessage(currentMethod);
-                GRIPSMXResponseType responseType = GRIPSMXReponseV1205(response);
+                GRIPSMXResponseType responseType = ParseResponse(response);
                 #region Check for Null
                 if (responseType != null && responseType.Message != null && responseType.Message.Item != null
                     && responseType.Message.Item is SearchResponseType)
@@ -494,7 +494,7 @@ namespace TalviTia.GripsNow.SocketClient
             {
                 this.connectSocket.RequestString = GetRequestString(requestType);
                 string response = this.connectSocket.SendMessage(currentMethod);
-                GRIPSMXResponseType responseType = GRIPSMXReponseV1205(response);
+                GRIPSMXResponseType responseType = ParseResponse(response);
 
                 #region Check for Null
                 if (responseType != null && responseType.Message != null && responseType.Message.Item != null

@@ -44,7 +44,7 @@ namespace TalviTia.GripsNow.SocketClient
 
                 // The reply is parsed with the V1205 helper into a V1303 response type. A null
                 // result, or a message with no item, falls through to the null return below.
-                TalviTia.GripsNow.SocketClient.GMX.V1303.GRIPSMXResponseType tmpRet = GRIPSMXReponseV1205(output);
+                TalviTia.GripsNow.SocketClient.GMX.V1303.GRIPSMXResponseType tmpRet = ParseResponse(output);
 
                 if (tmpRet != null && tmpRet.Message != null && tmpRet.Message.Item != null)
                 {
@@ -268,7 +268,7 @@ namespace TalviTia.GripsNow.SocketClient
                 connectSocket.RequestString = GetRequestString(grxRequest);
                 String output = connectSocket.SendMessage(currentMethod);
                 
-                TalviTia.GripsNow.SocketClient.GMX.V1303.GRIPSMXResponseType tmpRet = GRIPSMXReponseV1205(output);
+                TalviTia.GripsNow.SocketClient.GMX.V1303.GRIPSMXResponseType tmpRet = ParseResponse(output);
 
                 if (tmpRet != null && tmpRet.Message != null && tmpRet.Message.Item != null)
                 {
@@ -329,7 +329,7 @@ namespace TalviTia.GripsNow.SocketClient
                 connectSocket.RequestString = GetRequestString(grxRequest);
                 String output = connectSocket.SendMessage(currentMethod);
                 
-                TalviTia.GripsNow.SocketClient.GMX.V1303.GRIPSMXResponseType tmpRet = GRIPSMXReponseV1205(output);
+                TalviTia.GripsNow.SocketClient.GMX.V1303.GRIPSMXResponseType tmpRet = ParseResponse(output);
 
                 if (tmpRet != null && tmpRet.Message != null && tmpRet.Message.Item != null)
                 {

@@ -109,7 +109,7 @@ namespace TalviTia.GripsNow.SocketClient
 
                 // Reused parser for the response envelope; it is applied to every operation in
                 // this file that builds a typed request, not just version 12.05 traffic.
-                GRIPSMXResponseType gmxResponse = GRIPSMXReponseV1205(responseString);
+                GRIPSMXResponseType gmxResponse = ParseResponse(responseString);
 
                 ICheque cheque = new Cheque();
                 // Any response whose item is not a ChequeResponseType, such as an error message,
@@ -410,7 +410,7 @@ namespace TalviTia.GripsNow.SocketClient
             {
                 connectSocket.RequestString = GetRequestString(gmx);
                 string responseString = connectSocket.SendMessage(currentMethod);
-                GRIPSMXResponseType gmxResponse = GRIPSMXReponseV1205(responseString);
+                GRIPSMXResponseType gmxResponse = ParseResponse(responseString);
 
                 // Message is dereferenced before the null checks below, so a null response or
                 // message throws here rather than returning null.
@@ -494,7 +494,7 @@ namespace TalviTia.GripsNow.SocketClient
 
                 connectSocket.RequestString = GetRequestString(gmx);
                 string responseString = connectSocket.SendMessage(currentMethod);
-                GRIPSMXResponseType gmxResponse = GRIPSMXReponseV1205(responseString);
+                GRIPSMXResponseType gmxResponse = ParseResponse(responseString);
                 // Same ordering as elsewhere: Message is read before the null checks.
                 BlockedCountriesListType where4SelResponse = gmxResponse.Message.Item as BlockedCountriesListType;
 
@@ -643,7 +643,7 @@ namespace TalviTia.GripsNow.SocketClient
                 connectSocket.RequestString = GetRequestString(gmx);
                 OutMessage = connectSocket.SendMessage(currentMethod);
 
-                GRIPSMXResponseType gmxResponse = GRIPSMXReponseV1205(OutMessage);
+                GRIPSMXResponseType gmxResponse = ParseResponse(OutMessage);
 
                 // Message is read before the null checks, so a null response throws instead of
                 // returning null.
@@ -720,7 +720,7 @@ namespace TalviTia.GripsNow.SocketClient
 
                 this.connectSocket.RequestString = this.GetRequestString(gmx);
                 outMessage = this.connectSocket.SendMessage(this.currentMethod);
-                GRIPSMXResponseType gmxResponse = GRIPSMXReponseV1205(outMessage);
+                GRIPSMXResponseType gmxResponse = ParseResponse(outMessage);
                 // The repeated Message check is redundant but harmless.
                 if (gmxResponse != null && gmxResponse.Message != null && gmxResponse.Message != null && gmxResponse.Message.Item != null && gmxResponse.Message.Item is ShopListType)
                 {
