@@ -413,9 +413,9 @@ namespace gripsnow_HttpClient
     /// <summary>
     /// The certificate is accepted only when the reported problem code is zero.
     /// </summary>
-    public class TrustAllCertificatePolicy : ICertificatePolicy
+    public class StrictCertificatePolicy : ICertificatePolicy
     {
-        public TrustAllCertificatePolicy()
+        public StrictCertificatePolicy()
         { }
 
         public bool CheckValidationResult(ServicePoint sp, System.Security.Cryptography.X509Certificates.X509Certificate cert, WebRequest req, int problem)
