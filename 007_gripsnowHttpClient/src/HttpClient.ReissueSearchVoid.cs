@@ -33,7 +33,7 @@ namespace gripsnow_HttpClient
             {
                 currentMethod = MethodBase.GetCurrentMethod().Name;
 
-                ICheque ctTooReturn = new Cheque();
+                ICheque chequeToReturn = new Cheque();
 
                 GRIPSMXRequestType reissueChequeRequest = BuildReIssueChequeRequest(request);
                 requestString = GetRequestString(reissueChequeRequest);
@@ -92,7 +92,7 @@ namespace gripsnow_HttpClient
                                     list.Add(detailedAmount);
                                 }
                             }
-                            ctTooReturn.Amounts = list.ToArray();
+                            chequeToReturn.Amounts = list.ToArray();
                         }
 
                         //Load CustomParameters
@@ -109,18 +109,18 @@ namespace gripsnow_HttpClient
                                 parms[i].Key = chequeResponse.CustomParameters.cp[i].Key;
                                 parms[i].Value = chequeResponse.CustomParameters.cp[i].Value;
                             }
-                            ctTooReturn.CustomParameters = parms;
+                            chequeToReturn.CustomParameters = parms;
                         }
 
                         //Load Doc..., Freetext, Trans..., Issue..., Tour...
-                        ctTooReturn.DocIdentifierDelimitedCode = chequeResponse.DelimitedDocIdentifier;
-                        ctTooReturn.DocIdentifierNumericCode = chequeResponse.NumericDocIdentifier;
-                        ctTooReturn.FreeText = chequeResponse.FreeText;
+                        chequeToReturn.DocIdentifierDelimitedCode = chequeResponse.DelimitedDocIdentifier;
+                        chequeToReturn.DocIdentifierNumericCode = chequeResponse.NumericDocIdentifier;
+                        chequeToReturn.FreeText = chequeResponse.FreeText;
                         // TransactionType is stored as the enum's name string, not its numeric
                         // value.
-                        ctTooReturn.TransactionType = chequeResponse.TransactionType.ToString();
-                        ctTooReturn.IssueDate = chequeResponse.IssueDateTime;
-                        ctTooReturn.TourGuideNumber = chequeResponse.TourGuideNumber;
+                        chequeToReturn.TransactionType = chequeResponse.TransactionType.ToString();
+                        chequeToReturn.IssueDate = chequeResponse.IssueDateTime;
+                        chequeToReturn.TourGuideNumber = chequeResponse.TourGuideNumber;
 
                         //Load Refund Details
                         RefundDetails refund = new RefundDetails();
@@ -160,7 +160,7 @@ namespace gripsnow_HttpClient
                         refund.TotalICTAmount = chequeResponse.TotalAmounts.ICTAmount;
                         refund.TotalTaxAmount = chequeResponse.TotalAmounts.TaxAmount;
 
-                        ctTooReturn.RefundI = refund;
+                        chequeToReturn.RefundI = refund;
 
                         //Load Shop Details
                         if (chequeResponse.Shop != null)
@@ -193,8 +193,8 @@ namespace gripsnow_HttpClient
                             shopData.VatRegNumber = chequeResponse.Shop.TaxRegistrationNumber;
 
                             // ShopInvoiceNumber is only set when the Shop element exists.
-                            ctTooReturn.ShopInvoiceNumber = chequeResponse.ShopInvoiceNumber;
-                            ctTooReturn.ShopI = shopData;
+                            chequeToReturn.ShopInvoiceNumber = chequeResponse.ShopInvoiceNumber;
+                            chequeToReturn.ShopI = shopData;
                         }
 
                         //Load Tourist Details
@@ -253,7 +253,7 @@ namespace gripsnow_HttpClient
                                 touristDetails.TokenI.TokenLookupValue = chequeResponse.TravellerIdentifier.IdentifierLookupValue;
                             }
 
-                            ctTooReturn.TouristI = touristDetails;
+                            chequeToReturn.TouristI = touristDetails;
 
                             // handle the payment information
                             if (chequeResponse.Traveller.RefundTarget != null)
@@ -307,7 +307,7 @@ namespace gripsnow_HttpClient
                                     paymentInformation.CreditCard = creditCardInformation;
                                 }
 
-                                ctTooReturn.PaymentInfo = paymentInformation;
+                                chequeToReturn.PaymentInfo = paymentInformation;
                             }
                         }
 
@@ -329,11 +329,11 @@ namespace gripsnow_HttpClient
                                 printDocument.var[i].Value = chequeResponse.Print.var[i].Value;
                             }
 
-                            ctTooReturn.Print = printDocument;
+                            chequeToReturn.Print = printDocument;
 
                         }
 
-                        return ctTooReturn;
+                        return chequeToReturn;
                     }
                 }
                 // Null is returned when the reply is empty or the item is not a
@@ -693,19 +693,19 @@ namespace gripsnow_HttpClient
                 {
                     if (response.Message.Item is VoidResponseType)
                     {
-                        VoidResponseType ctTooReturn = response.Message.Item as VoidResponseType;
+                        VoidResponseType voidResponse = response.Message.Item as VoidResponseType;
 
                         IVoidResult voidRes = new VoidResult();
                         // Any VoidResponseType reply counts as success, with result code 0.
                         // Service errors reach the caller as the ApplicationException thrown by
                         // the response parsing, or as a null return.
                         voidRes.ResultCode = 0;
-                        voidRes.NumericDocIdentifier = ctTooReturn.NumericDocIdentifier;
-                        voidRes.TotalGrossAmount = ctTooReturn.TotalGrossAmount;
-                        voidRes.TotalRefundAmount = ctTooReturn.TotalRefundAmount;
-                        voidRes.VoidDate = ctTooReturn.VoidDateTime;
+                        voidRes.NumericDocIdentifier = voidResponse.NumericDocIdentifier;
+                        voidRes.TotalGrossAmount = voidResponse.TotalGrossAmount;
+                        voidRes.TotalRefundAmount = voidResponse.TotalRefundAmount;
+                        voidRes.VoidDate = voidResponse.VoidDateTime;
                         voidRes.VoidSuccessful = true;
-                        voidRes.IssueDate = ctTooReturn.IssueDateTime;
+                        voidRes.IssueDate = voidResponse.IssueDateTime;
                        
                         return voidRes;
                     }

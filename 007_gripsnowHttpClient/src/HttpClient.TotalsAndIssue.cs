@@ -16,8 +16,8 @@ namespace gripsnow_HttpClient {
                 currentMethod = MethodBase.GetCurrentMethod().Name;
                 GRIPSMXRequestType requestType = BuildGetTotalsRequest(request);
                 requestString = GetRequestString(requestType);
-                var willSend = SendMessage(currentMethod);
-                var response = ParseResponse(willSend);
+                var responseXml = SendMessage(currentMethod);
+                var response = ParseResponse(responseXml);
                 // Any reply that is missing, empty or of another message type yields null instead
                 // of an exception, so callers must check for null; only transport or parse
                 // failures throw.
@@ -152,8 +152,8 @@ namespace gripsnow_HttpClient {
                 request.ShopCountryIsoCode = isoCountryCode;
 
                 requestString = GetRequestString(requestType);
-                var willSend = SendMessage(currentMethod);
-                var response = ParseResponse(willSend);
+                var responseXml = SendMessage(currentMethod);
+                var response = ParseResponse(responseXml);
 
                 if ((response != null) && (response.Message != null) && (response.Message.Item != null) && ((response.Message.Item) is CondensedTredTableResultType)) {
                     CondensedTredTableResultType TRED_ANSWER = (CondensedTredTableResultType)response.Message.Item;
@@ -188,8 +188,8 @@ namespace gripsnow_HttpClient {
 
                 GRIPSMXRequestType requestType = BuildChequeRequest(request, OperationType.IssueCheque);
                 requestString = GetRequestString(requestType);
-                var willSend = SendMessage(currentMethod);
-                var response = ParseResponse(willSend);
+                var responseXml = SendMessage(currentMethod);
+                var response = ParseResponse(responseXml);
 
                 if ((response != null) && (response.Message != null) && (response.Message.Item != null) && ((response.Message.Item) is ChequeResponseType)) {
                     ChequeResponseType Response = (ChequeResponseType)response.Message.Item;
@@ -424,8 +424,8 @@ namespace gripsnow_HttpClient {
                 // reply is returned as a MIME object rather than a cheque record.
                 GRIPSMXRequestType requestType = BuildChequeRequest(request, OperationType.IssueRenderedCheque);
                 requestString = GetRequestString(requestType);
-                var willSend = SendMessage(currentMethod);
-                var response = ParseResponse(willSend);
+                var responseXml = SendMessage(currentMethod);
+                var response = ParseResponse(responseXml);
 
                 // Replies of any other message type return null rather than throwing.
                 if ((response != null) && (response.Message != null) && (response.Message.Item != null) && ((response.Message.Item) is RenderedChequeType)) {

@@ -141,8 +141,8 @@ namespace gripsnow_HttpClient
                 // AmendCheque, whatever the builder put in the header.
                 amendChequeRequest.Header.Operation = OperationType.AmendCheque;
                 requestString = GetRequestString(amendChequeRequest);
-                string grip_req = SendMessage(currentMethod);
-                GRIPSMXResponseType response = this.ParseResponse(grip_req);
+                string responseXml = SendMessage(currentMethod);
+                GRIPSMXResponseType response = this.ParseResponse(responseXml);
                 // The cheque is created before the reply is checked. It is discarded, and null is
                 // returned, when the reply item is missing or is not a ChequeResponseType.
                 ICheque cheque = new TalviTia.GripsNow.Interfaces.Cheque();
@@ -415,8 +415,8 @@ namespace gripsnow_HttpClient
                 currentMethod = MethodInfo.GetCurrentMethod().Name;
                 GRIPSMXRequestType amendRenderedCheque = this.BuildAmendRenderedChequeRequest(request);
                 requestString = this.GetRequestString(amendRenderedCheque);
-                string grip_req = this.SendMessage(currentMethod);
-                GRIPSMXResponseType response = this.ParseResponse(grip_req);
+                string responseXml = this.SendMessage(currentMethod);
+                GRIPSMXResponseType response = this.ParseResponse(responseXml);
                 RenderedChequeType renChq = (response.Message.Item as RenderedChequeType);
                 if (response != null && response.Message != null && response.Message.Item != null
                     && response.Message.Item is RenderedChequeType)
@@ -504,8 +504,8 @@ namespace gripsnow_HttpClient
                 currentMethod = MethodInfo.GetCurrentMethod().Name;
                 GRIPSMXRequestType blockedCountriesRequest = this.BuildGetBlockedCountries(isoCountryCode, shopid, deskid);
                 requestString = this.GetRequestString(blockedCountriesRequest);
-                string grip_req = this.SendMessage(currentMethod);
-                GRIPSMXResponseType grResponse = this.ParseResponse(grip_req);
+                string responseXml = this.SendMessage(currentMethod);
+                GRIPSMXResponseType grResponse = this.ParseResponse(responseXml);
                 BlockedCountriesListType list = (grResponse.Message.Item as BlockedCountriesListType);
                 // The result has one entry per code in the reply. An entry whose code is null or
                 // empty is still included, with CountryCode at its default.
@@ -669,8 +669,8 @@ namespace gripsnow_HttpClient
             {
                 GRIPSMXRequestType pingRequest = this.BuildGetGlobalConfiguration(request);
                 requestString = this.GetRequestString(pingRequest);
-                string grip_req = this.SendMessage(currentMethod);
-                GRIPSMXResponseType response = this.ParseResponse(grip_req);
+                string responseXml = this.SendMessage(currentMethod);
+                GRIPSMXResponseType response = this.ParseResponse(responseXml);
                 GlobalConfigurationType gblConf = (response.Message.Item as GlobalConfigurationType);
                 if (response != null && response.Message != null && response.Message.Item != null
                     && response.Message.Item is GlobalConfigurationType)
