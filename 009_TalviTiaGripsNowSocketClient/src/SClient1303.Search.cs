@@ -133,58 +133,58 @@ namespace TalviTia.GripsNow.SocketClient
 
             if (!object.Equals(objCheque.Traveller, null))
             {
-                var objTourstDetails = new GripsNow.Interfaces.TouristDetails();
-                objTourstDetails.FirstName = objCheque.Traveller.FirstName;
-                objTourstDetails.LastName = objCheque.Traveller.LastName;
-                objTourstDetails.DateOfBirth = objCheque.Traveller.DateOfBirth;
+                var objTouristDetails = new GripsNow.Interfaces.TouristDetails();
+                objTouristDetails.FirstName = objCheque.Traveller.FirstName;
+                objTouristDetails.LastName = objCheque.Traveller.LastName;
+                objTouristDetails.DateOfBirth = objCheque.Traveller.DateOfBirth;
                 // This writes back into the response object rather than the result, marking the
                 // birth date as present only when it differs from DateTime.MinValue.
-                objCheque.Traveller.DateOfBirthSpecified = !objTourstDetails.DateOfBirth.Equals(DateTime.MinValue);
-                objTourstDetails.StatusOfResidence = objCheque.Traveller.StatusOfResidence;
+                objCheque.Traveller.DateOfBirthSpecified = !objTouristDetails.DateOfBirth.Equals(DateTime.MinValue);
+                objTouristDetails.StatusOfResidence = objCheque.Traveller.StatusOfResidence;
                 if (!object.Equals(objCheque.Traveller.Passport, null))
                 {
-                    objTourstDetails.PassportNumber = objCheque.Traveller.Passport.PassportNumber;
-                    objTourstDetails.PassportNumISOCode = objCheque.Traveller.Passport.PassportCountryCode;
-                    objTourstDetails.PassportIssuedBy = objCheque.Traveller.Passport.PassportCountryName;
-                    objTourstDetails.CountryName = objCheque.Traveller.Passport.PassportCountryName;
+                    objTouristDetails.PassportNumber = objCheque.Traveller.Passport.PassportNumber;
+                    objTouristDetails.PassportNumISOCode = objCheque.Traveller.Passport.PassportCountryCode;
+                    objTouristDetails.PassportIssuedBy = objCheque.Traveller.Passport.PassportCountryName;
+                    objTouristDetails.CountryName = objCheque.Traveller.Passport.PassportCountryName;
 
                     
                     // Country codes arrive as strings and are parsed to int; a non-numeric code
                     // throws FormatException, while empty or null codes leave the field at its
                     // default.
                     if(!string.IsNullOrEmpty(objCheque.Traveller.Passport.PassportCountryCode))
-                     objTourstDetails.CountryCode =
+                     objTouristDetails.CountryCode =
                             Int32.Parse(objCheque.Traveller.Passport.PassportCountryCode);
                 }
 
                 // The traveller address is read without a null check, so a traveller with no
                 // Address throws here. Its country code and name overwrite those taken from the
                 // passport.
-                objTourstDetails.Zip = objCheque.Traveller.Address.PostalCode;
+                objTouristDetails.Zip = objCheque.Traveller.Address.PostalCode;
                 if (!String.IsNullOrEmpty(objCheque.Traveller.Address.CountryCode))
-                    objTourstDetails.CountryCode = Int32.Parse(objCheque.Traveller.Address.CountryCode);
-                objTourstDetails.CountryName = objCheque.Traveller.Address.CountryName;
-                objTourstDetails.City = objCheque.Traveller.Address.Town;
-                objTourstDetails.EmailAddress = objCheque.Traveller.Email;
-                objTourstDetails.Street = objCheque.Traveller.Address.Street;
+                    objTouristDetails.CountryCode = Int32.Parse(objCheque.Traveller.Address.CountryCode);
+                objTouristDetails.CountryName = objCheque.Traveller.Address.CountryName;
+                objTouristDetails.City = objCheque.Traveller.Address.Town;
+                objTouristDetails.EmailAddress = objCheque.Traveller.Email;
+                objTouristDetails.Street = objCheque.Traveller.Address.Street;
                 if (objCheque.Traveller.TravelDetails != null)
                 {
-                    objTourstDetails.PortOfEntry = objCheque.Traveller.TravelDetails.PortOfEntry;
+                    objTouristDetails.PortOfEntry = objCheque.Traveller.TravelDetails.PortOfEntry;
                     DateTime depDate = objCheque.Traveller.TravelDetails.DepartureDate;
                     // DateTime.MinValue stands for an absent date, so it is not copied and the
                     // target keeps its own default.
                     if(!depDate.Equals(DateTime.MinValue))
-                    objTourstDetails.DepartureDate = objCheque.Traveller.TravelDetails.DepartureDate;
+                    objTouristDetails.DepartureDate = objCheque.Traveller.TravelDetails.DepartureDate;
                     if (!string.IsNullOrEmpty(objCheque.Traveller.TravelDetails.FinalDestinationCountryCode))
-                        objTourstDetails.FinalDestinationCountryCode =
+                        objTouristDetails.FinalDestinationCountryCode =
                             Int32.Parse(objCheque.Traveller.TravelDetails.FinalDestinationCountryCode);
                     if (!string.IsNullOrEmpty(objCheque.Traveller.TravelDetails.FinalDestinationCountryName))
-                        objTourstDetails.FinalDestinationCountryName =
+                        objTouristDetails.FinalDestinationCountryName =
                             objCheque.Traveller.TravelDetails.FinalDestinationCountryName;
                    if (!objCheque.Traveller.TravelDetails.ArrivalDate.Equals(DateTime.MinValue))
-                        objTourstDetails.ArrivalDate = objCheque.Traveller.TravelDetails.ArrivalDate;
+                        objTouristDetails.ArrivalDate = objCheque.Traveller.TravelDetails.ArrivalDate;
                 }
-                objChqDetails.TouristI = objTourstDetails;
+                objChqDetails.TouristI = objTouristDetails;
             }
 
             // Desk and shop IDs come from the request, while names and address come from the
@@ -287,28 +287,28 @@ namespace TalviTia.GripsNow.SocketClient
             #region Traveller Token values
             if (objCheque.TravellerIdentifier != null)
             {
-                var _Toekn = new TravellerToken();
-                _Toekn.TokenDisplayValue = objCheque.TravellerIdentifier.IdentifierDisplayValue;
-                _Toekn.TokenLookupValue = objCheque.TravellerIdentifier.IdentifierLookupValue;
+                var travellerToken = new TravellerToken();
+                travellerToken.TokenDisplayValue = objCheque.TravellerIdentifier.IdentifierDisplayValue;
+                travellerToken.TokenLookupValue = objCheque.TravellerIdentifier.IdentifierLookupValue;
                 // The token type is the part of the lookup value before the first '+'; a value
                 // with no '+' yields the whole string. A null lookup value throws here.
-                _Toekn.TokenType = objCheque.TravellerIdentifier.IdentifierLookupValue.ToString().Split('+')[0];
+                travellerToken.TokenType = objCheque.TravellerIdentifier.IdentifierLookupValue.ToString().Split('+')[0];
 
                 // TouristI is only set when the cheque carries a Traveller, so a token without a
                 // Traveller gets an empty TouristDetails to carry it.
                 if (txnResItem.ChequeI[0].TouristI == null)
                     txnResItem.ChequeI[0].TouristI = new GripsNow.Interfaces.TouristDetails();
-                txnResItem.ChequeI[0].TouristI.TokenI = _Toekn;
+                txnResItem.ChequeI[0].TouristI.TokenI = travellerToken;
 
                 // add '00' prefix for ID Number
-                if (!string.IsNullOrEmpty(objCheque.TravellerIdentifier.IdentifierDisplayValue) && _Toekn.TokenType.Equals("M"))
+                if (!string.IsNullOrEmpty(objCheque.TravellerIdentifier.IdentifierDisplayValue) && travellerToken.TokenType.Equals("M"))
                 {
                     string prefix = "00", str = objCheque.TravellerIdentifier.IdentifierDisplayValue;
                     // A display value shorter than two characters makes Substring throw. Values
                     // that already start with "00" are left as they are, so the prefix is never
                     // doubled.
                     if (!str.Substring(0, 2).Equals(prefix))
-                        _Toekn.TokenDisplayValue = prefix + objCheque.TravellerIdentifier.IdentifierDisplayValue;
+                        travellerToken.TokenDisplayValue = prefix + objCheque.TravellerIdentifier.IdentifierDisplayValue;
                 }
             }
             #endregion
@@ -325,21 +325,21 @@ namespace TalviTia.GripsNow.SocketClient
             for (int i = 0; i < objOverview.Overview.Length; i++)
             {
                 var objChqOverview = new GripsNow.Interfaces.Cheque();
-                var objTourstDetails = new GripsNow.Interfaces.TouristDetails();
-                objTourstDetails.FirstName = objOverview.Overview[i].TravellerFirstName;
-                objTourstDetails.LastName = objOverview.Overview[i].TravellerLastName;
+                var objTouristDetails = new GripsNow.Interfaces.TouristDetails();
+                objTouristDetails.FirstName = objOverview.Overview[i].TravellerFirstName;
+                objTouristDetails.LastName = objOverview.Overview[i].TravellerLastName;
                 if (!string.IsNullOrEmpty(objOverview.Overview[i].TravellerCountryCode))
-                    objTourstDetails.CountryCode = Int32.Parse(objOverview.Overview[i].TravellerCountryCode);
+                    objTouristDetails.CountryCode = Int32.Parse(objOverview.Overview[i].TravellerCountryCode);
                 var objRefundDetails = new RefundDetails();
                 objRefundDetails.TotalGrossAmount = objOverview.Overview[i].TotalGrossAmount;
                 objRefundDetails.TotalRefundAmount = objOverview.Overview[i].TotalRefundAmount;
                 objChqOverview.RefundI = objRefundDetails;
                 objChqOverview.DocIdentifierDelimitedCode = objOverview.Overview[i].DelimitedDocIdentifier;
                 objChqOverview.DocIdentifierNumericCode = objOverview.Overview[i].NumericDocIdentifier;
-                objTourstDetails.PassportNumber = objOverview.Overview[i].PassportNumber;
+                objTouristDetails.PassportNumber = objOverview.Overview[i].PassportNumber;
                 objChqOverview.Status = objOverview.Overview[i].Status;
                 objChqOverview.IssueDate = objOverview.Overview[i].IssueDateTime;
-                objChqOverview.TouristI = objTourstDetails;
+                objChqOverview.TouristI = objTouristDetails;
                 objTxnRes.ChequeI[i] = objChqOverview;
             }
             return objTxnRes;
@@ -353,23 +353,23 @@ namespace TalviTia.GripsNow.SocketClient
             for (int i = 0; i < objTxnRes.ChequeI.Length; i++)
             {
                 var objChqTourist = new GripsNow.Interfaces.Cheque();
-                var objTourstDetails = new GripsNow.Interfaces.TouristDetails();
-                objTourstDetails.FirstName = objTourist.FirstName;
-                objTourstDetails.LastName = objTourist.LastName;
-                objTourstDetails.DateOfBirth = objTourist.DateOfBirth;
-                objTourstDetails.StatusOfResidence = objTourist.StatusOfResidence;
-                objTourstDetails.PassportNumber = objTourist.Passport.PassportNumber;
-                objTourstDetails.PassportNumISOCode = objTourist.Passport.PassportCountryCode;
-                objTourstDetails.PassportIssuedBy = objTourist.Passport.PassportCountryName;
-                objTourstDetails.PortOfEntry = objTourist.TravelDetails.PortOfEntry;
-                objTourstDetails.Zip = objTourist.Address.PostalCode;
+                var objTouristDetails = new GripsNow.Interfaces.TouristDetails();
+                objTouristDetails.FirstName = objTourist.FirstName;
+                objTouristDetails.LastName = objTourist.LastName;
+                objTouristDetails.DateOfBirth = objTourist.DateOfBirth;
+                objTouristDetails.StatusOfResidence = objTourist.StatusOfResidence;
+                objTouristDetails.PassportNumber = objTourist.Passport.PassportNumber;
+                objTouristDetails.PassportNumISOCode = objTourist.Passport.PassportCountryCode;
+                objTouristDetails.PassportIssuedBy = objTourist.Passport.PassportCountryName;
+                objTouristDetails.PortOfEntry = objTourist.TravelDetails.PortOfEntry;
+                objTouristDetails.Zip = objTourist.Address.PostalCode;
                 if (!String.IsNullOrEmpty(objTourist.Address.CountryCode))
-                    objTourstDetails.CountryCode = Int32.Parse(objTourist.Address.CountryCode);
-                objTourstDetails.CountryName = objTourist.Address.CountryName;
-                objTourstDetails.City = objTourist.Address.Town;
-                objTourstDetails.EmailAddress = objTourist.Email;
-                objTourstDetails.Street = objTourist.Address.Street;
-                objChqTourist.TouristI = objTourstDetails;
+                    objTouristDetails.CountryCode = Int32.Parse(objTourist.Address.CountryCode);
+                objTouristDetails.CountryName = objTourist.Address.CountryName;
+                objTouristDetails.City = objTourist.Address.Town;
+                objTouristDetails.EmailAddress = objTourist.Email;
+                objTouristDetails.Street = objTourist.Address.Street;
+                objChqTourist.TouristI = objTouristDetails;
                 objTxnRes.ChequeI[i] = objChqTourist;
             }
             return objTxnRes;
@@ -386,23 +386,23 @@ namespace TalviTia.GripsNow.SocketClient
             for (int i = 0; i < Count; i++)
             {
                 var objChqTourist = new GripsNow.Interfaces.Cheque();
-                var objTourstDetails = new GripsNow.Interfaces.TouristDetails();
-                objTourstDetails.FirstName = objTraveller.Traveller[i].FirstName;
-                objTourstDetails.LastName = objTraveller.Traveller[i].LastName;
-                objTourstDetails.DateOfBirth = objTraveller.Traveller[i].DateOfBirth;
-                objTourstDetails.StatusOfResidence = objTraveller.Traveller[i].StatusOfResidence;
-                objTourstDetails.PassportNumber = objTraveller.Traveller[i].Passport.PassportNumber;
-                objTourstDetails.PassportNumISOCode = objTraveller.Traveller[i].Passport.PassportCountryCode;
-                objTourstDetails.PassportIssuedBy = objTraveller.Traveller[i].Passport.PassportCountryName;
-                objTourstDetails.PortOfEntry = objTraveller.Traveller[i].TravelDetails.PortOfEntry;
-                objTourstDetails.Zip = objTraveller.Traveller[i].Address.PostalCode;
+                var objTouristDetails = new GripsNow.Interfaces.TouristDetails();
+                objTouristDetails.FirstName = objTraveller.Traveller[i].FirstName;
+                objTouristDetails.LastName = objTraveller.Traveller[i].LastName;
+                objTouristDetails.DateOfBirth = objTraveller.Traveller[i].DateOfBirth;
+                objTouristDetails.StatusOfResidence = objTraveller.Traveller[i].StatusOfResidence;
+                objTouristDetails.PassportNumber = objTraveller.Traveller[i].Passport.PassportNumber;
+                objTouristDetails.PassportNumISOCode = objTraveller.Traveller[i].Passport.PassportCountryCode;
+                objTouristDetails.PassportIssuedBy = objTraveller.Traveller[i].Passport.PassportCountryName;
+                objTouristDetails.PortOfEntry = objTraveller.Traveller[i].TravelDetails.PortOfEntry;
+                objTouristDetails.Zip = objTraveller.Traveller[i].Address.PostalCode;
                 if (!String.IsNullOrEmpty(objTraveller.Traveller[i].Address.CountryCode))
-                    objTourstDetails.CountryCode = Int32.Parse(objTraveller.Traveller[i].Address.CountryCode);
-                objTourstDetails.CountryName = objTraveller.Traveller[i].Address.CountryName;
-                objTourstDetails.City = objTraveller.Traveller[i].Address.Town;
-                objTourstDetails.EmailAddress = objTraveller.Traveller[i].Email;
-                objTourstDetails.Street = objTraveller.Traveller[i].Address.Street;
-                objChqTourist.TouristI = objTourstDetails;
+                    objTouristDetails.CountryCode = Int32.Parse(objTraveller.Traveller[i].Address.CountryCode);
+                objTouristDetails.CountryName = objTraveller.Traveller[i].Address.CountryName;
+                objTouristDetails.City = objTraveller.Traveller[i].Address.Town;
+                objTouristDetails.EmailAddress = objTraveller.Traveller[i].Email;
+                objTouristDetails.Street = objTraveller.Traveller[i].Address.Street;
+                objChqTourist.TouristI = objTouristDetails;
                 Cheque[i] = objChqTourist;
             }
             // Assigned once after the loop, so zero travellers give an empty array.

@@ -496,7 +496,7 @@ namespace TalviTia.GripsNow.SocketClient
                 string responseString = connectSocket.SendMessage(currentMethod);
                 GRIPSMXResponseType gmxResponse = ParseResponse(responseString);
                 // Same ordering as elsewhere: Message is read before the null checks.
-                BlockedCountriesListType where4SelResponse = gmxResponse.Message.Item as BlockedCountriesListType;
+                BlockedCountriesListType blockedCountryList = gmxResponse.Message.Item as BlockedCountriesListType;
 
                 if (gmxResponse != null && gmxResponse.Message != null && gmxResponse.Message.Item != null && gmxResponse.Message.Item is BlockedCountriesListType)
                 {
@@ -504,12 +504,12 @@ namespace TalviTia.GripsNow.SocketClient
 
                     // The result has one entry per returned code, in server order; an empty code
                     // leaves that entry's CountryCode at its default.
-                    blockedCountriesResp.BlockedCountry = new BlockedCountry[where4SelResponse.CountryCode.Length];
-                    for (int i = 0; i < where4SelResponse.CountryCode.Length; i++)
+                    blockedCountriesResp.BlockedCountry = new BlockedCountry[blockedCountryList.CountryCode.Length];
+                    for (int i = 0; i < blockedCountryList.CountryCode.Length; i++)
                     {
                         BlockedCountry blockedCountry = new BlockedCountry();
-                        if (!String.IsNullOrEmpty(where4SelResponse.CountryCode[i]))
-                            blockedCountry.CountryCode = Int32.Parse(where4SelResponse.CountryCode[i]);
+                        if (!String.IsNullOrEmpty(blockedCountryList.CountryCode[i]))
+                            blockedCountry.CountryCode = Int32.Parse(blockedCountryList.CountryCode[i]);
 
                         blockedCountriesResp.BlockedCountry[i] = blockedCountry;
                     }
