@@ -132,7 +132,7 @@ namespace gripsnow_HttpClient
                 cr.RefundTarget = new RefundTargetRequestType();
                 if (request.ChequeRequestI.PaymentInfoI.CreditCardI != null)
                 {
-                    cr.RefundTarget.RefundMethodID = 1;
+                    cr.RefundTarget.RefundMethodID = (long)RefundMethodIdType.CreditCard;
                     cr.RefundTarget.CreditCard = new CreditCardRequestType();
                     cr.RefundTarget.CreditCard.CreditCardNumberEncrypted = request.ChequeRequestI.PaymentInfoI.CreditCardI.CreditCardNumberEncrypted;
                     cr.RefundTarget.CreditCard.CreditCardNumberMasked = request.ChequeRequestI.PaymentInfoI.CreditCardI.CreditCardNumberMasked;
@@ -140,7 +140,7 @@ namespace gripsnow_HttpClient
                 }
                 else if (request.ChequeRequestI.PaymentInfoI.BankTransferI != null)
                 {
-                    cr.RefundTarget.RefundMethodID = 5;
+                    cr.RefundTarget.RefundMethodID = (long)RefundMethodIdType.BankTransfer;
                     cr.RefundTarget.BankAccount = new BankAccountType();
                     cr.RefundTarget.BankAccount.AccountHolder = request.ChequeRequestI.PaymentInfoI.BankTransferI.AccountHolder;
                     cr.RefundTarget.BankAccount.AccountNumber = request.ChequeRequestI.PaymentInfoI.BankTransferI.AccountNumber;
@@ -150,7 +150,7 @@ namespace gripsnow_HttpClient
                 }
                 else if (request.ChequeRequestI.PaymentInfoI.CashInStore == true)
                 {
-                    cr.RefundTarget.RefundMethodID = 6;
+                    cr.RefundTarget.RefundMethodID = (long)RefundMethodIdType.CashInStore;
                     cr.RefundTarget.CashInStore = request.ChequeRequestI.PaymentInfoI.CashInStore;
                     cr.RefundTarget.CashInStoreSpecified = true;
                 }
@@ -159,7 +159,7 @@ namespace gripsnow_HttpClient
                     cr.RefundTarget.BankCheque = new BankChequeType();
                     if (request.ChequeRequestI.PaymentInfoI.BankChequeI.UseAlternativeAddress)
                     {
-                        cr.RefundTarget.RefundMethodID = 3;
+                        cr.RefundTarget.RefundMethodID = (long)RefundMethodIdType.BankCheque;
                         cr.RefundTarget.BankCheque.CountryCode = request.ChequeRequestI.PaymentInfoI.BankChequeI.AlternativeAddressCountryCode.ToString();
                         cr.RefundTarget.BankCheque.CurrencyCode = request.ChequeRequestI.PaymentInfoI.BankChequeI.Currency;
                         cr.RefundTarget.BankCheque.PostalCode = request.ChequeRequestI.PaymentInfoI.BankChequeI.AlternativeAddressZip;
@@ -172,7 +172,7 @@ namespace gripsnow_HttpClient
                         // with an empty BankCheque and no RefundMethodID set here.
                         if (request.ChequeRequestI.TouristInfoI != null)
                         {
-                            cr.RefundTarget.RefundMethodID = 2;
+                            cr.RefundTarget.RefundMethodID = (long)RefundMethodIdType.InsurancePostalCheque;
                             cr.RefundTarget.BankCheque.CountryCode = request.ChequeRequestI.TouristInfoI.CountryCode.ToString();
                             cr.RefundTarget.BankCheque.CurrencyCode = request.ChequeRequestI.PaymentInfoI.BankChequeI.Currency;
                             cr.RefundTarget.BankCheque.PostalCode = request.ChequeRequestI.TouristInfoI.Zip;
@@ -184,14 +184,14 @@ namespace gripsnow_HttpClient
                 else
                 {
                     cr.RefundTarget = new RefundTargetRequestType();
-                    cr.RefundTarget.RefundMethodID = 4;
+                    cr.RefundTarget.RefundMethodID = (long)RefundMethodIdType.NoRefund;
 
                 }
             }
             else
             {
                 cr.RefundTarget = new RefundTargetRequestType();
-                cr.RefundTarget.RefundMethodID = 4;
+                cr.RefundTarget.RefundMethodID = (long)RefundMethodIdType.NoRefund;
             }
 
             if (request.ChequeRequestI.TouristInfoI != null)

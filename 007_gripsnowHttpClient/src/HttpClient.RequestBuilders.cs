@@ -173,7 +173,7 @@ namespace gripsnow_HttpClient
                 // method wins when several are filled in.
                 if (request.PaymentInfoI.CreditCardI != null)
                 {
-                    req.RefundTarget.RefundMethodID = 1; //credit card
+                    req.RefundTarget.RefundMethodID = (long)RefundMethodIdType.CreditCard; //credit card
                     req.RefundTarget.CreditCard = new CreditCardRequestType();
                     req.RefundTarget.CreditCard.CreditCardNumberEncrypted = request.PaymentInfoI.CreditCardI.CreditCardNumberEncrypted;
                     req.RefundTarget.CreditCard.CreditCardNumberMasked = request.PaymentInfoI.CreditCardI.CreditCardNumberMasked;
@@ -181,7 +181,7 @@ namespace gripsnow_HttpClient
                 }
                 else if (request.PaymentInfoI.BankTransferI != null)
                 {
-                    req.RefundTarget.RefundMethodID = 5;// bank account
+                    req.RefundTarget.RefundMethodID = (long)RefundMethodIdType.BankTransfer;// bank account
                     req.RefundTarget.BankAccount = new BankAccountType();
                     req.RefundTarget.BankAccount.AccountHolder = request.PaymentInfoI.BankTransferI.AccountHolder;
                     req.RefundTarget.BankAccount.AccountNumber = request.PaymentInfoI.BankTransferI.AccountNumber;
@@ -191,7 +191,7 @@ namespace gripsnow_HttpClient
                 }
                 else if (request.PaymentInfoI.CashInStore == true)
                 {
-                    req.RefundTarget.RefundMethodID = 6;// Cash In Store
+                    req.RefundTarget.RefundMethodID = (long)RefundMethodIdType.CashInStore;// Cash In Store
                     req.RefundTarget.CashInStore = true;
                     req.RefundTarget.CashInStoreSpecified = true;
                 }
@@ -205,7 +205,7 @@ namespace gripsnow_HttpClient
                     // and a RefundMethodID left at its default.
                     if (request.PaymentInfoI.BankChequeI.UseAlternativeAddress)
                     {
-                        req.RefundTarget.RefundMethodID = 3; //bank cheque address
+                        req.RefundTarget.RefundMethodID = (long)RefundMethodIdType.BankCheque; //bank cheque address
                         req.RefundTarget.BankCheque.CountryCode = request.PaymentInfoI.BankChequeI.AlternativeAddressCountryCode.ToString();
                         req.RefundTarget.BankCheque.CurrencyCode = request.PaymentInfoI.BankChequeI.Currency;
                         req.RefundTarget.BankCheque.PostalCode = request.PaymentInfoI.BankChequeI.AlternativeAddressZip;
@@ -217,7 +217,7 @@ namespace gripsnow_HttpClient
 
                         if (request.TouristInfoI != null)
                         {
-                            req.RefundTarget.RefundMethodID = 2; // bank cheque workshop
+                            req.RefundTarget.RefundMethodID = (long)RefundMethodIdType.InsurancePostalCheque; // bank cheque workshop
                             req.RefundTarget.BankCheque.CountryCode = request.TouristInfoI.CountryCode.ToString();
                             req.RefundTarget.BankCheque.CurrencyCode = request.PaymentInfoI.BankChequeI.Currency;
                             req.RefundTarget.BankCheque.PostalCode = request.TouristInfoI.Zip;
@@ -228,13 +228,13 @@ namespace gripsnow_HttpClient
                 else
                 {
                     req.RefundTarget = new RefundTargetRequestType();
-                    req.RefundTarget.RefundMethodID = 4; //Tourist receiving on the AirPort when leaving the Country
+                    req.RefundTarget.RefundMethodID = (long)RefundMethodIdType.NoRefund; //Tourist receiving on the AirPort when leaving the Country
                 }
             }
             else
             {
                 req.RefundTarget = new RefundTargetRequestType();
-                req.RefundTarget.RefundMethodID = 4; //Tourist receiving on the AirPort when leaving the Country
+                req.RefundTarget.RefundMethodID = (long)RefundMethodIdType.NoRefund; //Tourist receiving on the AirPort when leaving the Country
             }
             #endregion
 
