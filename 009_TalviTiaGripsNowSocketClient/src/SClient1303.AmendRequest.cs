@@ -164,7 +164,7 @@ namespace TalviTia.GripsNow.SocketClient
                 TFSFormReq.RefundTarget = new GMX1303.RefundTargetRequestType();
                 if (request.ChequeRequestI.PaymentInfoI.CreditCardI != null)
                 {
-                    TFSFormReq.RefundTarget.RefundMethodID = 1;
+                    TFSFormReq.RefundTarget.RefundMethodID = (long)GMX1303.RefundMethodIdType.CreditCard;
                     TFSFormReq.RefundTarget.CreditCard = new GMX1303.CreditCardRequestType();
                     TFSFormReq.RefundTarget.CreditCard.CreditCardNumberEncrypted = request.ChequeRequestI.PaymentInfoI.CreditCardI.CreditCardNumberEncrypted;
                     TFSFormReq.RefundTarget.CreditCard.CreditCardNumberMasked = request.ChequeRequestI.PaymentInfoI.CreditCardI.CreditCardNumberMasked;
@@ -172,7 +172,7 @@ namespace TalviTia.GripsNow.SocketClient
                 }
                 else if (request.ChequeRequestI.PaymentInfoI.BankTransferI != null)
                 {
-                    TFSFormReq.RefundTarget.RefundMethodID = 5;
+                    TFSFormReq.RefundTarget.RefundMethodID = (long)GMX1303.RefundMethodIdType.BankTransfer;
                     TFSFormReq.RefundTarget.BankAccount = new GMX1303.BankAccountType();
                     TFSFormReq.RefundTarget.BankAccount.AccountHolder = request.ChequeRequestI.PaymentInfoI.BankTransferI.AccountHolder;
                     TFSFormReq.RefundTarget.BankAccount.AccountNumber = request.ChequeRequestI.PaymentInfoI.BankTransferI.AccountNumber;
@@ -182,7 +182,7 @@ namespace TalviTia.GripsNow.SocketClient
                 }
                 else if (request.ChequeRequestI.PaymentInfoI.CashInStore)
                 {
-                    TFSFormReq.RefundTarget.RefundMethodID = 6;
+                    TFSFormReq.RefundTarget.RefundMethodID = (long)GMX1303.RefundMethodIdType.CashInStore;
                     TFSFormReq.RefundTarget.CashInStore = true;
                     TFSFormReq.RefundTarget.CashInStoreSpecified = true;
                 }
@@ -195,7 +195,7 @@ namespace TalviTia.GripsNow.SocketClient
                     // default value.
                     if (request.ChequeRequestI.PaymentInfoI.BankChequeI.UseAlternativeAddress)
                     {
-                        TFSFormReq.RefundTarget.RefundMethodID = 3;
+                        TFSFormReq.RefundTarget.RefundMethodID = (long)GMX1303.RefundMethodIdType.BankCheque;
                         TFSFormReq.RefundTarget.BankCheque.CountryCode = request.ChequeRequestI.PaymentInfoI.BankChequeI.AlternativeAddressCountryCode.ToString();
                         TFSFormReq.RefundTarget.BankCheque.CurrencyCode = request.ChequeRequestI.PaymentInfoI.BankChequeI.Currency;
                         TFSFormReq.RefundTarget.BankCheque.PostalCode = request.ChequeRequestI.PaymentInfoI.BankChequeI.AlternativeAddressZip;
@@ -204,7 +204,7 @@ namespace TalviTia.GripsNow.SocketClient
                     }
                     else if (request.ChequeRequestI.TouristInfoI != null)
                     {
-                        TFSFormReq.RefundTarget.RefundMethodID = 2;
+                        TFSFormReq.RefundTarget.RefundMethodID = (long)GMX1303.RefundMethodIdType.InsurancePostalCheque;
                         TFSFormReq.RefundTarget.BankCheque.CountryCode = request.ChequeRequestI.TouristInfoI.CountryCode.ToString();
                         TFSFormReq.RefundTarget.BankCheque.CurrencyCode = request.ChequeRequestI.PaymentInfoI.BankChequeI.Currency;
                         TFSFormReq.RefundTarget.BankCheque.PostalCode = request.ChequeRequestI.TouristInfoI.Zip;
@@ -218,13 +218,13 @@ namespace TalviTia.GripsNow.SocketClient
                     // A new RefundTarget is created here, replacing the one created above. Only
                     // RefundMethodID is set on it.
                     TFSFormReq.RefundTarget = new GMX1303.RefundTargetRequestType();
-                    TFSFormReq.RefundTarget.RefundMethodID = 4;
+                    TFSFormReq.RefundTarget.RefundMethodID = (long)GMX1303.RefundMethodIdType.NoRefund;
                 }
             }
             else
             {
                 TFSFormReq.RefundTarget = new GMX1303.RefundTargetRequestType();
-                TFSFormReq.RefundTarget.RefundMethodID = 4;
+                TFSFormReq.RefundTarget.RefundMethodID = (long)GMX1303.RefundMethodIdType.NoRefund;
             }
 
             // Without tourist info, no Traveller or TravellerIdentifier element is sent at all.

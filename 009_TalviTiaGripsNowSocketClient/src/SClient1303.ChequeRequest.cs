@@ -152,7 +152,7 @@ namespace TalviTia.GripsNow.SocketClient
                 RefundTargetRequestType refundTarget = new RefundTargetRequestType();
                 if (request.PaymentInfoI.CreditCardI != null)
                 {
-                    refundTarget.RefundMethodID = 1;
+                    refundTarget.RefundMethodID = (long)RefundMethodIdType.CreditCard;
                     refundTarget.CreditCard = new CreditCardRequestType();
                     refundTarget.CreditCard.CreditCardNumberEncrypted = request.PaymentInfoI.CreditCardI.CreditCardNumberEncrypted;
                     refundTarget.CreditCard.CreditCardNumberMasked = request.PaymentInfoI.CreditCardI.CreditCardNumberMasked;
@@ -160,7 +160,7 @@ namespace TalviTia.GripsNow.SocketClient
                 }
                 else if (request.PaymentInfoI.BankTransferI != null)
                 {
-                    refundTarget.RefundMethodID = 5;
+                    refundTarget.RefundMethodID = (long)RefundMethodIdType.BankTransfer;
                     refundTarget.BankAccount = new BankAccountType();
                     refundTarget.BankAccount.AccountHolder = request.PaymentInfoI.BankTransferI.AccountHolder;
                     refundTarget.BankAccount.AccountNumber = request.PaymentInfoI.BankTransferI.AccountNumber;
@@ -170,7 +170,7 @@ namespace TalviTia.GripsNow.SocketClient
                 }
                 else if (request.PaymentInfoI.CashInStore)
                 {
-                    refundTarget.RefundMethodID = 6;
+                    refundTarget.RefundMethodID = (long)RefundMethodIdType.CashInStore;
                     refundTarget.CashInStore = true;
                     refundTarget.CashInStoreSpecified = true;
                 }
@@ -183,7 +183,7 @@ namespace TalviTia.GripsNow.SocketClient
                     // address gives method 2.
                     if (request.PaymentInfoI.BankChequeI.UseAlternativeAddress)
                     {
-                        refundTarget.RefundMethodID = 3;
+                        refundTarget.RefundMethodID = (long)RefundMethodIdType.BankCheque;
                         refundTarget.BankCheque.CountryCode = request.PaymentInfoI.BankChequeI.AlternativeAddressCountryCode.ToString();
                         refundTarget.BankCheque.CurrencyCode = request.PaymentInfoI.BankChequeI.Currency;
                         refundTarget.BankCheque.PostalCode = request.PaymentInfoI.BankChequeI.AlternativeAddressZip;
@@ -192,7 +192,7 @@ namespace TalviTia.GripsNow.SocketClient
                     }
                     else if (request.TouristInfoI != null)
                     {
-                        refundTarget.RefundMethodID = 2;
+                        refundTarget.RefundMethodID = (long)RefundMethodIdType.InsurancePostalCheque;
                         refundTarget.BankCheque.CountryCode = request.TouristInfoI.CountryCode.ToString();
                         refundTarget.BankCheque.CurrencyCode = request.PaymentInfoI.BankChequeI.Currency;
                         refundTarget.BankCheque.PostalCode = request.TouristInfoI.Zip;
@@ -204,7 +204,7 @@ namespace TalviTia.GripsNow.SocketClient
                 }
                 else
                 {
-                    refundTarget.RefundMethodID = 4; // Default to 'Still in doubt' Option
+                    refundTarget.RefundMethodID = (long)RefundMethodIdType.NoRefund; // Default to 'Still in doubt' Option
                 }
                 cheque.RefundTarget = refundTarget;
             }
@@ -213,7 +213,7 @@ namespace TalviTia.GripsNow.SocketClient
                 // A sale with no payment info still sends a refund target, set to the 'Still in
                 // doubt' option.
                 cheque.RefundTarget = new RefundTargetRequestType();
-                cheque.RefundTarget.RefundMethodID = 4; // Default to 'Still in doubt' Option
+                cheque.RefundTarget.RefundMethodID = (long)RefundMethodIdType.NoRefund; // Default to 'Still in doubt' Option
             }
             // Traveller, token and travel details are sent only when tourist info is present.
             if (request.TouristInfoI != null)

@@ -129,13 +129,13 @@ namespace TalviTia.GripsNow.SocketClient {
             if (request.ChequeRequestI.PaymentInfoI != null) {
                 chrRequest.RefundTarget = new TalviTia.GripsNow.SocketClient.GMX.V1303.RefundTargetRequestType();
                 if (request.ChequeRequestI.PaymentInfoI.CreditCardI != null) {
-                    chrRequest.RefundTarget.RefundMethodID = 1;
+                    chrRequest.RefundTarget.RefundMethodID = (long)TalviTia.GripsNow.SocketClient.GMX.V1303.RefundMethodIdType.CreditCard;
                     chrRequest.RefundTarget.CreditCard = new TalviTia.GripsNow.SocketClient.GMX.V1303.CreditCardRequestType();
                     chrRequest.RefundTarget.CreditCard.CreditCardNumberEncrypted = request.ChequeRequestI.PaymentInfoI.CreditCardI.CreditCardNumberEncrypted;
                     chrRequest.RefundTarget.CreditCard.CreditCardNumberMasked = request.ChequeRequestI.PaymentInfoI.CreditCardI.CreditCardNumberMasked;
                     chrRequest.RefundTarget.CreditCard.KeyId = request.ChequeRequestI.PaymentInfoI.CreditCardI.KeyId;
                 } else if (request.ChequeRequestI.PaymentInfoI.BankTransferI != null) {
-                    chrRequest.RefundTarget.RefundMethodID = 5;
+                    chrRequest.RefundTarget.RefundMethodID = (long)TalviTia.GripsNow.SocketClient.GMX.V1303.RefundMethodIdType.BankTransfer;
                     chrRequest.RefundTarget.BankAccount = new TalviTia.GripsNow.SocketClient.GMX.V1303.BankAccountType();
                     chrRequest.RefundTarget.BankAccount.AccountHolder = request.ChequeRequestI.PaymentInfoI.BankTransferI.AccountHolder;
                     chrRequest.RefundTarget.BankAccount.AccountNumber = request.ChequeRequestI.PaymentInfoI.BankTransferI.AccountNumber;
@@ -143,7 +143,7 @@ namespace TalviTia.GripsNow.SocketClient {
                     chrRequest.RefundTarget.BankAccount.BankCode = request.ChequeRequestI.PaymentInfoI.BankTransferI.BankCode;
                     chrRequest.RefundTarget.BankAccount.BankName = request.ChequeRequestI.PaymentInfoI.BankTransferI.BankName;
                 } else if (request.ChequeRequestI.PaymentInfoI.CashInStore) {
-                    chrRequest.RefundTarget.RefundMethodID = 6;
+                    chrRequest.RefundTarget.RefundMethodID = (long)TalviTia.GripsNow.SocketClient.GMX.V1303.RefundMethodIdType.CashInStore;
                     chrRequest.RefundTarget.CashInStore = true;
                     chrRequest.RefundTarget.CashInStoreSpecified = true;
                 } else if (request.ChequeRequestI.PaymentInfoI.BankChequeI != null) {
@@ -151,14 +151,14 @@ namespace TalviTia.GripsNow.SocketClient {
                     // With a bank cheque but neither an alternative address nor tourist info,
                     // BankCheque is sent empty and no RefundMethodID is set.
                     if (request.ChequeRequestI.PaymentInfoI.BankChequeI.UseAlternativeAddress) { //alternative address Bankcheque
-                        chrRequest.RefundTarget.RefundMethodID = 3;
+                        chrRequest.RefundTarget.RefundMethodID = (long)TalviTia.GripsNow.SocketClient.GMX.V1303.RefundMethodIdType.BankCheque;
                         chrRequest.RefundTarget.BankCheque.CountryCode = request.ChequeRequestI.PaymentInfoI.BankChequeI.AlternativeAddressCountryCode.ToString();
                         chrRequest.RefundTarget.BankCheque.CurrencyCode = request.ChequeRequestI.PaymentInfoI.BankChequeI.Currency;
                         chrRequest.RefundTarget.BankCheque.PostalCode = request.ChequeRequestI.PaymentInfoI.BankChequeI.AlternativeAddressZip;
                         chrRequest.RefundTarget.BankCheque.Street = request.ChequeRequestI.PaymentInfoI.BankChequeI.AlternativeAddressStreet;
                         chrRequest.RefundTarget.BankCheque.Town = request.ChequeRequestI.PaymentInfoI.BankChequeI.AlternativeAddressCity;
                     } else if (request.ChequeRequestI.TouristInfoI != null) {
-                        chrRequest.RefundTarget.RefundMethodID = 2;
+                        chrRequest.RefundTarget.RefundMethodID = (long)TalviTia.GripsNow.SocketClient.GMX.V1303.RefundMethodIdType.InsurancePostalCheque;
                         chrRequest.RefundTarget.BankCheque.CountryCode = request.ChequeRequestI.TouristInfoI.CountryCode.ToString();
                         chrRequest.RefundTarget.BankCheque.CurrencyCode = request.ChequeRequestI.PaymentInfoI.BankChequeI.Currency;
                         chrRequest.RefundTarget.BankCheque.PostalCode = request.ChequeRequestI.TouristInfoI.Zip;
@@ -167,13 +167,13 @@ namespace TalviTia.GripsNow.SocketClient {
                     }
                 } else { //No Refund Method allowed
                     chrRequest.RefundTarget = new TalviTia.GripsNow.SocketClient.GMX.V1303.RefundTargetRequestType();
-                    chrRequest.RefundTarget.RefundMethodID = 4;
+                    chrRequest.RefundTarget.RefundMethodID = (long)TalviTia.GripsNow.SocketClient.GMX.V1303.RefundMethodIdType.NoRefund;
                 }
             } else {
                 // No payment info at all is sent the same way as an unsupported payment kind, with
                 // method 4.
                 chrRequest.RefundTarget = new TalviTia.GripsNow.SocketClient.GMX.V1303.RefundTargetRequestType();
-                chrRequest.RefundTarget.RefundMethodID = 4;
+                chrRequest.RefundTarget.RefundMethodID = (long)TalviTia.GripsNow.SocketClient.GMX.V1303.RefundMethodIdType.NoRefund;
             }
 
             //Only allocate the next members if appropriate info is provided (tourist, vatoff info)
