@@ -832,12 +832,10 @@ namespace gripsnow_HttpClient
                 XmlDocument serializedXml = new XmlDocument();
 
 
-                Type typeDevilsFood = requestType;
-
                 // DetailedAmounts is registered as an extra type so the serializer can write
                 // instances held in fields typed more generally. Those instances get an xsi:type
                 // attribute, which is removed below.
-                XmlSerializer serializer = new XmlSerializer(typeDevilsFood, new Type[] { typeof(DetailedAmounts) });
+                XmlSerializer serializer = new XmlSerializer(requestType, new Type[] { typeof(DetailedAmounts) });
                 MemoryStream memStream = new MemoryStream();
                 UTF8Encoding encoding = new UTF8Encoding();
 

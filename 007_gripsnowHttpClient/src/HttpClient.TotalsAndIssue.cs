@@ -106,7 +106,7 @@ namespace gripsnow_HttpClient {
                     }
 
                     return CHEQUE_ANSWER;
-                } else return (ICheque)null;
+                } else return null;
             } catch (Exception e) {
                 e.ToString();
                 throw;
@@ -171,7 +171,7 @@ namespace gripsnow_HttpClient {
 
                     return CTT_ANSWER;
 
-                } else return (ICondensedTredTable)null;
+                } else return null;
             } catch (Exception e) {
                 e.ToString();
                 throw;
@@ -303,7 +303,7 @@ namespace gripsnow_HttpClient {
                         shop.ShopID = ((ClientShopIdentificationType)Response.Shop.ClientIdentification.Item).ShopID;
                         shop.ShopName1 = Response.Shop.Name1;
                         shop.ShopZip = Response.Shop.PostalCode;
-                        CHEQUE_ANSWER.ShopI = (IShopData)shop;
+                        CHEQUE_ANSWER.ShopI = shop;
                         // The invoice number is only copied when the reply has a shop block.
                         CHEQUE_ANSWER.ShopInvoiceNumber = Response.ShopInvoiceNumber;
                     }
@@ -409,7 +409,7 @@ namespace gripsnow_HttpClient {
 
                     return CHEQUE_ANSWER;
 
-                } else return (ICheque)null;
+                } else return null;
             } catch (Exception e) {
                 e.ToString();
                 throw;

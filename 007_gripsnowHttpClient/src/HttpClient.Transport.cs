@@ -44,10 +44,9 @@ namespace gripsnow_HttpClient
 
 				XmlNode messageNode = doc.SelectSingleNode("GripsMXRequest/Message");
 				XmlDocument tempDoc = new XmlDocument();
-				var requestTypeTemp = requestType;
 			    // XmlSerializer takes requestType as given, so requestObj must be an instance of
 			    // it or Serialize throws.
-			    var xmlSerializer = new XmlSerializer(requestTypeTemp, new Type[] { typeof(BasicAmount) });
+			    var xmlSerializer = new XmlSerializer(requestType, new Type[] { typeof(BasicAmount) });
 			    var ms1 = new MemoryStream();
 				var encoding = new UTF8Encoding();
 			    // Writing through a UTF8Encoding instance that emits a BOM puts a byte order mark
