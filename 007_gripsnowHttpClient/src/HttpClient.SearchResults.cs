@@ -294,7 +294,7 @@ namespace gripsnow_HttpClient
                 // becomes "004412345" while "0044..." is kept as it is.
                 if (!string.IsNullOrEmpty(objCheque.TravellerIdentifier.IdentifierDisplayValue) && (tmpTravellerToken.TokenType.Equals("M")))
                 {
-                    //if number doesn't start with 00, add it - QA fix
+                    //if number doesn't start with 00, add it
                     const string prefix = "00";
                     string displayValue = objCheque.TravellerIdentifier.IdentifierDisplayValue;
                     // This needs a display value of at least two characters to compare against the

@@ -57,7 +57,8 @@ namespace gripsnow_HttpClient
 				var bytes = ms1.ToArray();
 				var xml = encoding.GetString(bytes);
 
-				//EXTREMLY INFUIRIATING - WORKAROUND
+				// Parse the serialized request on its own so that only its root element, without the
+				// XML declaration, is copied into the Message node.
 
 				tempDoc.LoadXml(xml);
 				
