@@ -15,7 +15,7 @@ namespace TalviTia.GripsNow.SocketClient {
             gmxRequest.Message.ItemElementName = TalviTia.GripsNow.SocketClient.GMX.V1303.ItemChoiceType1.ChangeTFSFormReq;
             TalviTia.GripsNow.SocketClient.GMX.V1303.ChangeChequeRequestType crtCReq = new TalviTia.GripsNow.SocketClient.GMX.V1303.ChangeChequeRequestType();
 
-            #region Code Customization Point 1 - (Allocation of some basic properties like ServiceID or ShopCountryCode)
+            #region Basic cheque properties (custom parameters, ServiceID, shop)
             TalviTia.GripsNow.SocketClient.GMX.V1303.ChequeRequestType chrRequest = new TalviTia.GripsNow.SocketClient.GMX.V1303.ChequeRequestType();
             // CustomParameters is always created, even when the input list is null. In that case
             // it is sent with no cp array.
@@ -50,7 +50,7 @@ namespace TalviTia.GripsNow.SocketClient {
             chrRequest.ShopInvoiceNumber = request.ChequeRequestI.ShopInvoiceNumber;
             chrRequest.TourGuideNumber = request.ChequeRequestI.TourGuideNumber;
             #endregion
-            #region Code Customization Point 2 - (Allocation of purdetails to chrRequest)
+            #region Purchase details, refund target, traveller and VAT off
             // There is one ReceiptType per entry in AmountsI. An empty AmountsI gives an empty
             // PurchaseDetails array.
             chrRequest.PurchaseDetails = new TalviTia.GripsNow.SocketClient.GMX.V1303.ReceiptType[request.ChequeRequestI.ChequeDetailsI.AmountsI.Length];

@@ -111,7 +111,7 @@ namespace TalviTia.GripsNow.SocketClient
                         // When the request carries no tourist, TouristI is left unset on the
                         // returned cheque instead of holding an empty TouristDetails.
                         if (!object.Equals(request.TouristInfoI, null))
-                        {//#7959 No mapping for TravellerInformation... as a matter of fact, its not needed.
+                        {// No mapping for TravellerInformation; it is not needed.
                             tourist.Address = request.TouristInfoI.Address;
                             tourist.ArrivalDate = request.TouristInfoI.ArrivalDate;
                             tourist.City = request.TouristInfoI.City;
@@ -131,7 +131,7 @@ namespace TalviTia.GripsNow.SocketClient
                             tourist.StatusOfResidence = request.TouristInfoI.StatusOfResidence;
                             tourist.Street = request.TouristInfoI.Street;
                             tourist.Zip = request.TouristInfoI.Zip;
-                            //#7959 No mapping for regfileid.
+                            // No mapping for regfileid.
                             if (!object.Equals(request.TouristInfoI.TokenI, null))
                             {
                                 tourist.TokenI = new TalviTia.GripsNow.Interfaces.TravellerToken();

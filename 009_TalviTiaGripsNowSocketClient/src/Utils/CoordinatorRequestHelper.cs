@@ -79,7 +79,8 @@ namespace TalviTia.GripsNow.SocketClient.Utils
 				XmlDocument tempDoc = new XmlDocument();
 				string xml = SerializerHelper.SerializeWithEncodingUTF8(request);
 
-				//EXTREMLY INFUIRIATING - WORKAROUND
+				// Parse the serialized request on its own so that only its root element, without the
+				// XML declaration, is copied into the Message node.
 
 				tempDoc.LoadXml(xml);
 
