@@ -109,7 +109,7 @@ namespace TalviTia.GripsNow.SocketClient
 
                 // Reused parser for the response envelope; it is applied to every operation in
                 // this file that builds a typed request, not just version 12.05 traffic.
-                GRIPSMXResponseType gmxResponse = GRIPSMXReponseV1205(responseString);
+                GRIPSMXResponseType gmxResponse = ParseResponse(responseString);
 
                 ICheque cheque = new Cheque();
                 // Any response whose item is not a ChequeResponseType, such as an error message,
@@ -410,7 +410,7 @@ namespace TalviTia.GripsNow.SocketClient
             {
                 connectSocket.RequestString = GetRequestString(gmx);
                 string responseString = connectSocket.SendMessage(currentMethod);
-                GRIPSMXResponseType gmxResponse = GRIPSMXReponseV1205(responseString);
+                GRIPSMXResponseType gmxResponse = ParseResponse(responseString);
 
                 // Message is dereferenced before the null checks below, so a null response or
                 // message throws here rather than returning null.
@@ -494,9 +494,9 @@ namespace TalviTia.GripsNow.SocketClient
 
                 connectSocket.RequestString = GetRequestString(gmx);
                 string responseString = connectSocket.SendMessage(currentMethod);
-                GRIPSMXResponseType gmxResponse = GRIPSMXReponseV1205(responseString);
+                GRIPSMXResponseType gmxResponse = ParseResponse(responseString);
                 // Same ordering as elsewhere: Message is read before the null checks.
-                BlockedCountriesListType where4SelResponse = gmxResponse.Message.Item as BlockedCountriesListType;
+                BlockedCountriesListType blockedCountryList = gmxResponse.Message.Item as BlockedCountriesListType;
 
                 if (gmxResponse != null && gmxResponse.Message != null && gmxResponse.Message.Item != null && gmxResponse.Message.Item is BlockedCountriesListType)
                 {
@@ -504,12 +504,12 @@ namespace TalviTia.GripsNow.SocketClient
 
                     // The result has one entry per returned code, in server order; an empty code
                     // leaves that entry's CountryCode at its default.
-                    blockedCountriesResp.BlockedCountry = new BlockedCountry[where4SelResponse.CountryCode.Length];
-                    for (int i = 0; i < where4SelResponse.CountryCode.Length; i++)
+                    blockedCountriesResp.BlockedCountry = new BlockedCountry[blockedCountryList.CountryCode.Length];
+                    for (int i = 0; i < blockedCountryList.CountryCode.Length; i++)
                     {
                         BlockedCountry blockedCountry = new BlockedCountry();
-                        if (!String.IsNullOrEmpty(where4SelResponse.CountryCode[i]))
-                            blockedCountry.CountryCode = Int32.Parse(where4SelResponse.CountryCode[i]);
+                        if (!String.IsNullOrEmpty(blockedCountryList.CountryCode[i]))
+                            blockedCountry.CountryCode = Int32.Parse(blockedCountryList.CountryCode[i]);
 
                         blockedCountriesResp.BlockedCountry[i] = blockedCountry;
                     }
@@ -643,7 +643,7 @@ namespace TalviTia.GripsNow.SocketClient
                 connectSocket.RequestString = GetRequestString(gmx);
                 OutMessage = connectSocket.SendMessage(currentMethod);
 
-                GRIPSMXResponseType gmxResponse = GRIPSMXReponseV1205(OutMessage);
+                GRIPSMXResponseType gmxResponse = ParseResponse(OutMessage);
 
                 // Message is read before the null checks, so a null response throws instead of
                 // returning null.
@@ -720,7 +720,7 @@ namespace TalviTia.GripsNow.SocketClient
 
                 this.connectSocket.RequestString = this.GetRequestString(gmx);
                 outMessage = this.connectSocket.SendMessage(this.currentMethod);
-                GRIPSMXResponseType gmxResponse = GRIPSMXReponseV1205(outMessage);
+                GRIPSMXResponseType gmxResponse = ParseResponse(outMessage);
                 // The repeated Message check is redundant but harmless.
                 if (gmxResponse != null && gmxResponse.Message != null && gmxResponse.Message != null && gmxResponse.Message.Item != null && gmxResponse.Message.Item is ShopListType)
                 {

@@ -16,8 +16,8 @@ namespace gripsnow_HttpClient {
                 currentMethod = MethodBase.GetCurrentMethod().Name;
                 GRIPSMXRequestType requestType = BuildGetTotalsRequest(request);
                 requestString = GetRequestString(requestType);
-                var willSend = SendMessage(currentMethod);
-                var response = GRIPSMXReponseV1303(willSend);
+                var responseXml = SendMessage(currentMethod);
+                var response = ParseResponse(responseXml);
                 // Any reply that is missing, empty or of another message type yields null instead
                 // of an exception, so callers must check for null; only transport or parse
                 // failures throw.
@@ -106,7 +106,7 @@ namespace gripsnow_HttpClient {
                     }
 
                     return CHEQUE_ANSWER;
-                } else return (ICheque)null;
+                } else return null;
             } catch (Exception e) {
                 e.ToString();
                 throw;
@@ -152,8 +152,8 @@ namespace gripsnow_HttpClient {
                 request.ShopCountryIsoCode = isoCountryCode;
 
                 requestString = GetRequestString(requestType);
-                var willSend = SendMessage(currentMethod);
-                var response = GRIPSMXReponseV1303(willSend);
+                var responseXml = SendMessage(currentMethod);
+                var response = ParseResponse(responseXml);
 
                 if ((response != null) && (response.Message != null) && (response.Message.Item != null) && ((response.Message.Item) is CondensedTredTableResultType)) {
                     CondensedTredTableResultType TRED_ANSWER = (CondensedTredTableResultType)response.Message.Item;
@@ -171,7 +171,7 @@ namespace gripsnow_HttpClient {
 
                     return CTT_ANSWER;
 
-                } else return (ICondensedTredTable)null;
+                } else return null;
             } catch (Exception e) {
                 e.ToString();
                 throw;
@@ -188,8 +188,8 @@ namespace gripsnow_HttpClient {
 
                 GRIPSMXRequestType requestType = BuildChequeRequest(request, OperationType.IssueCheque);
                 requestString = GetRequestString(requestType);
-                var willSend = SendMessage(currentMethod);
-                var response = GRIPSMXReponseV1303(willSend);
+                var responseXml = SendMessage(currentMethod);
+                var response = ParseResponse(responseXml);
 
                 if ((response != null) && (response.Message != null) && (response.Message.Item != null) && ((response.Message.Item) is ChequeResponseType)) {
                     ChequeResponseType Response = (ChequeResponseType)response.Message.Item;
@@ -303,7 +303,7 @@ namespace gripsnow_HttpClient {
                         shop.ShopID = ((ClientShopIdentificationType)Response.Shop.ClientIdentification.Item).ShopID;
                         shop.ShopName1 = Response.Shop.Name1;
                         shop.ShopZip = Response.Shop.PostalCode;
-                        CHEQUE_ANSWER.ShopI = (IShopData)shop;
+                        CHEQUE_ANSWER.ShopI = shop;
                         // The invoice number is only copied when the reply has a shop block.
                         CHEQUE_ANSWER.ShopInvoiceNumber = Response.ShopInvoiceNumber;
                     }
@@ -409,7 +409,7 @@ namespace gripsnow_HttpClient {
 
                     return CHEQUE_ANSWER;
 
-                } else return (ICheque)null;
+                } else return null;
             } catch (Exception e) {
                 e.ToString();
                 throw;
@@ -424,8 +424,8 @@ namespace gripsnow_HttpClient {
                 // reply is returned as a MIME object rather than a cheque record.
                 GRIPSMXRequestType requestType = BuildChequeRequest(request, OperationType.IssueRenderedCheque);
                 requestString = GetRequestString(requestType);
-                var willSend = SendMessage(currentMethod);
-                var response = GRIPSMXReponseV1303(willSend);
+                var responseXml = SendMessage(currentMethod);
+                var response = ParseResponse(responseXml);
 
                 // Replies of any other message type return null rather than throwing.
                 if ((response != null) && (response.Message != null) && (response.Message.Item != null) && ((response.Message.Item) is RenderedChequeType)) {

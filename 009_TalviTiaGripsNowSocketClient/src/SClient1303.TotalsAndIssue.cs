@@ -44,7 +44,7 @@ namespace TalviTia.GripsNow.SocketClient
 
                 // The reply is parsed with the V1205 helper into a V1303 response type. A null
                 // result, or a message with no item, falls through to the null return below.
-                TalviTia.GripsNow.SocketClient.GMX.V1303.GRIPSMXResponseType tmpRet = GRIPSMXReponseV1205(output);
+                TalviTia.GripsNow.SocketClient.GMX.V1303.GRIPSMXResponseType tmpRet = ParseResponse(output);
 
                 if (tmpRet != null && tmpRet.Message != null && tmpRet.Message.Item != null)
                 {
@@ -111,7 +111,7 @@ namespace TalviTia.GripsNow.SocketClient
                         // When the request carries no tourist, TouristI is left unset on the
                         // returned cheque instead of holding an empty TouristDetails.
                         if (!object.Equals(request.TouristInfoI, null))
-                        {//#7959 No mapping for TravellerInformation... as a matter of fact, its not needed.
+                        {// No mapping for TravellerInformation; it is not needed.
                             tourist.Address = request.TouristInfoI.Address;
                             tourist.ArrivalDate = request.TouristInfoI.ArrivalDate;
                             tourist.City = request.TouristInfoI.City;
@@ -131,7 +131,7 @@ namespace TalviTia.GripsNow.SocketClient
                             tourist.StatusOfResidence = request.TouristInfoI.StatusOfResidence;
                             tourist.Street = request.TouristInfoI.Street;
                             tourist.Zip = request.TouristInfoI.Zip;
-                            //#7959 No mapping for regfileid.
+                            // No mapping for regfileid.
                             if (!object.Equals(request.TouristInfoI.TokenI, null))
                             {
                                 tourist.TokenI = new TalviTia.GripsNow.Interfaces.TravellerToken();
@@ -268,7 +268,7 @@ namespace TalviTia.GripsNow.SocketClient
                 connectSocket.RequestString = GetRequestString(grxRequest);
                 String output = connectSocket.SendMessage(currentMethod);
                 
-                TalviTia.GripsNow.SocketClient.GMX.V1303.GRIPSMXResponseType tmpRet = GRIPSMXReponseV1205(output);
+                TalviTia.GripsNow.SocketClient.GMX.V1303.GRIPSMXResponseType tmpRet = ParseResponse(output);
 
                 if (tmpRet != null && tmpRet.Message != null && tmpRet.Message.Item != null)
                 {
@@ -329,7 +329,7 @@ namespace TalviTia.GripsNow.SocketClient
                 connectSocket.RequestString = GetRequestString(grxRequest);
                 String output = connectSocket.SendMessage(currentMethod);
                 
-                TalviTia.GripsNow.SocketClient.GMX.V1303.GRIPSMXResponseType tmpRet = GRIPSMXReponseV1205(output);
+                TalviTia.GripsNow.SocketClient.GMX.V1303.GRIPSMXResponseType tmpRet = ParseResponse(output);
 
                 if (tmpRet != null && tmpRet.Message != null && tmpRet.Message.Item != null)
                 {

@@ -294,7 +294,7 @@ namespace gripsnow_HttpClient
                 // becomes "004412345" while "0044..." is kept as it is.
                 if (!string.IsNullOrEmpty(objCheque.TravellerIdentifier.IdentifierDisplayValue) && (tmpTravellerToken.TokenType.Equals("M")))
                 {
-                    //if number doesn't start with 00, add it - QA fix
+                    //if number doesn't start with 00, add it
                     const string prefix = "00";
                     string displayValue = objCheque.TravellerIdentifier.IdentifierDisplayValue;
                     // This needs a display value of at least two characters to compare against the
@@ -393,7 +393,7 @@ namespace gripsnow_HttpClient
             return objTxnRes;
         }
 
-        private GRIPSMXResponseType GRIPSMXReponseV1303(string response)
+        private GRIPSMXResponseType ParseResponse(string response)
         {
             GRIPSMXResponseType ret;
             ret = SerializerHelper.Deserialize(response, typeof(GRIPSMXResponseType)) as GRIPSMXResponseType;
@@ -413,9 +413,9 @@ namespace gripsnow_HttpClient
     /// <summary>
     /// The certificate is accepted only when the reported problem code is zero.
     /// </summary>
-    public class TrustAllCertificatePolicy : ICertificatePolicy
+    public class StrictCertificatePolicy : ICertificatePolicy
     {
-        public TrustAllCertificatePolicy()
+        public StrictCertificatePolicy()
         { }
 
         public bool CheckValidationResult(ServicePoint sp, System.Security.Cryptography.X509Certificates.X509Certificate cert, WebRequest req, int problem)
