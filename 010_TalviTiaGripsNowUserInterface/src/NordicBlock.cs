@@ -2837,15 +2837,15 @@ namespace TalviTia.GripsNow.UserInterface
 											{
 												// The first row's luxury flag is stored, and every
 												// later row must have the same flag.
-												var sive = dgc.Value != null ? (bool) dgc.Value : false;
+												var isLuxury = dgc.Value != null ? (bool) dgc.Value : false;
 												if (!calledOnce)
 												{
-													storedValue = sive;
+													storedValue = isLuxury;
 													calledOnce = true;
 												}
 												else
 												{
-													if (!storedValue.Equals(sive))
+													if (!storedValue.Equals(isLuxury))
 													{
 														FieldColors.SetInvalidColor(dgcbc.Style);
 														UserNotification(this, new UserNotificationEventArgs(UILocals.ExStandardIncoherent));

@@ -350,8 +350,8 @@ namespace TalviTia.GripsNow.UserInterface
 
         private void SetCaption(string shopInfo)
         {
-            AssemblyInfo testAss = new AssemblyInfo(Assembly.GetEntryAssembly());
-            string[] info = new string[3] { "GRIPS!now", testAss.Version, shopInfo };
+            AssemblyInfo entryAssemblyInfo = new AssemblyInfo(Assembly.GetEntryAssembly());
+            string[] info = new string[3] { "GRIPS!now", entryAssemblyInfo.Version, shopInfo };
             Text = string.Format(UILocals.PosCaption, info);
         }
 

@@ -23,7 +23,7 @@ namespace TalviTia.GripsNow.UserInterface
         {
             // Without exactly one search result the request stays empty, so an ambiguous or
             // missing search never yields a partial reissue for the wrong cheque.
-            IReIssueRequest avm = new ReIssueRequest();
+            IReIssueRequest reissueRequest = new ReIssueRequest();
             if (!object.Equals(searchResult, null) &&
                 searchResult.Count == 1 &&
                 !object.Equals(searchResult[0], null) &&
@@ -31,16 +31,16 @@ namespace TalviTia.GripsNow.UserInterface
             {
                 // The document number and gross amount come from the single found cheque, not from
                 // the form fields, so edits on screen do not change what is reissued.
-                avm.NumericDocIdentifier = searchResult[0].Cheques.DocIdentifierNumericCode;
-                avm.TotalGrossAmount = searchResult[0].Cheques.RefundI.TotalGrossAmount;
+                reissueRequest.NumericDocIdentifier = searchResult[0].Cheques.DocIdentifierNumericCode;
+                reissueRequest.TotalGrossAmount = searchResult[0].Cheques.RefundI.TotalGrossAmount;
                 // The shop is optional; when none is selected the request carries no shop
                 // information.
                 if (!object.Equals(serviceBlock.SelectedShop, null))
                 {
-                    avm.ShopI = (IShopInformation)serviceBlock.SelectedShop.GetShopInfo();
+                    reissueRequest.ShopI = (IShopInformation)serviceBlock.SelectedShop.GetShopInfo();
                 }
             }
-            return avm;
+            return reissueRequest;
         }
         /// <summary>
         /// Create a cheque request for the actual input values
@@ -48,14 +48,14 @@ namespace TalviTia.GripsNow.UserInterface
         /// <returns cref="IChequeRequest">returns a ChequeRequest</returns>
         private IChequeRequest GetChequeRequest()
         {
-            IChequeRequest cqv = new ChequeRequest();
-            cqv.PaymentInfoI = GetPaymentInfo();
-            cqv.TouristInfoI = serviceBlock.GetTouristDetails(touristBlock.TouristDetails);
-            cqv.PurchaseDate = serviceBlock.PurchaseDateTime;
+            IChequeRequest chequeRequest = new ChequeRequest();
+            chequeRequest.PaymentInfoI = GetPaymentInfo();
+            chequeRequest.TouristInfoI = serviceBlock.GetTouristDetails(touristBlock.TouristDetails);
+            chequeRequest.PurchaseDate = serviceBlock.PurchaseDateTime;
             // The creator trait is the title of the calling assembly, so it names whichever
             // assembly invoked this method rather than this form's own assembly.
-            AssemblyInfo avm = new AssemblyInfo(Assembly.GetCallingAssembly());
-            cqv.CreatorTrait = avm.Title;
+            AssemblyInfo callerInfo = new AssemblyInfo(Assembly.GetCallingAssembly());
+            chequeRequest.CreatorTrait = callerInfo.Title;
             // Identity check, sales assistant and transaction type are set only after a token
             // search; without one the request keeps their defaults.
             if (!object.Equals(tokenSearchResult, null))
@@ -79,22 +79,22 @@ namespace TalviTia.GripsNow.UserInterface
                     search.SearchResult[0].TouristI.TokenI.TokenType.Equals("M")  ||
                     search.SearchResult[0].TouristI.TokenI.TokenType.Equals("T") );
                 }
-                cqv.IsIdentityChecked = tokenSearchResult.IsIdentityChecked;
-                cqv.SalesAssistantCode = tokenSearchResult.SalesAssistantCode;
-                cqv.TransactionType = TransactionTypes.eTFS.ToString();
+                chequeRequest.IsIdentityChecked = tokenSearchResult.IsIdentityChecked;
+                chequeRequest.SalesAssistantCode = tokenSearchResult.SalesAssistantCode;
+                chequeRequest.TransactionType = TransactionTypes.eTFS.ToString();
                 // The XTFSOnly desk setting overrides the eTFS type set just above, so these two
                 // lines must stay in this order.
-                if (DeskInfo.XTFSOnly) { cqv.TransactionType = TransactionTypes.xTFS.ToString(); }
+                if (DeskInfo.XTFSOnly) { chequeRequest.TransactionType = TransactionTypes.xTFS.ToString(); }
             }
             if (!object.Equals(serviceBlock.SelectedShop, null))
             {
-                cqv.ShopInfoI = (IShopInformation)serviceBlock.SelectedShop.GetShopInfo();
+                chequeRequest.ShopInfoI = (IShopInformation)serviceBlock.SelectedShop.GetShopInfo();
             }
             // Cheque details exist only when a service is selected; otherwise ChequeDetailsI stays
             // unset and the request has no amounts.
             if (!object.Equals(serviceBlock.SelectedService, null))
             {
-                cqv.ChequeDetailsI = new ChequeDetails();
+                chequeRequest.ChequeDetailsI = new ChequeDetails();
 
                 if (nordicAmounts)
                 {
@@ -103,7 +103,7 @@ namespace TalviTia.GripsNow.UserInterface
                     if (nordicdetailedAmountsBlock.RatesCount > 0)
                     {
                         nordicdetailedAmountsBlock.N_SetAmounts();
-                        cqv.ChequeDetailsI.AmountsI = (IAmounts[])nordicdetailedAmountsBlock.N_GetNordicAmounts.ToArray();
+                        chequeRequest.ChequeDetailsI.AmountsI = (IAmounts[])nordicdetailedAmountsBlock.N_GetNordicAmounts.ToArray();
                     }
                     //fix for leaving empty receipt type with zero amounts in cheque
                     List<DetailedAmounts> da = new List<DetailedAmounts>();
@@ -119,29 +119,29 @@ namespace TalviTia.GripsNow.UserInterface
                     // not written to the cheque.
                     if (containsValidDetailedAmounts)
                     {
-                        cqv.ChequeDetailsI.AmountsI = (IAmounts[])nordicdetailedAmountsBlock.DetailedAmounts.GetFilteredList();
+                        chequeRequest.ChequeDetailsI.AmountsI = (IAmounts[])nordicdetailedAmountsBlock.DetailedAmounts.GetFilteredList();
                     }
                 }
                 else
                 {
                     if (!object.Equals(detailedAmountsBlock.DetailedAmounts, null))
                     {
-                        cqv.ChequeDetailsI.AmountsI = (IAmounts[])detailedAmountsBlock.DetailedAmounts.GetFilteredList();
+                        chequeRequest.ChequeDetailsI.AmountsI = (IAmounts[])detailedAmountsBlock.DetailedAmounts.GetFilteredList();
                     }
                 }
-                cqv.ChequeDetailsI.ServiceID = serviceBlock.SelectedService.ServiceID;
+                chequeRequest.ChequeDetailsI.ServiceID = serviceBlock.SelectedService.ServiceID;
                 // serviceBlock fills further cheque details into the request here, after ServiceID
                 // and amounts are set.
-                serviceBlock.GetChequeDetails(cqv);
+                serviceBlock.GetChequeDetails(chequeRequest);
                 if (serviceBlock.IsVATOff || serviceBlock.IsVatOffStdLux)
                 {
                     // The traveller fee is added only when the VAT-off entries pass validation;
                     // VatOffDataI is created if serviceBlock did not set it.
                     if (serviceBlock.VOBlock.EntriesValid())
                     {
-                        if (cqv.ChequeDetailsI.VatOffDataI == null)
-                            cqv.ChequeDetailsI.VatOffDataI = new VatOffData();
-                        cqv.ChequeDetailsI.VatOffDataI.TravellerFeeI = refundAmounts.Fee;
+                        if (chequeRequest.ChequeDetailsI.VatOffDataI == null)
+                            chequeRequest.ChequeDetailsI.VatOffDataI = new VatOffData();
+                        chequeRequest.ChequeDetailsI.VatOffDataI.TravellerFeeI = refundAmounts.Fee;
                     }
                     
                 }
@@ -149,10 +149,10 @@ namespace TalviTia.GripsNow.UserInterface
                 {
                     // ServiceID is set again after GetChequeDetails, so it wins over any value
                     // that call may have written.
-                    cqv.ChequeDetailsI.ServiceID = serviceBlock.SelectedService.ServiceID;
+                    chequeRequest.ChequeDetailsI.ServiceID = serviceBlock.SelectedService.ServiceID;
                 }
             }
-            return cqv;
+            return chequeRequest;
         }
         /// <summary>
         /// Create a PaymentInfo

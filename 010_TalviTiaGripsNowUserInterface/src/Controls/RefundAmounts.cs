@@ -441,12 +441,12 @@ namespace TalviTia.GripsNow.UserInterface.Controls
             if ((vatOffConfig.VatOffPlusNotificationAmount > 0) 
                 && (vatOffConfig.VatOffPlusNotificationAmount < TotalPurchaseAmount.DecimalValue))
             {
-                var riscConfirmation = new RiskConfirmation(UILocals.NotificationPlusHeader,
+                var riskConfirmation = new RiskConfirmation(UILocals.NotificationPlusHeader,
                                                             UILocals.NotificationPlusText,
                                                             UILocals.NotificationYes,
                                                             UILocals.NotificationNo);
 
-                DialogResult result = riscConfirmation.ShowDialog();
+                DialogResult result = riskConfirmation.ShowDialog();
 
                 // Any answer other than Yes, including closing the dialog, returns Stop.
                 if (!result.Equals(DialogResult.Yes))

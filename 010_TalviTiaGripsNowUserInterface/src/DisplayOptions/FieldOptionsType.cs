@@ -354,13 +354,13 @@ namespace TalviTia.GripsNow.UserInterface.DisplayOptions
 
                     // Without an explicit IsSelectable, mandatory fields are selectable and
                     // optional fields are not.
-                    bool isSacneable;
+                    bool isSelectable;
                     if (DataValidation.IsSelectableSpecified)
-                        isSacneable = DataValidation.IsSelectable;
+                        isSelectable = DataValidation.IsSelectable;
                     else
-                        isSacneable = gfi.Mandatory;
+                        isSelectable = gfi.Mandatory;
 
-                    gfi.IsSelectable = isSacneable;
+                    gfi.IsSelectable = isSelectable;
                 }
                 else
                 {

@@ -120,12 +120,12 @@ namespace TalviTia.GripsNow.UserInterface.Utils
         {
             // Rounds half away from zero: 2.345 becomes 234.5, plus 0.5 gives 235.0, truncated to
             // 235, then 2.35. For negatives -0.5 is added and the cast truncates towards zero.
-            int multiplayer = (int) Math.Pow(10, _decimalPlace);
-            decimal temp = value*multiplayer;
-            decimal radom = (temp >= 0) ? new decimal(5, 0, 0, false, 1) : new decimal(5, 0, 0, true, 1);
+            int multiplier = (int) Math.Pow(10, _decimalPlace);
+            decimal temp = value*multiplier;
+            decimal halfUnit = (temp >= 0) ? new decimal(5, 0, 0, false, 1) : new decimal(5, 0, 0, true, 1);
             // The cast to long overflows for amounts whose scaled value exceeds the long range.
-            temp = (long) (temp + radom);
-            return temp/multiplayer;
+            temp = (long) (temp + halfUnit);
+            return temp/multiplier;
         }
 
         private decimal MathematicalRound(decimal value)
@@ -139,20 +139,20 @@ namespace TalviTia.GripsNow.UserInterface.Utils
         {
             // Always towards positive infinity: 2.341 at 2 places gives 234.1, ceiling 235, result
             // 2.35.
-            int multiplayer = (int) Math.Pow(10, _decimalPlace);
-            decimal temp = value*multiplayer;
+            int multiplier = (int) Math.Pow(10, _decimalPlace);
+            decimal temp = value*multiplier;
             temp = Math.Ceiling(temp);
-            return temp/multiplayer;
+            return temp/multiplier;
         }
 
         private decimal DownRound(decimal value)
         {
             // Always towards negative infinity: 2.349 at 2 places gives 234.9, floor 234, result
             // 2.34.
-            int multiplayer = (int) Math.Pow(10, _decimalPlace);
-            decimal temp = value*multiplayer;
+            int multiplier = (int) Math.Pow(10, _decimalPlace);
+            decimal temp = value*multiplier;
             temp = Math.Floor(temp);
-            return temp/multiplayer;
+            return temp/multiplier;
         }
 
         private static void GetDecimalSeperator()
