@@ -107,7 +107,7 @@ namespace TalviTia.GripsNow.UserInterface
 			{
 			    // Control.Invoke runs the handler on the thread owning the form's handle and waits
 			    // for it, so the token field and message boxes are touched only from that thread.
-			    Invoke(CreditCardInsertedINV, sender, e);
+			    Invoke(HandleCreditCardInsertedOnUiThread, sender, e);
 			}
 			catch (Exception exInvoke)
 			{
@@ -115,7 +115,7 @@ namespace TalviTia.GripsNow.UserInterface
 			}
 		}
 
-		private void CreditCardInsertedINV(object sender, CreditCardInsertedEventArgs e)
+		private void HandleCreditCardInsertedOnUiThread(object sender, CreditCardInsertedEventArgs e)
 		{
 			// A card with a token fills the token field and searches at once; without one only a
 			// warning is shown.

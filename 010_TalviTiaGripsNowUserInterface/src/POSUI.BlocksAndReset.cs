@@ -548,9 +548,9 @@ namespace TalviTia.GripsNow.UserInterface
             this.SetDeskInfo(deskInfo,countryFavorits);
 
             this.currentTokenField = this.touristBlock.Token;
-            this.touristBlock.ValidatedCard += new TalviTia.GripsNow.Input.ValidatedCardEventHandler(this.ValidingCard);
+            this.touristBlock.ValidatedCard += new TalviTia.GripsNow.Input.ValidatedCardEventHandler(this.OnCardValidated);
             touristBlock.CardTypeAllowed += new EventHandler<CardTypeAllowedEventArgs>(CardTypeAllowed);
-            this.serviceBlock.ValidatedCard += new TalviTia.GripsNow.Input.ValidatedCardEventHandler(this.ValidingCard);
+            this.serviceBlock.ValidatedCard += new TalviTia.GripsNow.Input.ValidatedCardEventHandler(this.OnCardValidated);
 
             this.touristBlock.FieldValueChanged += new TalviTia.GripsNow.UserInterface.Controls.FieldValueChangeEventHandler(this.FieldValueChanged);
             this.serviceBlock.FieldValueChanged += new TalviTia.GripsNow.UserInterface.Controls.FieldValueChangeEventHandler(this.FieldValueChanged);

@@ -184,7 +184,7 @@ namespace TalviTia.GripsNow.UserInterface
 				tokenDisplayType.FirstName = "Max";
 				tokenDisplayType.LastName = "MusterMann";
 
-				this.CreditCardInsertedINV(this, new CreditCardInsertedEventArgs(tokenDisplayType));
+				this.HandleCreditCardInsertedOnUiThread(this, new CreditCardInsertedEventArgs(tokenDisplayType));
 			}
 		}
 

@@ -342,14 +342,14 @@ namespace TalviTia.GripsNow.UserInterface
         /// Called when some cardtype is red in, determines 
         /// the type of card and initiates actions
         /// </summary>
-        private void ValidingCard(object sender, CardValidationEventArgs e)
+        private void OnCardValidated(object sender, CardValidationEventArgs e)
         {
             try
             {
                 // Readers may raise this event off the UI thread, so work is marshalled with
                 // Invoke.
                 if (e.DisplayToken.IsValidToken)
-                    this.Invoke<CardValidationEventArgs>(new EventHandler<CardValidationEventArgs>(ValidingCardINV), sender, e);
+                    this.Invoke<CardValidationEventArgs>(new EventHandler<CardValidationEventArgs>(HandleValidCardOnUiThread), sender, e);
                 else
                     this.Invoke<InvalidTokenEventArgs>(new EventHandler<InvalidTokenEventArgs>(InvalidCard), sender, new InvalidTokenEventArgs(e.DisplayToken.Type));
             }
@@ -361,7 +361,7 @@ namespace TalviTia.GripsNow.UserInterface
             }
         }
 
-        private void ValidingCardINV(object sender, CardValidationEventArgs e)
+        private void HandleValidCardOnUiThread(object sender, CardValidationEventArgs e)
         {
             this.State();
             Application.DoEvents();
@@ -416,7 +416,7 @@ namespace TalviTia.GripsNow.UserInterface
         {
             try
             {
-                this.Invoke<CreditCardInsertedEventArgs>(new EventHandler<CreditCardInsertedEventArgs>(CreditCardInsertedINV), sender, e);
+                this.Invoke<CreditCardInsertedEventArgs>(new EventHandler<CreditCardInsertedEventArgs>(HandleCreditCardInsertedOnUiThread), sender, e);
             }
             catch (Exception ex)//if called at shutdown, throws an exception
             {
@@ -425,7 +425,7 @@ namespace TalviTia.GripsNow.UserInterface
         }
 
 
-        private void CreditCardInsertedINV(object sender, CreditCardInsertedEventArgs e)
+        private void HandleCreditCardInsertedOnUiThread(object sender, CreditCardInsertedEventArgs e)
         {
             State();
             try
@@ -567,7 +567,7 @@ namespace TalviTia.GripsNow.UserInterface
             {
                 touristBlock.CardNumber.Text = token.ClearCardNumber;
                 touristBlock.DisableMandatoryFields(token);
-                ValidingCard(this, new CardValidationEventArgs(token));
+                OnCardValidated(this, new CardValidationEventArgs(token));
                 // The clear card number is also copied into the service block's credit card field.
                 serviceBlock.SetFieldValue(DisplayOptions.Field.CreditCardNumber.ToString(), token.ClearCardNumber, true);
             }
