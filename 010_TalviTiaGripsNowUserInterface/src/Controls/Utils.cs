@@ -15,7 +15,7 @@ namespace TalviTia.GripsNow.UserInterface.Controls
 
             // Below one trillion passes: 999999999999 is accepted, 1000000000000 is rejected.
             // Negative values also pass.
-            if (string.IsNullOrEmpty(value) || parsed && result < 1000000000000)
+            if (string.IsNullOrEmpty(value) || parsed && result < Constants.maxAmount)
             {
                 return true;
             }
