@@ -889,7 +889,7 @@ namespace TalviTia.GripsNow.UserInterface
             }
             if (!object.Equals(this.serviceBlock.SelectedShop, null))
             {
-                aVoidRequest.ShopI = (IShopInformation)this.serviceBlock.SelectedShop.GetShopInfo();
+                aVoidRequest.ShopI = this.serviceBlock.SelectedShop.GetShopInfo();
             }
             return aVoidRequest;
         }
@@ -905,7 +905,7 @@ namespace TalviTia.GripsNow.UserInterface
             }
             if (!object.Equals(this.serviceBlock.SelectedShop, null))
             {
-                aVoidRequest.ShopI = (IShopInformation)this.serviceBlock.SelectedShop.GetShopInfo();
+                aVoidRequest.ShopI = this.serviceBlock.SelectedShop.GetShopInfo();
             }
             return aVoidRequest;
         }

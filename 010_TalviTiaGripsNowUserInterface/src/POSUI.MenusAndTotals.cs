@@ -449,7 +449,7 @@ namespace TalviTia.GripsNow.UserInterface
                 }
                 if (!Equals(serviceBlock.SelectedShop, null))
                 {
-                    request.ShopI = (IShopInformation)serviceBlock.SelectedShop.GetShopInfo();
+                    request.ShopI = serviceBlock.SelectedShop.GetShopInfo();
                 }
 
                 if (!string.IsNullOrEmpty(serviceBlock.CreditCardInfo.CreditCardNumber))

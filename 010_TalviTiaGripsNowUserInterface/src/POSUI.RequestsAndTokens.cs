@@ -37,7 +37,7 @@ namespace TalviTia.GripsNow.UserInterface
                 // information.
                 if (!object.Equals(serviceBlock.SelectedShop, null))
                 {
-                    reissueRequest.ShopI = (IShopInformation)serviceBlock.SelectedShop.GetShopInfo();
+                    reissueRequest.ShopI = serviceBlock.SelectedShop.GetShopInfo();
                 }
             }
             return reissueRequest;
@@ -88,7 +88,7 @@ namespace TalviTia.GripsNow.UserInterface
             }
             if (!object.Equals(serviceBlock.SelectedShop, null))
             {
-                chequeRequest.ShopInfoI = (IShopInformation)serviceBlock.SelectedShop.GetShopInfo();
+                chequeRequest.ShopInfoI = serviceBlock.SelectedShop.GetShopInfo();
             }
             // Cheque details exist only when a service is selected; otherwise ChequeDetailsI stays
             // unset and the request has no amounts.

@@ -303,7 +303,7 @@ namespace TalviTia.GripsNow.UserInterface
 					TouristBlock.FormIsLoaded = true;
 					if (useWizardStyle)
 					{
-						((IBlockControl)touristBlock).SelectFirstControl();
+						touristBlock.SelectFirstControl();
 					}
 				}
 
@@ -342,7 +342,7 @@ namespace TalviTia.GripsNow.UserInterface
 
 					if (useWizardStyle)
 					{
-						((IBlockControl)serviceBlock).SelectFirstControl();
+						serviceBlock.SelectFirstControl();
 					}
 				}
 
@@ -375,7 +375,7 @@ namespace TalviTia.GripsNow.UserInterface
 					DetailedAmountsBlock.FormIsLoaded = true;
 					if (useWizardStyle)
 					{
-						((IBlockControl)detailedAmountsBlock).SelectFirstControl();
+						detailedAmountsBlock.SelectFirstControl();
 					}
 				}
 
@@ -434,7 +434,7 @@ namespace TalviTia.GripsNow.UserInterface
 					NordicBlock.FormIsLoaded = true;
 					if (useWizardStyle)
 					{
-						((IBlockControl)nordicdetailedAmountsBlock).SelectFirstControl();
+						nordicdetailedAmountsBlock.SelectFirstControl();
 					}
 				}
 
