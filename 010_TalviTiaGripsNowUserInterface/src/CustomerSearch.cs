@@ -173,11 +173,10 @@ namespace TalviTia.GripsNow.UserInterface
                     else
                     {
                         // ReceiptMessages does not contain UK id info
-                        var workaround = sr;
                         SearchResult = new TalviTia.GripsNow.Interfaces.TouristDetails();
-                        SearchResult.FirstName = workaround.TouristFirstName;
-                        SearchResult.LastName = workaround.TouristLastName;
-                        SearchResult.CountryCode = workaround.TouristCountryCode;
+                        SearchResult.FirstName = sr.TouristFirstName;
+                        SearchResult.LastName = sr.TouristLastName;
+                        SearchResult.CountryCode = sr.TouristCountryCode;
                     }
 
 					// SearchResult is set before DialogResult so it is ready once ShowDialog

@@ -996,7 +996,7 @@ namespace TalviTia.GripsNow.UserInterface
 		
 		private void nordicdetailedAmountsListBindingSource_DataError(object sender, BindingManagerDataErrorEventArgs e)
 		{
-			string x = e.ToString();
+			e.ToString();
 		}
 
 		private void dgvDAmounts_CellContentClick(object sender, DataGridViewCellEventArgs e)
@@ -1248,8 +1248,7 @@ namespace TalviTia.GripsNow.UserInterface
 				}
 				catch (Exception ex)
 				{
-					string dummy;
-					dummy = ex.ToString();
+					ex.ToString();
 				}
 			}
 
@@ -1364,8 +1363,7 @@ namespace TalviTia.GripsNow.UserInterface
 				}
 				catch (Exception exc)
 				{
-					string str;
-					str = exc.ToString();
+					exc.ToString();
 				}
 
 
@@ -1450,7 +1448,7 @@ namespace TalviTia.GripsNow.UserInterface
 				}
 				catch (Exception edit)
 				{
-					string ex = edit.ToString();
+					edit.ToString();
 				}
 			}
 		}
@@ -1473,7 +1471,7 @@ namespace TalviTia.GripsNow.UserInterface
 					{
 						if (Grid.Columns[e.ColumnIndex].Name.Equals(IsLuxury.Name))
 						{
-						    string dummy = e.ToString();
+						    e.ToString();
 						}
 
 						if (Grid.Columns[e.ColumnIndex].Name.Equals(GoodDescriptionCB.Name))
@@ -1563,8 +1561,7 @@ namespace TalviTia.GripsNow.UserInterface
 							}
 							catch (Exception exe)
 							{
-								string dummy;
-								dummy = exe.ToString();
+								exe.ToString();
 								Grid[e.ColumnIndex, e.RowIndex].Value = 0.0m;
 							}
 							// A value other than "0" derives the two sibling amounts from the
@@ -1703,7 +1700,7 @@ namespace TalviTia.GripsNow.UserInterface
 							}
 							catch (Exception myexp)
 							{
-								string err = myexp.ToString();
+								myexp.ToString();
 								Grid[e.ColumnIndex, e.RowIndex].Value = 0;
 							}
 							object orq = Grid.Rows[e.RowIndex].Cells["Quantity"].Value;
@@ -1778,7 +1775,7 @@ namespace TalviTia.GripsNow.UserInterface
 					catch (Exception exc)
 					{
 						isSelfEditingCell = false;
-						string dummy = exc.ToString();
+						exc.ToString();
 					}
 				}
 			}
@@ -2456,7 +2453,7 @@ namespace TalviTia.GripsNow.UserInterface
 								}
 								catch (Exception e)
 								{
-									string dummy = e.ToString();
+									e.ToString();
 									MessageBox.Show(UILocals.MsgPosUIInvalidAmount0);
 									tbEDandIssuingCrossAmountVAT0.Text = "";
 								}
@@ -2485,7 +2482,7 @@ namespace TalviTia.GripsNow.UserInterface
 								}
 								catch (Exception e)
 								{
-									string dummy = e.ToString();
+									e.ToString();
 									MessageBox.Show(UILocals.MsgPosUIInvalidAmount1);
 									tbEDandIssuingCrossAmountVAT1.Text = "";
 								}
@@ -2514,7 +2511,7 @@ namespace TalviTia.GripsNow.UserInterface
 								}
 								catch (Exception e)
 								{
-									string dummy = e.ToString();
+									e.ToString();
 									MessageBox.Show(UILocals.MsgPosUIInvalidAmount2);
 									tbEDandIssuingCrossAmountVAT2.Text = "";
 								}
@@ -2544,7 +2541,7 @@ namespace TalviTia.GripsNow.UserInterface
 								}
 								catch (Exception e)
 								{
-									string dummy = e.ToString();
+									e.ToString();
 									MessageBox.Show(UILocals.MsgPosUIInvalidAmount3);
 									tbEDandIssuingCrossAmountVAT3.Text = "";
 								}
@@ -2609,7 +2606,7 @@ namespace TalviTia.GripsNow.UserInterface
 								}
 								catch (Exception e)
 								{
-									string dummy = e.ToString();
+									e.ToString();
 									MessageBox.Show(UILocals.MsgPosUIInvalidAmount0);
 								}
 							}
@@ -2668,7 +2665,7 @@ namespace TalviTia.GripsNow.UserInterface
 							}
 							catch (Exception e)
 							{
-								string dummy = e.ToString();
+								e.ToString();
 								MessageBox.Show(UILocals.MsgPosUIInvalidAmount0);
 								tbEDandIssuingCrossAmountVAT0.Text = "";
 							}

@@ -80,7 +80,7 @@ namespace TalviTia.GripsNow.UserInterface
             }
             catch (Exception ex)
             {
-                string msg = ex.ToString();
+                ex.ToString();
 
                 // The error question shows placeholder text instead of an empty port name.
                 string portback = (String.IsNullOrEmpty(inputConfig.CCReaderPort)) ? UILocals.MsgMSREmptyPort : inputConfig.CCReaderPort;
@@ -157,7 +157,7 @@ namespace TalviTia.GripsNow.UserInterface
             }
             catch (Exception ex)
             {
-                string msg = ex.ToString();
+                ex.ToString();
                 MessageBox.Show(string.Format(UILocals.MsgMSRError2, ex.Message));
             }
             finally

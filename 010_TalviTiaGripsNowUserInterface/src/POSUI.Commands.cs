@@ -762,14 +762,12 @@ namespace TalviTia.GripsNow.UserInterface
                 }
                 else
                 {
-                    var vt = displayToken;
-
                     //Amplifying identification-> show CI-blok, hide token fields to avoid mis-understanding with customer
-                    if (vt.IsFromPassportReader
-                        && vt.Type == TokenTypes.CreditCard)
+                    if (displayToken.IsFromPassportReader
+                        && displayToken.Type == TokenTypes.CreditCard)
                     {
                         currentTokenField.Clear();
-                        touristBlock.PublishTokenFields(vt);
+                        touristBlock.PublishTokenFields(displayToken);
                     }
                     else
                     {

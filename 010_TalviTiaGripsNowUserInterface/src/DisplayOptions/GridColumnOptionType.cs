@@ -367,8 +367,8 @@ namespace TalviTia.GripsNow.UserInterface.DisplayOptions
                     }
                     catch (Exception ex)
                     {
-                        string msg = ex.ToString();
-                        // Rethrows with the original stack trace. msg is only captured.
+                        ex.ToString();
+                        // Rethrows with the original stack trace.
                         throw;
                     }
                 }
