@@ -1271,7 +1271,7 @@ namespace TalviTia.GripsNow.UserInterface
 
         private void dgvDAmounts_CellFormatting(object sender, DataGridViewCellFormattingEventArgs e)
         {
-            //we need an explicit text cast so we need to check the underlaying value (BGNCO-03841)
+            //we need an explicit text cast so we need to check the underlaying value
             if (dgvDAmounts.Columns[e.ColumnIndex].Name.Equals(ReceiptDate.Name))
             {
                 // Null, DBNull and DateTime.MinValue dates all display as blank.
@@ -2379,7 +2379,7 @@ namespace TalviTia.GripsNow.UserInterface
 
         private void button1_Click(object sender, System.EventArgs e)
         {
-            //Fix for BGNGRNW01268
+            // Pending window messages are processed before the new row is added.
             System.Windows.Forms.Application.DoEvents();
             detailedAmountsListBindingSource.AddNew();
         }

@@ -105,7 +105,7 @@ namespace TalviTia.GripsNow.UserInterface
                         nordicdetailedAmountsBlock.N_SetAmounts();
                         chequeRequest.ChequeDetailsI.AmountsI = (IAmounts[])nordicdetailedAmountsBlock.N_GetNordicAmounts.ToArray();
                     }
-                    //fix for leaving empty receipt type with zero amounts in cheque
+                    // A receipt type left empty with zero amounts is kept out of the cheque.
                     List<DetailedAmounts> da = new List<DetailedAmounts>();
                     // The list is copied so FindAll can check it without touching the block's own
                     // collection.

@@ -394,7 +394,7 @@ namespace TalviTia.GripsNow.UserInterface.DisplayOptions
                                 }
                             }
                         }
-                        //Bug#5510
+                        // Likewise for the measurement unit column, when it exists in the grid.
                         if (Cell is DataGridViewComboBoxCell && !object.Equals(dgv.Columns[ColumnName.MeasurementUnit.ToString()], null) && Cell.ColumnIndex == dgv.Columns[ColumnName.MeasurementUnit.ToString()].Index)
                         {
                             //First Cell in Measurement Unit Combobox is empty,Remove the Blank value
