@@ -1288,8 +1288,8 @@ namespace TalviTia.GripsNow.UserInterface
 
             if (Grid.Rows[e.RowIndex].Cells["MeasurementUnit"] == null && e.Value != null)
             {
-                IFormatProvider formatPorvider = dgvDAmounts.Columns[e.ColumnIndex].DefaultCellStyle.FormatProvider;
-                if (formatPorvider != null && formatPorvider.GetType() == typeof(RoundFormatProvider))
+                IFormatProvider formatProvider = dgvDAmounts.Columns[e.ColumnIndex].DefaultCellStyle.FormatProvider;
+                if (formatProvider != null && formatProvider.GetType() == typeof(RoundFormatProvider))
                 {
                     e.Value = String.Format(new RoundFormatProvider(), "{0}", e.Value);
                 }
