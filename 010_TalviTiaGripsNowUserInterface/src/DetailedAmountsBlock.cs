@@ -1271,7 +1271,7 @@ namespace TalviTia.GripsNow.UserInterface
 
         private void dgvDAmounts_CellFormatting(object sender, DataGridViewCellFormattingEventArgs e)
         {
-            //we need an explicit text cast so we need to check the underlaying value (BGNCO-03841)
+            //we need an explicit text cast so we need to check the underlaying value
             if (dgvDAmounts.Columns[e.ColumnIndex].Name.Equals(ReceiptDate.Name))
             {
                 // Null, DBNull and DateTime.MinValue dates all display as blank.
@@ -1288,8 +1288,8 @@ namespace TalviTia.GripsNow.UserInterface
 
             if (Grid.Rows[e.RowIndex].Cells["MeasurementUnit"] == null && e.Value != null)
             {
-                IFormatProvider formatPorvider = dgvDAmounts.Columns[e.ColumnIndex].DefaultCellStyle.FormatProvider;
-                if (formatPorvider != null && formatPorvider.GetType() == typeof(RoundFormatProvider))
+                IFormatProvider formatProvider = dgvDAmounts.Columns[e.ColumnIndex].DefaultCellStyle.FormatProvider;
+                if (formatProvider != null && formatProvider.GetType() == typeof(RoundFormatProvider))
                 {
                     e.Value = String.Format(new RoundFormatProvider(), "{0}", e.Value);
                 }
@@ -2379,7 +2379,7 @@ namespace TalviTia.GripsNow.UserInterface
 
         private void button1_Click(object sender, System.EventArgs e)
         {
-            //Fix for BGNGRNW01268
+            // Pending window messages are processed before the new row is added.
             System.Windows.Forms.Application.DoEvents();
             detailedAmountsListBindingSource.AddNew();
         }
