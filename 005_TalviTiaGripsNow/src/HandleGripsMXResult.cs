@@ -533,7 +533,7 @@ namespace TalviTia.GripsNow
                         GripsNowProperties.TPrinterTempFilePath,
                         printerLayoutPath,
                         printerDriverPath,
-                        UEX3998GetDefaultPrinter()
+                        GetConfiguredPrinterName()
                     );
                 }
                 else
@@ -701,7 +701,7 @@ namespace TalviTia.GripsNow
 
                 if (verb == FileVerbs.Print)
                 {
-                    printer.PrintDocument(filePath, UEX3998GetDefaultPrinter());
+                    printer.PrintDocument(filePath, GetConfiguredPrinterName());
                     printer.Cleanup();
                     printer = null;
                 }
@@ -716,10 +716,11 @@ namespace TalviTia.GripsNow
         }
 
         /// <summary>
-        /// UEX3998 fix: get default printer. 
+        /// Gets the configured printer name; when the configuration names the default-printer entry,
+        /// gets the name of the system's default printer instead.
         /// </summary>
         /// <returns>The default printer named</returns>
-        private static String UEX3998GetDefaultPrinter()
+        private static String GetConfiguredPrinterName()
         {
             String printerName = EditableConfig.Printer.PrinterName;
             if (EditableConfig.Printer.DefaultPrinter.Equals(EditableConfig.Printer.PrinterName))

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 namespace TalviTia.GripsNow.Interfaces.Data
 {
     /// <summary>
-    /// TicketId #62376
+    /// The global configuration associated with a desk.
     /// </summary>
     public class DeskInfo : IDeskInfo
     {

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 namespace TalviTia.GripsNow.Interfaces.Data
 {
     /// <summary>
-    /// TicketID 54702: TransactionSearchResultList is null after TransactionSearch
+    /// List of the items a transaction search found.
     /// </summary>
     public class TransactionSearchResultList : System.Collections.Generic.List<ITransactionSearchResultItem>
     {

@@ -139,7 +139,7 @@ namespace CyroNia.common.bank
 				}
 
 				List<Error> additionalErrors = new List<Error>();
-				/** NETONE-14134 get countries from config */
+				/** The allowed countries come from the config. */
 				bool noSwissBank = false;
 				// The allowed list is read before any country-specific check; a country outside it
 				// gets COUNTRY_NOT_ALLOWD but may still reach the detail checks if giro is allowed
