@@ -313,19 +313,19 @@ namespace TalviTia.GripsNow.UserInterface
                     // Serial settings apply only to COM ports; parallel ports skip them.
                     if (cbPrintPort.Text.StartsWith("COM"))
                     {
-                        int tempbr = 0;
-                        int tempdb = 0;
+                        int parsedBaudRate = 0;
+                        int parsedDataBits = 0;
                         // If either value fails to parse, neither is saved, and the previous baud
                         // rate and data bits stay.
-                        if (!int.TryParse(BaudRate.Text, out tempbr) || !int.TryParse(DataBits.Text, out tempdb))
+                        if (!int.TryParse(BaudRate.Text, out parsedBaudRate) || !int.TryParse(DataBits.Text, out parsedDataBits))
                         {
                             ErrorMsg.Show(TalviTia.GripsNow.localization.Locals.ExNoValidCOMConfig, TalviTia.GripsNow.localization.Locals.ExNoValidPortSelectedDetail);
                             outputFailed = true;
                         }
                         else
                         {
-                            EditableConfig.Printer.BaudRate = tempbr;
-                            EditableConfig.Printer.DataBits = tempdb;
+                            EditableConfig.Printer.BaudRate = parsedBaudRate;
+                            EditableConfig.Printer.DataBits = parsedDataBits;
                         }
                         // Enum.Parse throws on text that names no Parity or StopBits member; the
                         // error is not caught here.

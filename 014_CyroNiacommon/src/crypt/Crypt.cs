@@ -33,7 +33,7 @@ namespace CyroNia.common.crypt
         #region Fields
 
         private static Crypt crypt;
-        private const string OID_AUTHORITY_KEY_IDENTIFIER = "2.5.29.14";
+        private const string OID_SUBJECT_KEY_IDENTIFIER = "2.5.29.14";
         private X509Certificate certificate;
         internal bool? isLocalKeystore;
 
@@ -187,11 +187,11 @@ namespace CyroNia.common.crypt
 
         public static string getSKID(X509Certificate cert)
         {
-            var skuri = new DerObjectIdentifier(OID_AUTHORITY_KEY_IDENTIFIER);
-            var skvalue = Hex.Encode(cert.GetExtensionValue(skuri).GetOctets());
+            var skidOid = new DerObjectIdentifier(OID_SUBJECT_KEY_IDENTIFIER);
+            var skidHex = Hex.Encode(cert.GetExtensionValue(skidOid).GetOctets());
             var encoding = new ASCIIEncoding();
-            var bytes = encoding.GetString(skvalue);
-            return bytes.Substring(4);
+            var skidHexText = encoding.GetString(skidHex);
+            return skidHexText.Substring(4);
         }
 
         public static byte[] hashData(byte[] data)

@@ -16,7 +16,7 @@ namespace CyroNia.common.helper {
 			string temp = txt;
 			foreach (char c in temp) {
 				// A lowercase or other unexpected character makes GetNum throw.
-				result += GetWight(index)*GetNum(c);
+				result += GetWeight(index)*GetNum(c);
 				index++;
 			}
 			return (result%10).ToString(CultureInfo.InvariantCulture);
@@ -111,7 +111,7 @@ namespace CyroNia.common.helper {
 			throw new Exception(string.Format(ErrorMessages.InvalidCharacter, c));
 		}
 
-		private static int GetWight(int i)
+		private static int GetWeight(int i)
 		{
 			switch (i%3) {
 				case 0:

@@ -252,8 +252,8 @@ public class TokenUtil {
         // Matches the first character against each type's letter; the character is not required to
         // be followed by '+'.
         foreach (TokenType tokenType in Enum.GetValues(typeof(TokenType))) {
-			string foo = lookupValue.Substring(0, 1);
-            if (TokenTypeUtil.getChrValue(tokenType).Equals(foo))
+			string typeLetter = lookupValue.Substring(0, 1);
+            if (TokenTypeUtil.getChrValue(tokenType).Equals(typeLetter))
             {
                 result.tokenType = tokenType;
             }
