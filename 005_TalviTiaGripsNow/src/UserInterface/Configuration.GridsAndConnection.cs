@@ -550,7 +550,7 @@ namespace TalviTia.GripsNow.UserInterface
             RemoveRowWithZeroGoodIDOrEmptyGoodsDescription();
         }
 
-        public void GetDefaultConnectionType()
+        public void SelectConnectionType()
         {
             //Check Configuration
             SetComboBoxConnectionType(EditableConfig.DefaultConnectionType);
@@ -661,7 +661,7 @@ namespace TalviTia.GripsNow.UserInterface
             SocketSettings.useHttps = b;
         }
 
-        public void GetKrShopType(bool isKR)
+        public void ShowKrShopType(bool isKR)
         {
             lblKrShop.Visible = isKR;
             cbKrShop.Visible = isKR;
@@ -685,7 +685,7 @@ namespace TalviTia.GripsNow.UserInterface
         {
             EditableConfig.ReceiptNumberConfiguration = strShopType;
         }
-        public void Get_QuantityBaseType()
+        public void SelectQuantityBase()
         {
             //Check Configuration
             SetComboBoxQuantityBase(EditableConfig.QuantityBaseType);

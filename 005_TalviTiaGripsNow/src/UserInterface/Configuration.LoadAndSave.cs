@@ -366,7 +366,7 @@ namespace TalviTia.GripsNow.UserInterface
             tbContingencyIssuingPrefix.Text = EditableConfig.ContingencyIssuingPrefix;
 
             SelectCurrentLanguage();
-            GetDefaultConnectionType();
+            SelectConnectionType();
 
             {
                 // Country code 410 enables the shop-type settings below.
@@ -374,10 +374,10 @@ namespace TalviTia.GripsNow.UserInterface
 
                 if (isKR)
                 {
-                    GetKrShopType(isKR);
+                    ShowKrShopType(isKR);
                 }
 
-                Get_QuantityBaseType();
+                SelectQuantityBase();
                 EnableSaveBottonOnSwitchShopLogin();
             }
 
