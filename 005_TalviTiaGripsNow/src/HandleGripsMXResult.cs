@@ -584,25 +584,25 @@ namespace TalviTia.GripsNow
 
         public static void GetLayoutFilePath(out string printerDriverPath, out string printerLayoutPath)
         {
-            if (EditableConfig.Printer.PrinterType == (int)PrinterType.GDI)
+            if (EditableConfig.Printer.PrinterType == PrinterType.GDI)
             {
                 printerDriverPath = System.IO.Path.Combine(System.IO.Path.Combine("Printing", "GDI"), "printer_driver.xslt");
                 printerLayoutPath = System.IO.Path.Combine(System.IO.Path.Combine("Printing_Layouts", "GDI"), "layout.xslt");
                 return;
             }
-            if (EditableConfig.Printer.PrinterType == (int)PrinterType.PCL)
+            if (EditableConfig.Printer.PrinterType == PrinterType.PCL)
             {
                 printerDriverPath = System.IO.Path.Combine(System.IO.Path.Combine("Printing", "PCL"), "printer_driver.xslt");
                 printerLayoutPath = System.IO.Path.Combine(System.IO.Path.Combine("Printing_Layouts", "PCL"), "layout.xslt");
                 return;
             }
-            if (EditableConfig.Printer.PrinterType == (int)PrinterType.THERMALEPSON)
+            if (EditableConfig.Printer.PrinterType == PrinterType.THERMALEPSON)
             {
                 printerDriverPath = System.IO.Path.Combine(System.IO.Path.Combine("Printing", "ThermalEpson"), "printer_driver.xslt");
                 printerLayoutPath = GetEpsonLayoutPath();
                 return;
             }
-            if (EditableConfig.Printer.PrinterType == (int)PrinterType.THERMALSTAR)
+            if (EditableConfig.Printer.PrinterType == PrinterType.THERMALSTAR)
             {
                 printerDriverPath = System.IO.Path.Combine(System.IO.Path.Combine("Printing", "ThermalStar"), "printer_driver.xslt");
                 printerLayoutPath = GetStarLayoutPath();

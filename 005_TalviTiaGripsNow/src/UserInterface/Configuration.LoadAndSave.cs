@@ -276,16 +276,16 @@ namespace TalviTia.GripsNow.UserInterface
                     // all four buttons unchecked.
                     switch (EditableConfig.Printer.PrinterType)
                     {
-                        case 0:
+                        case PrinterType.Epson:
                             rbEpson.Checked = true;
                             break;
-                        case 1:
+                        case PrinterType.Star:
                             tbStar.Checked = true;
                             break;
-                        case 3:
+                        case PrinterType.PCL:
                             rbPCL.Checked = true;
                             break;
-                        case 2:
+                        case PrinterType.GDI:
                             rbGDI.Checked = true;
                             break;
                         default:
