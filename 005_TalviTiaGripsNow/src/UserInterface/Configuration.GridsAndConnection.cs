@@ -331,8 +331,7 @@ namespace TalviTia.GripsNow.UserInterface
 
         private void btnPortUp_Click(object sender, EventArgs e)
         {
-            DataGridView grid = dgvPortEntry;
-            MoveGridItemUp(grid);
+            MoveGridItemUp(dgvPortEntry);
         }
 
         /// <summary>
@@ -373,8 +372,7 @@ namespace TalviTia.GripsNow.UserInterface
 
         private void btnPortDown_Click(object sender, EventArgs e)
         {
-            DataGridView grid = dgvPortEntry;
-            MoveGridItemDown(grid);
+            MoveGridItemDown(dgvPortEntry);
         }
 
         private void MoveGridItemDown(DataGridView grid)
@@ -427,25 +425,21 @@ namespace TalviTia.GripsNow.UserInterface
 
         private void btnPortDelete_Click(object sender, EventArgs e)
         {
-            DataGridView grid = dgvPortEntry;
-            DeleteGridItem(grid);
+            DeleteGridItem(dgvPortEntry);
         }
 
         private void btnStatusUp_Click(object sender, EventArgs e)
         {
-            DataGridView grid = dgvStatusResidence;
-            MoveGridItemUp(grid);
+            MoveGridItemUp(dgvStatusResidence);
         }
 
         private void btnStatusDown_Click(object sender, EventArgs e)
         {
-            DataGridView grid = dgvStatusResidence;
-            MoveGridItemDown(grid);
+            MoveGridItemDown(dgvStatusResidence);
         }
         private void btnStatusDelete_Click(object sender, EventArgs e)
         {
-            DataGridView grid = dgvStatusResidence;
-            DeleteGridItem(grid);
+            DeleteGridItem(dgvStatusResidence);
         }
         /// <summary>
         /// Any edit, addition or removal in the port-entry or residence-status grid requires a
