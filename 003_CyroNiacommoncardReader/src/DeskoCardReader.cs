@@ -162,7 +162,7 @@ namespace CyroNia.common.cardReader
         private void DataAvailableCallback(int status, int trackBits)
         {
             // exit if no data is available
-            if (status != 0)
+            if (status != DeskoNativeMethods.DESCO_SUCCESS)
             {
                 return;
             }
@@ -236,7 +236,7 @@ namespace CyroNia.common.cardReader
         {
             // Zero and this one nonzero code both count as success; any other code throws and
             // carries its value.
-            if (errorCode != 0 && errorCode != -536870912)
+            if (errorCode != DeskoNativeMethods.DESCO_SUCCESS && errorCode != DeskoNativeMethods.DESCO_UNKNOWN)
             {
                 throw new CardReaderException(errorCode);
             }
