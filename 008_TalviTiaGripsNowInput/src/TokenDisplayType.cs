@@ -522,8 +522,7 @@ namespace TalviTia.GripsNow.Input
         /// </summary>
         public static TokenTypes TypeMapper(string tokentype)
         {
-            String type = tokentype;
-            switch (type)
+            switch (tokentype)
             {
                 case "G":
                     return TokenTypes.CyroNia;
