@@ -26,7 +26,7 @@ namespace CyroNia.common.stc
         {
             if (strSTC == null || strSTC.Trim().Length == 0)
             {
-                throw new STCNotValidException((Int16)1);
+                throw new STCNotValidException(STCNotValidException.MISSING_ARGUMENT);
             }
             strSTC = strSTC.Trim();
             // True when the trimmed input holds any non-digit character, so only the separated
@@ -34,7 +34,7 @@ namespace CyroNia.common.stc
             bool check = new Regex("^\\d+$").Matches(strSTC).Count == 0;
             if (check && stcPattern.Matches(strSTC).Count == 0)
             {
-                throw new STCNotValidException((Int16)2);
+                throw new STCNotValidException(STCNotValidException.UNFORMAT_FAILED);
             }
             if (check)
             {
@@ -75,7 +75,7 @@ namespace CyroNia.common.stc
                 // country, area and currency then stay null.
                 if (!strSTC.Substring(0, 2).Equals("00"))
                 {
-                    throw new STCNotValidException((Int16)4);
+                    throw new STCNotValidException(STCNotValidException.INVALID_CONTENT);
                 }
             }
             else if (strSTC.Length == 22)
@@ -86,7 +86,7 @@ namespace CyroNia.common.stc
                 countryCode = strSTC.Substring(0, 1);
                 if (!countryCode.Equals("0"))
                 {
-                    throw new STCNotValidException((Int16)4);
+                    throw new STCNotValidException(STCNotValidException.INVALID_CONTENT);
                 }
                 else
                 {
@@ -96,7 +96,7 @@ namespace CyroNia.common.stc
                         cc = Convert.ToInt16(strSTC.Substring(1, 3));
                         if (cc < 100)
                         {
-                            throw new STCNotValidException((Int16)4);
+                            throw new STCNotValidException(STCNotValidException.INVALID_CONTENT);
                         }
                         isoCode = GrCountry.getIsoCode(cc);
                         areaCode2 = GrCountry.getAreaCode(cc);
@@ -104,13 +104,13 @@ namespace CyroNia.common.stc
                     }
                     catch (Exception)
                     {
-                        throw new STCNotValidException((Int16)4);
+                        throw new STCNotValidException(STCNotValidException.INVALID_CONTENT);
                     }
                 }
             }
             else
             {
-                throw new STCNotValidException((Int16)3);
+                throw new STCNotValidException(STCNotValidException.INVALID_LENGTH);
             }
             string data;
             // Only the last 18 digits go through the Luhn check and field extraction, so the
@@ -118,7 +118,7 @@ namespace CyroNia.common.stc
             data = strSTC.Substring(strSTC.Length - 18);
             if (!LuhnCheck.isValid(data))
             {
-                throw new STCNotValidException((Int16)4);
+                throw new STCNotValidException(STCNotValidException.INVALID_CONTENT);
             }
             STC stc;
             stc = new STC(parseDate);
@@ -136,7 +136,7 @@ namespace CyroNia.common.stc
             }
             catch (ArgumentException ae)
             {
-                throw new STCNotValidException((Int16)4, ae);
+                throw new STCNotValidException(STCNotValidException.INVALID_CONTENT, ae);
             }
             return stc;
         }
