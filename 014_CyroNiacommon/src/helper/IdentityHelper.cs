@@ -13,8 +13,7 @@ namespace CyroNia.common.helper {
 		{
 			int index = 0;
 			var result = 0;
-			string temp = txt;
-			foreach (char c in temp) {
+			foreach (char c in txt) {
 				// A lowercase or other unexpected character makes GetNum throw.
 				result += GetWeight(index)*GetNum(c);
 				index++;
@@ -100,13 +99,12 @@ namespace CyroNia.common.helper {
 			if (c == '<') {
 				return 0;
 			}
-			var num = c;
-			if (num >= 48 && num <= 57) {
-				return num-48;
+			if (c >= '0' && c <= '9') {
+				return c - '0';
 			}
-			if (num >= 65 && num <= 90) {
+			if (c >= 'A' && c <= 'Z') {
 				// Letters A-Z map to 10-35, and '<' maps to 0.
-				return num-55;
+				return c - 'A' + 10;
 			}
 			throw new Exception(string.Format(ErrorMessages.InvalidCharacter, c));
 		}

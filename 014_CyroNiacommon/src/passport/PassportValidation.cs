@@ -88,8 +88,7 @@ namespace CyroNia.common.passport
 
         public static bool validatePassportNr(short countryNr, String passportNr)
         {
-            Nullable<short> xyz = new Nullable<short>(countryNr);
-            return validatePassportNr(xyz, passportNr);
+            return validatePassportNr((short?)countryNr, passportNr);
         }
         /// <summary>
         /// Accepts 3 to 9 upper-case letters or digits after trimming; anything else throws instead
