@@ -533,7 +533,7 @@ namespace TalviTia.GripsNow
                         GripsNowProperties.TPrinterTempFilePath,
                         printerLayoutPath,
                         printerDriverPath,
-                        UEX3998GetDefaultPrinter()
+                        GetConfiguredPrinterName()
                     );
                 }
                 else
@@ -584,25 +584,25 @@ namespace TalviTia.GripsNow
 
         public static void GetLayoutFilePath(out string printerDriverPath, out string printerLayoutPath)
         {
-            if (EditableConfig.Printer.PrinterType == (int)PrinterType.GDI)
+            if (EditableConfig.Printer.PrinterType == PrinterType.GDI)
             {
                 printerDriverPath = System.IO.Path.Combine(System.IO.Path.Combine("Printing", "GDI"), "printer_driver.xslt");
                 printerLayoutPath = System.IO.Path.Combine(System.IO.Path.Combine("Printing_Layouts", "GDI"), "layout.xslt");
                 return;
             }
-            if (EditableConfig.Printer.PrinterType == (int)PrinterType.PCL)
+            if (EditableConfig.Printer.PrinterType == PrinterType.PCL)
             {
                 printerDriverPath = System.IO.Path.Combine(System.IO.Path.Combine("Printing", "PCL"), "printer_driver.xslt");
                 printerLayoutPath = System.IO.Path.Combine(System.IO.Path.Combine("Printing_Layouts", "PCL"), "layout.xslt");
                 return;
             }
-            if (EditableConfig.Printer.PrinterType == (int)PrinterType.THERMALEPSON)
+            if (EditableConfig.Printer.PrinterType == PrinterType.THERMALEPSON)
             {
                 printerDriverPath = System.IO.Path.Combine(System.IO.Path.Combine("Printing", "ThermalEpson"), "printer_driver.xslt");
                 printerLayoutPath = GetEpsonLayoutPath();
                 return;
             }
-            if (EditableConfig.Printer.PrinterType == (int)PrinterType.THERMALSTAR)
+            if (EditableConfig.Printer.PrinterType == PrinterType.THERMALSTAR)
             {
                 printerDriverPath = System.IO.Path.Combine(System.IO.Path.Combine("Printing", "ThermalStar"), "printer_driver.xslt");
                 printerLayoutPath = GetStarLayoutPath();
@@ -701,7 +701,7 @@ namespace TalviTia.GripsNow
 
                 if (verb == FileVerbs.Print)
                 {
-                    printer.PrintDocument(filePath, UEX3998GetDefaultPrinter());
+                    printer.PrintDocument(filePath, GetConfiguredPrinterName());
                     printer.Cleanup();
                     printer = null;
                 }
@@ -716,10 +716,11 @@ namespace TalviTia.GripsNow
         }
 
         /// <summary>
-        /// UEX3998 fix: get default printer. 
+        /// Gets the configured printer name; when the configuration names the default-printer entry,
+        /// gets the name of the system's default printer instead.
         /// </summary>
         /// <returns>The default printer named</returns>
-        private static String UEX3998GetDefaultPrinter()
+        private static String GetConfiguredPrinterName()
         {
             String printerName = EditableConfig.Printer.PrinterName;
             if (EditableConfig.Printer.DefaultPrinter.Equals(EditableConfig.Printer.PrinterName))

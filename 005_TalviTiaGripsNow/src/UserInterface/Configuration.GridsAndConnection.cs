@@ -331,8 +331,7 @@ namespace TalviTia.GripsNow.UserInterface
 
         private void btnPortUp_Click(object sender, EventArgs e)
         {
-            DataGridView grid = dgvPortEntry;
-            MoveGridItemUp(grid);
+            MoveGridItemUp(dgvPortEntry);
         }
 
         /// <summary>
@@ -373,8 +372,7 @@ namespace TalviTia.GripsNow.UserInterface
 
         private void btnPortDown_Click(object sender, EventArgs e)
         {
-            DataGridView grid = dgvPortEntry;
-            MoveGridItemDown(grid);
+            MoveGridItemDown(dgvPortEntry);
         }
 
         private void MoveGridItemDown(DataGridView grid)
@@ -427,25 +425,21 @@ namespace TalviTia.GripsNow.UserInterface
 
         private void btnPortDelete_Click(object sender, EventArgs e)
         {
-            DataGridView grid = dgvPortEntry;
-            DeleteGridItem(grid);
+            DeleteGridItem(dgvPortEntry);
         }
 
         private void btnStatusUp_Click(object sender, EventArgs e)
         {
-            DataGridView grid = dgvStatusResidence;
-            MoveGridItemUp(grid);
+            MoveGridItemUp(dgvStatusResidence);
         }
 
         private void btnStatusDown_Click(object sender, EventArgs e)
         {
-            DataGridView grid = dgvStatusResidence;
-            MoveGridItemDown(grid);
+            MoveGridItemDown(dgvStatusResidence);
         }
         private void btnStatusDelete_Click(object sender, EventArgs e)
         {
-            DataGridView grid = dgvStatusResidence;
-            DeleteGridItem(grid);
+            DeleteGridItem(dgvStatusResidence);
         }
         /// <summary>
         /// Any edit, addition or removal in the port-entry or residence-status grid requires a
@@ -550,7 +544,7 @@ namespace TalviTia.GripsNow.UserInterface
             RemoveRowWithZeroGoodIDOrEmptyGoodsDescription();
         }
 
-        public void GetDefaultConnectionType()
+        public void SelectConnectionType()
         {
             //Check Configuration
             SetComboBoxConnectionType(EditableConfig.DefaultConnectionType);
@@ -661,7 +655,7 @@ namespace TalviTia.GripsNow.UserInterface
             SocketSettings.useHttps = b;
         }
 
-        public void GetKrShopType(bool isKR)
+        public void ShowKrShopType(bool isKR)
         {
             lblKrShop.Visible = isKR;
             cbKrShop.Visible = isKR;
@@ -685,7 +679,7 @@ namespace TalviTia.GripsNow.UserInterface
         {
             EditableConfig.ReceiptNumberConfiguration = strShopType;
         }
-        public void Get_QuantityBaseType()
+        public void SelectQuantityBase()
         {
             //Check Configuration
             SetComboBoxQuantityBase(EditableConfig.QuantityBaseType);
