@@ -221,7 +221,9 @@ namespace GripsNow.Tests.I1
             Assert.Equal("0", (string)response.Element("ResponseCode"));
             Assert.Equal("True", (string)response.Element("CountryIsEligible"));
             Assert.Equal("55", (string)response.Element("AmountLeft"));
-            // The amount is read in the program's culture (it-IT), whatever the machine's.
+            // The amount is read in the program's culture (it-IT), whatever the machine's. The input's
+            // backup is named by the second, so the second request waits for the next one.
+            Thread.Sleep(1000);
             Write("Request.xml", "<?xml version=\"1.0\" encoding=\"utf-8\"?>\n<Message><EDRequest><CountryCode>840</CountryCode><GrossAmount>100,50</GrossAmount></EDRequest></Message>");
             Assert.Equal(0, Run("-f", "Request.xml"));
             Assert.Equal("54,50", (string)Response("EDResponse").Element("AmountLeft"));
