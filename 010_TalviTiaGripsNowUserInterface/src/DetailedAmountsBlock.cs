@@ -998,7 +998,7 @@ namespace TalviTia.GripsNow.UserInterface
                                 UserNotification(this, new UserNotificationEventArgs(UILocals.MsgWarningReceiptDate));
                                 retval = false;
                             }
-                            // US26209 - GripsNow - Forcing Good Detail Description
+                            // Forcing Good Detail Description
                             if (!Object.Equals(row.Cells[GrossAmount.Name].Value, null) && row.Cells[GoodDetailDescription.Name].Visible)
                             {
                                 decimal grossamount = new decimal(0);
@@ -1014,7 +1014,7 @@ namespace TalviTia.GripsNow.UserInterface
                                     retval = false;
                                 }
                             }
-                            // US51655 - Cannot Set Number of Pieces to 0
+                            // Cannot Set Number of Pieces to 0
                             if (!Object.Equals(row.Cells[Quantity.Name].Value, null) && row.Cells[Quantity.Name].Visible)
                             {
                                 decimal quantity = new decimal(0);

@@ -355,7 +355,7 @@ namespace TalviTia.GripsNow.UserInterface
             initialized = false;
             chkDetailDescriptionVisible.Visible = showDetailDescription;
 
-            //MSR4212:-Set max Log on Configure screen
+            //Set max Log on Configure screen
             if (EditableConfig.MaxNumberOfMessages == int.MaxValue)
             {
                 // int.MaxValue stands for no limit and is shown as the word ALL. Any other value
@@ -457,7 +457,7 @@ namespace TalviTia.GripsNow.UserInterface
             this.enableLocalGoodsManagement = enableLocalGoodsManagement;
             chkDetailDescriptionVisible.Visible = showDetailDescription;
 
-            //MSR4212:-Set max Log on Configure screen
+            //Set max Log on Configure screen
             if (EditableConfig.MaxNumberOfMessages == int.MaxValue)
             {
                 this.txtMaxLog.Text = "ALL";

@@ -439,7 +439,7 @@ namespace TalviTia.GripsNow.UserInterface.DisplayOptions
                     column.ReadOnly = this.ReadOnly;
                 }
 
-                //BUGID 5380 ,IsLuxury Conrol Should be Read only Always
+                //IsLuxury Control Should be Read only Always
                 if (column.Name.Equals(ColumnName.IsLuxury.ToString()))
                 {
                     column.ReadOnly = true;
