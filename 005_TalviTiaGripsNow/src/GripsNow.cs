@@ -1275,11 +1275,12 @@ namespace TalviTia.GripsNow
         {
             // The request is read from the rendered-cheque input path.
             IChequeRequest request = (ChequeRequest)HandleGripsMXResult.ReadFromXML(typeof(ChequeRequest), DecideWitchPathForInputfileToUse("issuechequerendered"));        
-            // Two service calls are made with the same request: the rendered cheque is for saving
-            // or server-side printing, and the plain cheque is for the local layout printer.
-            var response = this.IssueRenderedCheque(request);
+            // The rendered cheque is for saving or server-side printing, and the plain cheque is
+            // for the local layout printer; each is issued only when it is used.
+            bool localLayoutPrint = OutputToPrint("issuechequerendered") && EditableConfig.UseLocalLayout;
+            var response = (OutputToFilesystem("issuechequerendered") || !localLayoutPrint) ? this.IssueRenderedCheque(request) : null;
             
-            var tprinterrequest = this.IssueCheque(request);
+            var tprinterrequest = localLayoutPrint ? this.IssueCheque(request) : null;
             if (OutputToFilesystem("issuechequerendered"))
             {
                 HandleGripsMXResult.ResultToFilesystem(response,

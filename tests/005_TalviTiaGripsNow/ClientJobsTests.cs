@@ -77,8 +77,18 @@ namespace GripsNow.Tests.Core
         public void IssueChequeRenderedWritesThePdf()
         {
             File.Copy(ClientRun.Data("request.xml"), run.Path_("rendered.xml"), true);
+            long issued = IssuedOnTheServer();
             Assert.Equal(0, run.Run("-action=issuechequerendered", "-input=rendered.xml", "-output=out/cheque.pdf"));
             Assert.StartsWith("%PDF", File.ReadAllText(run.Path_("out/cheque.pdf")));
+            Assert.Equal(issued + 1, IssuedOnTheServer());
+        }
+
+        /// <summary>The server stand-in's count of issued cheques (its store's document counter).</summary>
+        private long IssuedOnTheServer()
+        {
+            XmlDocument store = new XmlDocument();
+            store.Load(run.Path_("tfs-store.xml"));
+            return long.Parse(store.DocumentElement.GetAttribute("LastSerial"));
         }
 
         [Fact]
