@@ -181,40 +181,49 @@ namespace CyroNia.common.cardReader
             StringBuilder response = new StringBuilder(bufferLength);
             // Bits 0-3 flag magnetic tracks 1-4, bit 4 (16) flags OCR as track 5 and bit 5 (32)
             // flags barcode as track 6. Magnetic wins over barcode, and barcode over OCR.
-            if ((trackBits & 15) > 0)
+            try
             {
-                // process magnetic card here
-                int trackMask = 1;
-                // For example, trackBits 5 (binary 0101) reads tracks 1 and 3, in that order.
-                for (int trackID = 1; trackID <= 4; trackID++)
+                if ((trackBits & 15) > 0)
                 {
-                    if ((trackBits & trackMask) == trackMask)
+                    // process magnetic card here
+                    int trackMask = 1;
+                    // For example, trackBits 5 (binary 0101) reads tracks 1 and 3, in that order.
+                    for (int trackID = 1; trackID <= 4; trackID++)
                     {
-                        // len comes back as the length read, so each track starts with the full buffer again.
-                        bufferLength = response.Capacity;
-                        CheckErrorCode(DeskoNativeMethods.getTrackData(trackID, ref bufferLength, response));
-                        data.Add(response.ToString());
+                        if ((trackBits & trackMask) == trackMask)
+                        {
+                            // len comes back as the length read, so each track starts with the full buffer again.
+                            bufferLength = response.Capacity;
+                            CheckErrorCode(DeskoNativeMethods.getTrackData(trackID, ref bufferLength, response));
+                            data.Add(response.ToString());
+                        }
+                        trackMask = trackMask << 1;
                     }
-                    trackMask = trackMask << 1;
+
+                    docType = DocumentType.MSR;
                 }
+                else if ((trackBits & 32) > 0)
+                {
+                    // process barcode here
+                    CheckErrorCode(DeskoNativeMethods.getTrackData(6, ref bufferLength, response));
 
-                docType = DocumentType.MSR;
+                    data.Add(response.ToString());
+                    docType = DocumentType.BCR;
+                }
+                else if ((trackBits & 16) > 0)
+                {
+                    // process OCR here
+                    CheckErrorCode(DeskoNativeMethods.getTrackData(5, ref bufferLength, response));
+
+                    data.Add(response.ToString());
+                    docType = DocumentType.OCR;
+                }
             }
-            else if ((trackBits & 32) > 0)
+            catch (CardReaderException)
             {
-                // process barcode here
-                CheckErrorCode(DeskoNativeMethods.getTrackData(6, ref bufferLength, response));
-
-                data.Add(response.ToString());
-                docType = DocumentType.BCR;
-            }
-            else if ((trackBits & 16) > 0)
-            {
-                // process OCR here
-                CheckErrorCode(DeskoNativeMethods.getTrackData(5, ref bufferLength, response));
-
-                data.Add(response.ToString());
-                docType = DocumentType.OCR;
+                // This runs on a pool thread, where a throw would end the process: a driver error
+                // while reading drops the read, as a failed status does above.
+                return;
             }
 
             // No event is raised when nothing was collected or nobody subscribed.
