@@ -36,8 +36,8 @@ namespace TalviTia.GripsNow.Printer
         {
             bool isConnected = false;
             bool retry = false;
-            // Loops until a connect succeeds; each DDE failure launches another AcroRd32.exe and
-            // tries again, with no attempt limit.
+            // A first DDE failure launches AcroRd32.exe and tries once more; a second failure
+            // gives up and returns false.
             while (!isConnected || retry)
             {
                 try
@@ -51,6 +51,8 @@ namespace TalviTia.GripsNow.Printer
                 catch (NDde.DdeException exc)
                 {
                     exc.ToString();
+                    if (retry)
+                        break;
                     Console.WriteLine("start new process");
                     Process printProcess = new Process();
                     printProcess.StartInfo.FileName = "AcroRd32.exe";
