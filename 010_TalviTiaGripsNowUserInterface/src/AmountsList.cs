@@ -42,7 +42,6 @@ namespace TalviTia.GripsNow.UserInterface
 		{
 			IEnumerator<IAmounts> ls = amounts.GetEnumerator();
 
-			ls.Reset();
 			while (ls.MoveNext())
 			{
 				this.Add(ls.Current);
