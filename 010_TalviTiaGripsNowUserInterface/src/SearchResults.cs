@@ -160,29 +160,13 @@ namespace TalviTia.GripsNow.UserInterface
         }
 
         /// <summary>
-        /// The Delimited document identifier's numeric codes.
+        /// The formatted delimited document identifier.
         /// </summary>
         public string DocIdentifierDelimitedCode
         {
             get
             {
-                if (!String.IsNullOrEmpty(cheques.DocIdentifierNumericCode))
-                {
-                    return cheques.DocIdentifierNumericCode;
-                }
-                return string.Empty;
-            }
-            set { cheques.DocIdentifierNumericCode = value; }
-        }
-
-        /// <summary>
-        /// The formatted delemited doucment information.
-        /// </summary>
-        public string DocIdentifierNumericCode
-        {
-            get
-            {
-                if (!String.IsNullOrEmpty(cheques.DocIdentifierDelimitedCode))
+                if (!Equals(cheques, null) && !String.IsNullOrEmpty(cheques.DocIdentifierDelimitedCode))
                 {
                     return cheques.DocIdentifierDelimitedCode;
                 }
@@ -192,13 +176,29 @@ namespace TalviTia.GripsNow.UserInterface
         }
 
         /// <summary>
+        /// The numeric document identifier.
+        /// </summary>
+        public string DocIdentifierNumericCode
+        {
+            get
+            {
+                if (!Equals(cheques, null) && !String.IsNullOrEmpty(cheques.DocIdentifierNumericCode))
+                {
+                    return cheques.DocIdentifierNumericCode;
+                }
+                return string.Empty;
+            }
+            set { cheques.DocIdentifierNumericCode = value; }
+        }
+
+        /// <summary>
         /// The issue date of the cheque.
         /// </summary>
         public DateTime Issue_Date
         {
             get
             {
-                if (!cheques.IssueDate.Equals(DateTime.MinValue))
+                if (!Equals(cheques, null) && !cheques.IssueDate.Equals(DateTime.MinValue))
                 {
                     return cheques.IssueDate;
                 }
@@ -214,7 +214,7 @@ namespace TalviTia.GripsNow.UserInterface
         {
             get
             {
-                if (!Equals(cheques.RefundI, null))
+                if (!Equals(cheques, null) && !Equals(cheques.RefundI, null))
                 {
                     return cheques.RefundI;
                 }
@@ -230,7 +230,7 @@ namespace TalviTia.GripsNow.UserInterface
         {
             get
             {
-                if (!Equals(cheques.ShopI, null))
+                if (!Equals(cheques, null) && !Equals(cheques.ShopI, null))
                 {
                     return cheques.ShopI;
                 }
@@ -246,7 +246,7 @@ namespace TalviTia.GripsNow.UserInterface
         {
             get
             {
-                if (!Equals(cheques.TouristI, null))
+                if (!Equals(cheques, null) && !Equals(cheques.TouristI, null))
                 {
                     return cheques.TouristI;
                 }
@@ -264,7 +264,7 @@ namespace TalviTia.GripsNow.UserInterface
             {
                 // Any non-positive ID is reported as 0, for example -5 gives 0. TransactionID
                 // further down passes the stored value through unchanged.
-                if (cheques.TransactionID > 0)
+                if (!Equals(cheques, null) && cheques.TransactionID > 0)
                 {
                     return cheques.TransactionID;
                 }
@@ -280,9 +280,8 @@ namespace TalviTia.GripsNow.UserInterface
         {
             get
             {
-                // Null means the cheque carries no payment information. The getter still needs a
-                // cheque to be present.
-                if (!Equals(cheques.PaymentInfo, null))
+                // Null means there is no cheque or it carries no payment information.
+                if (!Equals(cheques, null) && !Equals(cheques.PaymentInfo, null))
                 {
                     return cheques.PaymentInfo;
                 }
@@ -300,7 +299,7 @@ namespace TalviTia.GripsNow.UserInterface
             {
                 // A null or empty value is returned as string.Empty, so display code never
                 // receives null here.
-                if (!String.IsNullOrEmpty(cheques.FreeText))
+                if (!Equals(cheques, null) && !String.IsNullOrEmpty(cheques.FreeText))
                 {
                     return cheques.FreeText;
                 }
@@ -316,7 +315,7 @@ namespace TalviTia.GripsNow.UserInterface
         {
             get
             {
-                if (!String.IsNullOrEmpty(cheques.TourGuideNumber))
+                if (!Equals(cheques, null) && !String.IsNullOrEmpty(cheques.TourGuideNumber))
                 {
                     return cheques.TourGuideNumber;
                 }
@@ -332,7 +331,7 @@ namespace TalviTia.GripsNow.UserInterface
         {
             get
             {
-                if (!String.IsNullOrEmpty(cheques.ShopInvoiceNumber))
+                if (!Equals(cheques, null) && !String.IsNullOrEmpty(cheques.ShopInvoiceNumber))
                 {
                     return cheques.ShopInvoiceNumber;
                 }
@@ -348,7 +347,7 @@ namespace TalviTia.GripsNow.UserInterface
         {
             get
             {
-                if (!Equals(cheques.Amounts))
+                if (!Equals(cheques, null) && !Equals(cheques.Amounts))
                 {
                     return cheques.Amounts;
                 }
