@@ -46,8 +46,8 @@ namespace TalviTia.GripsNow.UserInterface
 		private System.Windows.Forms.Label lblEDandIssuingVat1;
 		private System.Windows.Forms.Label lblEDandIssuingVat0;
 		/// <summary>
-		/// The four amount boxes are static. Every NordicBlock instance shares them, and the static
-		/// getNordicAmount reads them without an instance.
+		/// The four amount boxes are static, so the static getNordicAmount reads them without an
+		/// instance. Each NordicBlock makes its own; the fields hold the newest block's.
 		/// </summary>
 		private static NumericEdit tbEDandIssuingCrossAmountVAT3 = new NumericEdit();
 		private static NumericEdit tbEDandIssuingCrossAmountVAT1 = new NumericEdit();
@@ -87,6 +87,10 @@ namespace TalviTia.GripsNow.UserInterface
             this.lblEDandIssuingVat0 = new System.Windows.Forms.Label();
             this.groupBoxBasicAmounts = new System.Windows.Forms.GroupBox();
             this.tableLayoutPanel1 = new System.Windows.Forms.TableLayoutPanel();
+            tbEDandIssuingCrossAmountVAT0 = new NumericEdit();
+            tbEDandIssuingCrossAmountVAT1 = new NumericEdit();
+            tbEDandIssuingCrossAmountVAT2 = new NumericEdit();
+            tbEDandIssuingCrossAmountVAT3 = new NumericEdit();
             this.components = new System.ComponentModel.Container();
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle2 = new System.Windows.Forms.DataGridViewCellStyle();
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle3 = new System.Windows.Forms.DataGridViewCellStyle();
@@ -1093,7 +1097,7 @@ namespace TalviTia.GripsNow.UserInterface
 				}
 
 				// DateTime.MinValue is shown as a blank cell.
-				if (((DateTime) e.Value).Equals(DateTime.MinValue))
+				else if (((DateTime) e.Value).Equals(DateTime.MinValue))
 				{
 					e.Value = null;
 					e.FormattingApplied = true;
@@ -1665,14 +1669,17 @@ namespace TalviTia.GripsNow.UserInterface
 							}
 							else
 							{
-								// The cell names are looked up by string, so the unit and total
-								// columns must exist in the grid for this reset.
-								Grid["UnitNetAmount", e.RowIndex].Value = 0;
-								Grid["UnitVATAmount", e.RowIndex].Value = 0;
-								Grid["UnitVATAmount", e.RowIndex].Value = 0;
-								Grid["UnitGrossAmount", e.RowIndex].Value = 0;
-								Grid["UnitNetAmount", e.RowIndex].Value = 0;
-								Grid["UnitGrossAmount", e.RowIndex].Value = 0;
+								// The cell names are looked up by string; the unit columns are
+								// reset only where the grid has them.
+								if (Grid.Columns.Contains("UnitNetAmount"))
+								{
+									Grid["UnitNetAmount", e.RowIndex].Value = 0;
+									Grid["UnitVATAmount", e.RowIndex].Value = 0;
+									Grid["UnitVATAmount", e.RowIndex].Value = 0;
+									Grid["UnitGrossAmount", e.RowIndex].Value = 0;
+									Grid["UnitNetAmount", e.RowIndex].Value = 0;
+									Grid["UnitGrossAmount", e.RowIndex].Value = 0;
+								}
 								Grid["NetAmount", e.RowIndex].Value = 0;
 								Grid["VATAmount", e.RowIndex].Value = 0;
 								Grid["GrossAmount", e.RowIndex].Value = 0;
@@ -1704,8 +1711,9 @@ namespace TalviTia.GripsNow.UserInterface
 								Grid[e.ColumnIndex, e.RowIndex].Value = 0;
 							}
 							object orq = Grid.Rows[e.RowIndex].Cells["Quantity"].Value;
-							// A missing, DBNull or non-positive quantity is replaced by 0. The
-							// cast requires the cell to hold a boxed int.
+							// A missing, DBNull or non-positive quantity is replaced by 0, and the
+							// unit amounts are then left as they are. The cast requires the cell
+							// to hold a boxed int.
 							orq = (!Equals(orq, null) && !DBNull.Value.Equals(orq) && (int)orq > 0) ? orq : 0;
 
 							if (!Grid["GrossAmount", e.RowIndex].Value.ToString().Equals("0"))
@@ -1727,12 +1735,12 @@ namespace TalviTia.GripsNow.UserInterface
 									Grid["VATAmount", e.RowIndex].Value = (decimal)amount.VatAmount;
 								}
 
-								if (Grid["UnitVATAmount", e.RowIndex] != null)
+								if (Grid.Columns.Contains("UnitVATAmount") && (int)orq > 0)
 								{
 									Grid["UnitVATAmount", e.RowIndex].Value = (decimal)amount.VatAmount/((int)orq);
 								}
 
-								if (Grid["UnitNetAmount", e.RowIndex] != null)
+								if (Grid.Columns.Contains("UnitNetAmount") && (int)orq > 0)
 								{
 									Grid["UnitNetAmount", e.RowIndex].Value = (decimal)amount.NetAmount / ((int)orq);
 								}
@@ -1753,12 +1761,12 @@ namespace TalviTia.GripsNow.UserInterface
 								{
 									Grid["VATAmount", e.RowIndex].Value = (decimal)amount.VatAmount;
 								}
-								if (Grid["UnitVATAmount", e.RowIndex] != null)
+								if (Grid.Columns.Contains("UnitVATAmount") && (int)orq > 0)
 								{
 									Grid["UnitVATAmount", e.RowIndex].Value = (decimal)amount.VatAmount / ((int)orq);
 								}
 
-								if (Grid["UnitNetAmount", e.RowIndex] != null)
+								if (Grid.Columns.Contains("UnitNetAmount") && (int)orq > 0)
 								{
 									Grid["UnitNetAmount", e.RowIndex].Value = (decimal)amount.NetAmount / ((int)orq);
 								}
@@ -2162,13 +2170,14 @@ namespace TalviTia.GripsNow.UserInterface
 				// Quantity, when that column is present. Its value must be a boxed decimal.
 				if (posui.DeskInfo.ShopData.ShopCountryCode == 616) //do not change Unitquantity's that are not default
 				{
-					if (!Equals(Grid.Rows[e.RowIndex].Cells["UnitQuantity"], null))
+					if (Grid.Columns.Contains("UnitQuantity"))
 					{
 						oq = Grid.Rows[e.RowIndex].Cells["UnitQuantity"].Value;
 						qempty = !Equals(oq, null) && !DBNull.Value.Equals(oq) && (decimal)oq > 0;
 					}
 				}
-				if (qempty)
+				// The unit columns are filled only where the grid has them.
+				if (qempty && Grid.Columns.Contains("UnitGrossAmount"))
 				{
 					bool valueChanged = false;
 
@@ -2580,9 +2589,9 @@ namespace TalviTia.GripsNow.UserInterface
 								string descr = !Equals(odescr, null) ? odescr.ToString() : string.Empty;
 								string quantity = !Equals(oquantity, null) ? oquantity.ToString() : string.Empty;
 								// A row whose receipt number, PLU and description are all empty is
-								// skipped when its quantity is 1 or less. Such rows count as
-								// untouched default rows.
-								if (number == string.Empty && pluvatcode == string.Empty && descr == string.Empty && int.Parse(quantity) <= 1)
+								// skipped when its quantity is empty or 1 or less. Such rows count
+								// as untouched default rows.
+								if (number == string.Empty && pluvatcode == string.Empty && descr == string.Empty && (quantity == string.Empty || int.Parse(quantity) <= 1))
 								{
 									continue;
 								}
