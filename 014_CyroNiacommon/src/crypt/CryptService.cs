@@ -21,7 +21,7 @@ namespace CyroNia.common.crypt
         public void setServiceUrlList(string[] serviceUrlList)
         {
             this.serviceUrlList = serviceUrlList;
-            cryptService.Url = serviceUrlList[cryptServiceId];
+            cryptService.Url = serviceUrlList[0];
             cryptServiceId = 0;
             errorCount = 0;
         }

@@ -55,20 +55,26 @@ namespace CyroNia.common.encoding
         }
 
         /// <summary>
-        /// Fallback with <see cref="System.Char"/> pair won't occur.
+        /// A <see cref="System.Char"/> pair (a character outside the BMP) has no decomposition, so
+        /// it gets the replacement string, as such a single character does.
         /// </summary>
         /// <param name="charUnknownHigh">The high surrogate.</param>
         /// <param name="charUnknownLow">The low surrogate.</param>
         /// <param name="index">Index of the <c>Char</c>.</param>
         /// <returns>
-        /// The return value is unconditionally <c>False</c>.
+        /// <c>False</c> while the previous replacement has not been drained yet, otherwise
+        /// <c>True</c>.
         /// </returns>
-        /// <value><c>false</c></value>
         public override bool Fallback(char charUnknownHigh, char charUnknownLow, int index)
         {
-            // Surrogate pairs are always refused, so the encoder will throw on characters outside
-            // the BMP.
-            return false;
+            if (count >= 1)
+            {
+                return false;
+            }
+            charsToReturn = this.encoderReplacementFallback.ReplacementString;
+            count = charsToReturn.Length;
+            this.index = -1;
+            return true;
         }
 
         /// <summary>
