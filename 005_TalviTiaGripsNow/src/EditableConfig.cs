@@ -64,8 +64,10 @@ namespace TalviTia.GripsNow
                     // configValid then keep their earlier values, while configPath already points
                     // to the new path.
                     innerConfig = (EditableConfig.NestedEditableConfig)lSerializer.Deserialize(lReader);
-                    // oldConfig is a copy, so edits made through innerConfig leave it as loaded.
-                    EditableConfig.oldConfig = Copy(innerConfig);
+                    // oldConfig becomes the same object as innerConfig, not a copy, so edits made
+                    // through innerConfig also change oldConfig and undoChanges cannot restore the
+                    // loaded values afterwards.
+                    EditableConfig.oldConfig = innerConfig;
                     Logging.LogMessage(logger, Logging.LogClass.Debug, "Config content: " + innerConfig.ToString());
                     lReader.Close();
                     IsLoaded = true;
@@ -102,8 +104,9 @@ namespace TalviTia.GripsNow
             lSerializer.Serialize(lWriter, innerConfig);
             Logging.LogMessage(logger, Logging.LogClass.Debug, "Config contetnt: " + innerConfig.ToString());
             lWriter.Close();
-            // As on load, oldConfig is a copy of what was saved.
-            EditableConfig.oldConfig = Copy(innerConfig);
+            // As on load, oldConfig is the same object as innerConfig after saving, so a later
+            // cancel keeps any edits made since this save.
+            EditableConfig.oldConfig = innerConfig;
             // Saving marks the config valid without checking ids or credentials, unlike
             // LoadConfig.
             configValid = true;
@@ -112,19 +115,9 @@ namespace TalviTia.GripsNow
         //called when the user presses "cancel" in the config dialog
         public static void undoChanges()
         {
-            // A copy again, so the next undo still has the loaded or saved values; the selected
-            // workstation is not serialized and is selected anew.
-            innerConfig = Copy(EditableConfig.oldConfig);
-            innerConfig.SelectWorkstation(WorkStationId);
-        }
-
-        // The copy is what saving and loading the config file again would give.
-        private static NestedEditableConfig Copy(NestedEditableConfig config)
-        {
-            XmlSerializer lSerializer = new XmlSerializer(typeof(NestedEditableConfig));
-            StringWriter lWriter = new StringWriter();
-            lSerializer.Serialize(lWriter, config);
-            return (NestedEditableConfig)lSerializer.Deserialize(new StringReader(lWriter.ToString()));
+            // This only restores earlier values when innerConfig has been replaced by another
+            // object; field edits on the shared instance are not undone.
+            innerConfig = EditableConfig.oldConfig;
         }
         #endregion
 

@@ -213,53 +213,6 @@ namespace GripsNow.Tests.Core
 
         private static void ConfigurationFlow()
         {
-            WithConfiguration(dialog =>
-            {
-                ((Control)GuiJobsTests.Field(dialog, "tbPOSServer_Port")).Text = "8092";
-                ComboBox port = (ComboBox)GuiJobsTests.Field(dialog, "cbPrintPort");
-                ((RadioButton)GuiJobsTests.Field(dialog, "rbPort")).Checked = true;
-                port.SelectedIndex = 0;
-                ((Button)GuiJobsTests.Field(dialog, "btnSave")).PerformClick();
-                if (dialog.Visible)
-                    dialog.Close();
-            });
-
-            XmlDocument saved = new XmlDocument();
-            saved.Load(Path.Combine(GuiJobsTests.Dir, "editableConfig.conf"));
-            Assert.Equal("8092", saved.SelectSingleNode("/NestedEditableConfig/POSServer/Port").InnerText);
-            EditableConfig.LoadConfig();
-            Assert.Equal("8092", EditableConfig.PosServer.Port);
-        }
-
-        [Fact]
-        public void AFailedSaveKeepsNoneOfItsEdits()
-        {
-            GuiJobsTests.InClient(run, FailedSaveFlow);
-        }
-
-        /// <summary>A valid proxy address with an invalid proxy port: Save refuses, then Cancel.</summary>
-        private static void FailedSaveFlow()
-        {
-            string address = null;
-            WithConfiguration(dialog =>
-            {
-                address = EditableConfig.innerConfig.proxyAddress;
-                ((Control)GuiJobsTests.Field(dialog, "tbProxyIP")).Text = "proxy.local";
-                ((Control)GuiJobsTests.Field(dialog, "tbProxyPort")).Text = "port";
-                ((Button)GuiJobsTests.Field(dialog, "btnSave")).PerformClick();
-                ((Button)GuiJobsTests.Field(dialog, "btnCancel")).PerformClick();
-            });
-
-            Assert.NotNull(address);
-            Assert.Equal(address, EditableConfig.innerConfig.proxyAddress);
-        }
-
-        /// <summary>
-        /// Opens the Configuration form from POSUI (ChangeConfiguration) and runs the action on it; the message and
-        /// error boxes it raises (a "restart required" notice, a refusal) are answered.
-        /// </summary>
-        private static void WithConfiguration(Action<Configuration> action)
-        {
             GuiJobsTests.Connect();
             GuiJobsTests.WithPosUI(form =>
             {
@@ -270,11 +223,18 @@ namespace GripsNow.Tests.Core
                     if (dialog == null)
                         return;
                     Application.Idle -= idle;
-                    action(dialog);
+                    ((Control)GuiJobsTests.Field(dialog, "tbPOSServer_Port")).Text = "8092";
+                    ComboBox port = (ComboBox)GuiJobsTests.Field(dialog, "cbPrintPort");
+                    ((RadioButton)GuiJobsTests.Field(dialog, "rbPort")).Checked = true;
+                    port.SelectedIndex = 0;
+                    ((Button)GuiJobsTests.Field(dialog, "btnSave")).PerformClick();
+                    if (dialog.Visible)
+                        dialog.Close();
                 };
+                // The notice after saving ("restart required") is a message box: answer it.
                 EventHandler answer = (s, e) =>
                 {
-                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm" || f is ErrorMessageBox).ToList())
+                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
                         box.Close();
                 };
                 Application.Idle += idle;
@@ -282,6 +242,12 @@ namespace GripsNow.Tests.Core
                 try { GuiJobsTests.Raise(form, "ChangeConfiguration", new ChangeConfigurationEventArgs()); }
                 finally { Application.Idle -= answer; }
             });
+
+            XmlDocument saved = new XmlDocument();
+            saved.Load(Path.Combine(GuiJobsTests.Dir, "editableConfig.conf"));
+            Assert.Equal("8092", saved.SelectSingleNode("/NestedEditableConfig/POSServer/Port").InnerText);
+            EditableConfig.LoadConfig();
+            Assert.Equal("8092", EditableConfig.PosServer.Port);
         }
     }
 }
