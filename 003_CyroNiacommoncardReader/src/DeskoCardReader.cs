@@ -179,10 +179,10 @@ namespace CyroNia.common.cardReader
             DocumentType docType = DocumentType.NoValidDocumentType;
             int bufferLength = 256;
             StringBuilder response = new StringBuilder(bufferLength);
-            // Bits 0-3 flag magnetic tracks 1-4, bit 4 (16) flags OCR as track 5 and bit 5 (32)
-            // flags barcode as track 6. Magnetic wins over barcode, and barcode over OCR.
             try
             {
+                // Bits 0-3 flag magnetic tracks 1-4, bit 4 (16) flags OCR as track 5 and bit 5 (32)
+                // flags barcode as track 6. Magnetic wins over barcode, and barcode over OCR.
                 if ((trackBits & 15) > 0)
                 {
                     // process magnetic card here

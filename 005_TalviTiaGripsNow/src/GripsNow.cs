@@ -1276,7 +1276,8 @@ namespace TalviTia.GripsNow
             // The request is read from the rendered-cheque input path.
             IChequeRequest request = (ChequeRequest)HandleGripsMXResult.ReadFromXML(typeof(ChequeRequest), DecideWitchPathForInputfileToUse("issuechequerendered"));        
             // The rendered cheque is for saving or server-side printing, and the plain cheque is
-            // for the local layout printer; each is issued only when it is used.
+            // for the local layout printer. A local-layout print alone issues only the plain one,
+            // any other run only the rendered one; saving with a local-layout print needs both.
             bool localLayoutPrint = OutputToPrint("issuechequerendered") && EditableConfig.UseLocalLayout;
             var response = (OutputToFilesystem("issuechequerendered") || !localLayoutPrint) ? this.IssueRenderedCheque(request) : null;
             

@@ -1095,10 +1095,9 @@ namespace TalviTia.GripsNow.UserInterface
 					e.Value = null;
 					e.FormattingApplied = true;
 				}
-
-				// DateTime.MinValue is shown as a blank cell.
 				else if (((DateTime) e.Value).Equals(DateTime.MinValue))
 				{
+					// DateTime.MinValue is shown as a blank cell.
 					e.Value = null;
 					e.FormattingApplied = true;
 				}
